@@ -1,0 +1,97 @@
+using UnityEngine;
+
+/// <summary>
+/// Switches a menu element between shown/hidden and active, inactive and disabled looks, and swaps
+/// its main texture by index or by the chosen stage and level.
+/// </summary>
+public class RHS_MenuObject : MonoBehaviour {
+	public Material materialActive;
+	public Material materialDisActive;
+	public Material materialDisEnable;
+	public Material[] materialActiveList=null;
+	public Material[] materialDisActiveList=null;
+	public Material[] materialDisEnableList=null;
+	public Texture[] textureList;
+	public Texture[] mtextureListAy;
+	private int textureIndex=0;
+	private bool materialList=false;
+	
+
+	private void setMaterialList(bool list)
+	{
+		materialList=list;
+	}
+	private void setTexture(int index)
+	{
+		textureIndex=index;
+	}
+	private Texture2D GetPicture(string key)
+	{
+		return Resources.Load("RHS/Language/"+key,typeof(Texture2D)) as Texture2D;
+	}
+	private void setState( RHS_MenuState state )
+	{
+		switch( state ){
+		case RHS_MenuState.Render:
+			renderer.enabled = true;	
+		break;
+		case RHS_MenuState.NoRender:
+			renderer.enabled = false;
+		break;
+		case RHS_MenuState.Active:
+			if(materialList)
+			{
+			renderer.materials=materialActiveList;
+			}
+			else
+			{
+				renderer.material=materialActive;
+			}
+		break;
+		case RHS_MenuState.DisActive:
+			if(materialList)
+			{
+			renderer.materials=materialDisActiveList;
+			}
+			else
+			{
+			renderer.material = materialDisActive;
+			}
+		break;
+		case RHS_MenuState.DisEnable:
+			if(materialList)
+			{
+				renderer.materials=materialDisEnableList;
+
+			}
+			else
+			{
+			renderer.material = materialDisEnable;
+			}
+		break;
+		case RHS_MenuState.TextureIndex:
+			// textureIndex must lie within textureList, or this throws.
+			renderer.material.mainTexture=textureList[textureIndex];
+		break;
+		case RHS_MenuState.TextureIndex2:
+			// The "_0" prefix pads only single digits: stage 3, level 2 gives
+			// Stage_Tietal_03_02_cn, but level 12 gives _012.
+			string aPath82="Stage_Tietal_0"+RHS_GlobalProcess.g_StageIndex.ToString()+"_0"+RHS_GlobalProcess.g_LevelIndex.ToString()+"_cn";
+			Debug.Log("aPath82="+aPath82);
+			this.renderer.material.mainTexture = GetPicture(aPath82);
+		break;
+		}
+	}
+	/// <summary>
+	/// iValue is zero-based; iValue 0 loads level 01 of the current stage.
+	/// </summary>
+	private void setState( int iValue )
+	{
+		string aPath91="Stage_Tietal_0"+RHS_GlobalProcess.g_StageIndex.ToString()+"_0"+(iValue+1).ToString()+"_cn";
+		Debug.Log("aPath91="+aPath91);
+		Texture2D aSource91 = GetPicture(aPath91);
+		// A missing picture keeps the current texture, so the element never goes blank.
+		if(aSource91!=null)this.renderer.material.mainTexture = aSource91;
+		else Debug.LogError("缺圖");
+	}
+}
