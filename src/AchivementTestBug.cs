@@ -1,7 +1,7 @@
 /*
  * Draws a tester panel with Unity's immediate-mode GUI on every frame. One row adds a typed count
  * to a named achievement counter. Another sends a commit number plus game ID to the server, and a
- * button asks for all achievements through ZENLETRA_GameFifo. sResult shows the last commit.
+ * button asks for all achievements through RHS_GameFifo. sResult shows the last commit.
  */
 using UnityEngine;
 
@@ -43,7 +43,7 @@ public class AchivementTestBug : MonoBehaviour
 		}
 		
 		if( GUI.Button (new Rect(50,250, 100,20), "GetAll")) {
-			ZENLETRA_GameFifo.SendMsg( "GetAchieve", "1P" );
+			RHS_GameFifo.SendMsg( "GetAchieve", "1P" );
 		}
 		
 		GUI.Label (new Rect (50,200,1000,20), sResult);

@@ -9,6 +9,13 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
+enum eumToucOperation
+{
+	insert,
+	update,
+	delete,
+}
+
 public class DyInput : MonoBehaviour {
     public static bool m_Initialized = false;
     private static int m_ErrorCode = -1;
@@ -26,6 +33,7 @@ public class DyInput : MonoBehaviour {
     {   
 
 		m_AppTitle = appTitle;
+		m_Initialized = TouchDevice.Open(m_AppTitle);
     }
     
     /// <summary>
@@ -91,8 +99,10 @@ public class DyInput : MonoBehaviour {
     }
     static public void GetTouch()
     {
-
-        
+		// Reads the reports since the last call (one call a frame) and reconciles them with the list.
+		if (!m_Initialized) return;
+		touchInfoArr = TouchDevice.ReadFrame();
+		FrameUpdateTouchPoint(touchInfoArr);
     }
 	static public dyTouch GetTouch(int index)
 	{
@@ -121,13 +131,13 @@ public class DyInput : MonoBehaviour {
 				// Ended touches are never matched again; they are dropped once 500 ms of tick
 				// count have passed since they ended, or at once if no end time was recorded.
 				if (touch.endTouchTime == 0  || deltaTick - touch.endTouchTime >= 500){
-					RemoveByFingerID(touch.fingerId);
+					m_ListTouch.RemoveAt(i--);
 				}
 				continue;
 			}
 			for (int j = 0 ; j <  curTouches.Count;j++){
 				string[] touchInfoArr = curTouches[j].Split(';');
-				if (touch.fingerId == int.Parse(touchInfoArr[0]) && touchInfoArr.Length >= 5){
+				if (touchInfoArr.Length >= 5 && touch.fingerId == int.Parse(touchInfoArr[0])){
 					if (int.Parse(touchInfoArr[3]) == (int)dyTouchPhase.Ended){
 						tmpTouch = new dyTouch();
 						tmpTouch.fingerId = int.Parse(touchInfoArr[0]);

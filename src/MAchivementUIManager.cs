@@ -139,16 +139,16 @@ public class MAchivementUIManager : MonoBehaviour
 		if (IsWaitSwitchGameResult)
 		{
 			// An empty message means no reply has come yet, so waiting goes on over later steps.
-			if (string.IsNullOrEmpty(ZENLETRA_GlobalProcess.sSwitchGameResultMessage)) 
+			if (string.IsNullOrEmpty(RHS_GlobalProcess.sSwitchGameResultMessage)) 
 				return;
 
 			// A reply of "0" clears the message and exits the game; any other reply ends the wait
 			// but leaves the message set.
-			if (string.Compare(ZENLETRA_GlobalProcess.sSwitchGameResultMessage, "0") == 0)
+			if (string.Compare(RHS_GlobalProcess.sSwitchGameResultMessage, "0") == 0)
 			{
 				Debug.Log ("SwitchGameCanExit - Mona");
-				ZENLETRA_GlobalProcess.sSwitchGameResultMessage = string.Empty;
-				ZENLETRA_GlobalProcess.ExitGame ();
+				RHS_GlobalProcess.sSwitchGameResultMessage = string.Empty;
+				RHS_GlobalProcess.ExitGame ();
 			}
 			else 
 			{
@@ -398,14 +398,14 @@ public class MAchivementUIManager : MonoBehaviour
 
 		// A negative value means no result yet. The first non-negative one shows newRewardPoint,
 		// resets the flag to -1 and stops the polling.
-		if(ZENLETRA_GlobalProcess.iGetRewardPoint  < 0)
+		if(RHS_GlobalProcess.iGetRewardPoint  < 0)
 		{
 			mTotalIntegrationPlatformTEXT.text = "-1";
 		}
 		else
 		{
-			mTotalIntegrationPlatformTEXT.text = "" + ZENLETRA_MainMenuProcess.newRewardPoint;
-			ZENLETRA_GlobalProcess.iGetRewardPoint = -1;
+			mTotalIntegrationPlatformTEXT.text = "" + RHS_MainMenuProcess.newRewardPoint;
+			RHS_GlobalProcess.iGetRewardPoint = -1;
 			IsWaitRewardPointResult = false;
 		}
 	}
@@ -612,10 +612,10 @@ public class MAchivementUIManager : MonoBehaviour
 		int tStartIndex, tEndIndex;
 		int tTempIndex = 0;
 
-		// Clamps the index to 0..5, since 50 / 8 - 1 = 5.
-		if(mNowPageIndex > (cMaxList / cPageCount) - 1)
+		// Clamps the index to 0..6, the last page (index 50 / 8 = 6) holding the leftover entries.
+		if(mNowPageIndex > (cMaxList / cPageCount))
 		{
-			mNowPageIndex = (cMaxList / cPageCount) - 1;
+			mNowPageIndex = (cMaxList / cPageCount);
 		}
 		if(mNowPageIndex < 0)
 		{
@@ -655,9 +655,9 @@ public class MAchivementUIManager : MonoBehaviour
 		}
 		
 		//最後一頁會變成只剩2個
-		if(mNowPageIndex == (cMaxList / cPageCount) - 1)
+		if(mNowPageIndex == (cMaxList / cPageCount))
 		{
-			// On index 5 the middle group gets 50 - 50 % 8 = 48 up to 49, the two leftover
+			// On index 6 the middle group gets 50 - 50 % 8 = 48 up to 49, the two leftover
 			// entries, which fill bars 1 and 2.
 			tStartIndex = cMaxList - (cMaxList % cPageCount);
 			tEndIndex = (cMaxList - 1);

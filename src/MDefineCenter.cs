@@ -19,6 +19,8 @@ public class MDefineCenter : MonoBehaviour {
 
     public bool mUseNorneZo;
 
+    public bool mUseDyMsn;
+
 	private static MDefineCenter sharedInstance;
 
     public static MDefineCenter Instance()

@@ -48,7 +48,7 @@ public class RHS_GlobalCollision : MonoBehaviour {
 		int countX = 0;				//X轴焦点个数
 		Vector2 p1 = point;
 		Vector2 p2 = point;
-		p2.x = float.PositiveInfinity;
+		p2.x = float.MaxValue;		// finite, so a vertex on the ray gives 0 and not NaN in the cross product
 		for (int i = 0; i < n; ++i) 
 		{
 			Vector2 q1 = polygon[i];

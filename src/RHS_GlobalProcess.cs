@@ -6,6 +6,7 @@ public class RHS_GlobalProcess : MonoBehaviour
 	public static bool g_MideNexVerson=false;//MIDENEX
 	public static bool g_GalneZoVerson=false;//GALNEZO
 	public static bool g_EvritraVerson=true;//Evritra up phone
+	public static bool g_ChinaMoveVerson=false;//China intro movie
 
 	//Prepare:change
 

@@ -1,5 +1,13 @@
 using UnityEngine;
 
+public enum RHS_LoadState
+{
+	LoadNone,
+	LoadIng,
+	LoadWait,
+	LoadEnd,
+}
+
 /// <summary>
 /// Loading overlay states: LoadIng while a scene loads, LoadWait while waiting on the network,
 /// LoadEnd for a timed hold before play, LoadNone hides it.

@@ -2,7 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using RHS_Utility;
+
+public enum RHS_MainMenuState
+{
+    MainMenu_Start,
+    MainMenu_Lite,
+    MainMenu_Full,
+}
 
 public class RHS_MainMenuProcess : MonoBehaviour
 {
@@ -326,7 +332,7 @@ public class RHS_MainMenuProcess : MonoBehaviour
 				return;
 			}
 		}
-		if(SytaVanManager.IsEnable)
+		if(SytaVanManager.IsEnable && SytaVanDownload.IsFinish)
 		{
 			SytaVanManager.Me.SytaVanUpdate(msg);			
 		}

@@ -55,6 +55,13 @@ public class RHS_NetGameProcess : MonoBehaviour
 
 	void Start()
 	{
+		// One slot per player in g_NameList order, filled by name once that player's object exists;
+		// then the paused message queue runs again and this player's object is made.
+		for( int i = 0; i < RHS_NetProcess.g_NameList.Count; i++ )
+			netObjectList.Add( null );
+		Network.isMessageQueueRunning = true;
+		Network.SetSendingEnabled( 0, true );
+		OnNetworkLoadedLevel();
 	}
 	
 	void Update()

@@ -6,6 +6,13 @@ enum RHS_MenuState
 	All = 0,
 	DisActive = 1,
 	Active = 2,
+	None			,
+	TextureIndex	,
+	MaterialList	,
+	Render,
+	NoRender,
+	DisEnable,
+	TextureIndex2,
 }
 
 /// <summary>

@@ -510,6 +510,7 @@ public class RHS_SingleFinishMenuProcess : MonoBehaviour {
 		
 		// Saves the badge count, not the raw score.
 		RHS_GlobalProcess.SaveLevel(newScore);
+		MAchivementUIManager.GetSingleAchievement();
 	}
 	
 	public void setSingleFinishMenuActive(bool active)

@@ -1,15 +1,7 @@
 using System;
-using DotAsset;
 using Object = UnityEngine.Object;
 using UnityEngine;
 
-
-enum RHS_MenuState
-{
-	None			,
-	TextureIndex	,
-	MaterialList	,
-}
 
 /// <summary>
 /// Drives the stage carousel: a centre stage, its wrap-around neighbours on each side, an optional

@@ -31,6 +31,14 @@ public class SytaVanDownload
         GameID = sGameID;
         LanID = sLanID;
         PicSavePath = Application.persistentDataPath + "/download/";
+        //MessageServer.txt in the data folder, when there, holds the server address
+        string sSetting = Application.dataPath + "/MessageServer.txt";
+        if (System.IO.File.Exists(sSetting))
+        {
+            ServerUrl = System.IO.File.ReadAllText(sSetting, Encoding.UTF8).Trim();
+            ServerMsgUrl = ServerUrl + "/Manager.aspx?data=";
+            ServerPicUrl = ServerUrl + "/data/";
+        }
         Version = PlayerPrefs.GetInt("Version", 0);
         FileName = PlayerPrefs.GetString("FileName", string.Empty);
         Command = PlayerPrefs.GetString("Command", string.Empty);

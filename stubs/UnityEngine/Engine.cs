@@ -1,0 +1,378 @@
+// Stands in for the Unity engine's player loop: the host API (scenes, frames, placeholders), object
+// lifetime, messages, Invoke and coroutines.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine {
+	public static class Engine {
+		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
+		public static float FrameTime = 1f / 30f;
+		public static event Action FrameStarted;
+		public static bool HasQuit { get; private set; }
+		public static List<string> OpenedURLs = new List<string>();   // what Application.OpenURL was asked
+		public static List<Exception> Exceptions = new List<Exception>(); // what game code threw (logged too)
+		public static int PlaceholderArrayLength = 11;                // entries in a placeholder's blank arrays
+		// Run by the host, once per frame after FrameStarted and before the scripts (e.g. network stand-in).
+		public static event Action HostUpdate;
+
+		static List<GameObject> s_Objects = new List<GameObject>();
+		static List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
+		class Inv { public MonoBehaviour mb; public string name; public float at, repeat; }
+		static List<Inv> s_Invokes = new List<Inv>();
+		static List<Coroutine> s_Coroutines = new List<Coroutine>();
+		static List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
+		static string s_PendingLoad;
+		static bool s_QuitPending;
+		static float s_FixedTime;
+		static Dictionary<string, Object> s_Resources = new Dictionary<string, Object>();
+
+		public static IEnumerable<GameObject> AllGameObjects() { return s_Objects.ToArray(); }
+		internal static void Register(GameObject go) { s_Objects.Add(go); }
+		internal static Dictionary<string, Object> ResourceCache { get { return s_Resources; } }
+
+		public static void Reset() {
+			foreach(var go in s_Objects.ToArray()) if(!go.m_Dead && go.transform.parent == null) DestroyNow(go);
+			s_Objects.Clear(); s_Behaviours.Clear(); s_Invokes.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear();
+			s_Resources.Clear(); OpenedURLs.Clear(); Exceptions.Clear();
+			s_PendingLoad = null; s_QuitPending = false; HasQuit = false; s_FixedTime = 0f;
+			Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); GUI.Reset();
+			Screen.SetResolution(1280, 720, false); QualitySettings.currentLevel = QualityLevel.Good;
+			Application.loadedLevelName = ""; Application.loadedLevel = 0;
+			ResetHooks?.Invoke();
+		}
+		// Other stand-ins (network, audio, WWW) clear their state here.
+		public static event Action ResetHooks;
+
+		public static void LoadScene(string name) { DoLoad(name); }
+		public static GameObject Placeholder(string name) { return new GameObject(name) { m_Placeholder = true }; }
+
+		public static void Step(int frames) { for(int i = 0; i < frames && !HasQuit; i++) Step(); }
+		public static void RunFor(float seconds) {
+			float end = Time.realtimeSinceStartup + seconds - FrameTime * 0.5f;
+			while(!HasQuit && Time.realtimeSinceStartup < end) Step();
+		}
+		public static void Run(int fps) {
+			FrameTime = 1f / fps;
+			var sw = System.Diagnostics.Stopwatch.StartNew();
+			long frame = 0;
+			while(!HasQuit) {
+				Step(); frame++;
+				long due = (long)(frame * 1000.0 / fps) - sw.ElapsedMilliseconds;
+				if(due > 0) System.Threading.Thread.Sleep((int)due);
+			}
+		}
+
+		public static void Step() {
+			if(HasQuit) return;
+			FrameStarted?.Invoke();
+			Input.BeginFrame();
+			Time.Advance(FrameTime);
+			HostUpdate?.Invoke();
+			while(s_FixedTime + Time.fixedDeltaTime <= Time.time) {
+				s_FixedTime += Time.fixedDeltaTime;
+				float dt = Time.deltaTime; Time.deltaTime = Time.fixedDeltaTime;
+				ForEachRunning("FixedUpdate");
+				ResumeCoroutines(typeof(WaitForFixedUpdate));
+				Time.deltaTime = dt;
+			}
+			foreach(var mb in s_Behaviours.ToArray()) if(Running(mb) && !mb.m_Started) { mb.m_Started = true; Call(mb, "Start"); }
+			ForEachRunning("Update");
+			foreach(var iv in s_Invokes.ToArray()) {
+				if(iv.at > Time.time || !s_Invokes.Contains(iv)) continue;
+				if(!iv.mb) { s_Invokes.Remove(iv); continue; }
+				if(iv.repeat > 0f) iv.at += iv.repeat; else s_Invokes.Remove(iv);
+				Call(iv.mb, iv.name);
+			}
+			ResumeCoroutines(null);
+			ForEachRunning("LateUpdate");
+			GUI.Drawn.Clear();
+			ForEachRunning("OnGUI");
+			GUI.Press = null;
+			ResumeCoroutines(typeof(WaitForEndOfFrame));
+			foreach(var d in s_DestroyQueue.ToArray())
+				if(d.Value <= Time.time) { s_DestroyQueue.Remove(d); DestroyNow(d.Key); }
+			if(s_PendingLoad != null) { var n = s_PendingLoad; s_PendingLoad = null; DoLoad(n); }
+			if(s_QuitPending) {
+				s_QuitPending = false;
+				foreach(var mb in s_Behaviours.ToArray()) if(mb && mb.m_Awoken) Call(mb, "OnApplicationQuit");
+				PlayerPrefs.Save();
+				HasQuit = true;
+			}
+			Time.frameCount++;
+			s_Behaviours.RemoveAll(m => m.m_Dead);
+		}
+
+		static bool Running(MonoBehaviour mb) { return !mb.m_Dead && mb.m_Awoken && mb.enabled && mb.m_GO.m_Active; }
+		static void ForEachRunning(string method) {
+			foreach(var mb in s_Behaviours.ToArray()) if(Running(mb) && mb.m_Started) Call(mb, method);
+		}
+
+		internal static void RequestLoad(string name) { s_PendingLoad = name; }
+		internal static void RequestQuit() { s_QuitPending = true; }
+		static void DoLoad(string name) {
+			Action build;
+			if(!Scenes.TryGetValue(name, out build)) { Debug.LogError("Level '" + name + "' couldn't be loaded because it is not in the host's scene table"); return; }
+			foreach(var go in s_Objects.ToArray()) if(!go.m_Dead && !go.m_Kept && go.transform.parent == null) DestroyNow(go);
+			s_Objects.RemoveAll(g => g.m_Dead);
+			s_DestroyQueue.RemoveAll(d => d.Key.m_Dead);
+			Application.loadedLevelName = name;
+			Application.loadedLevel = new List<string>(Scenes.Keys).IndexOf(name);
+			Time.LevelLoaded();
+			build();
+		}
+
+		// ---- lifetime ----
+		internal static void ComponentAdded(Component c) {
+			if(c is MonoBehaviour mb) { s_Behaviours.Add(mb); if(c.m_GO.m_Active) Wake(mb); }
+		}
+		static void Wake(MonoBehaviour mb) {
+			if(!mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); }
+			if(!mb.m_Dead && mb.enabled && mb.m_GO.m_Active && !mb.m_OnEnabled) { mb.m_OnEnabled = true; Call(mb, "OnEnable"); }
+		}
+		internal static void ActiveChanged(GameObject go, bool active) {
+			if(go.m_Asset) return;
+			foreach(var c in go.m_Comps.ToArray()) {
+				if(!(c is MonoBehaviour mb) || mb.m_Dead) continue;
+				if(active) Wake(mb);
+				else {
+					StopCoroutines(mb, null);
+					if(mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable"); }
+				}
+			}
+		}
+		internal static void EnabledChanged(MonoBehaviour mb, bool enabled) {
+			if(!mb.m_Awoken || mb.m_GO == null || !mb.m_GO.m_Active) return;
+			if(enabled && !mb.m_OnEnabled) { mb.m_OnEnabled = true; Call(mb, "OnEnable"); }
+			else if(!enabled && mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable"); }
+		}
+		internal static void QueueDestroy(Object o, float t) {
+			if(o.m_DestroyQueued && t <= 0f) return;
+			o.m_DestroyQueued = true;
+			s_DestroyQueue.Add(new KeyValuePair<Object, float>(o, Time.time + t));
+		}
+		internal static void DestroyNow(Object o) {
+			if(o.m_Dead) return;
+			if(o is GameObject go) {
+				foreach(var ch in go.transform.m_Children.ToArray()) DestroyNow(ch.gameObject);
+				foreach(var c in go.m_Comps.ToArray()) if(!(c is Transform)) DestroyNow(c);
+				go.transform.SetParentRaw(null);
+				go.transform.m_Dead = true; go.m_Dead = true;
+				s_Objects.Remove(go);
+			} else if(o is Transform tr) {
+				DestroyNow(tr.gameObject);
+			} else if(o is Component c) {
+				if(c is MonoBehaviour mb && mb.m_Awoken) {
+					if(mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable"); }
+					Call(mb, "OnDestroy");
+					StopCoroutines(mb, null);
+				}
+				c.m_Dead = true;
+				c.m_GO?.m_Comps.Remove(c);
+			} else o.m_Dead = true;
+		}
+
+		// ---- Invoke ----
+		internal static void AddInvoke(MonoBehaviour mb, string name, float t, float repeat) {
+			s_Invokes.Add(new Inv { mb = mb, name = name, at = Time.time + t, repeat = repeat });
+		}
+		internal static void CancelInvoke(MonoBehaviour mb, string name) { s_Invokes.RemoveAll(i => i.mb == (object)mb && (name == null || i.name == name)); }
+		internal static bool IsInvoking(MonoBehaviour mb, string name) { return s_Invokes.Exists(i => i.mb == (object)mb && i.name == name); }
+
+		// ---- coroutines ----
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine) {
+			if(routine == null) return null;
+			if(!mb.m_GO.m_Active && !mb.m_GO.m_Asset) { Debug.LogWarning("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!"); return null; }
+			var co = new Coroutine { m_Routine = routine, m_Owner = mb };
+			s_Coroutines.Add(co);
+			Advance(co);
+			return co;
+		}
+		static void Advance(Coroutine co) {
+			bool more;
+			try { more = co.m_Routine.MoveNext(); }
+			catch(Exception e) { Report(e); more = false; }
+			if(!more || co.m_Owner.m_Dead) { co.m_Done = true; s_Coroutines.Remove(co); return; }
+			object y = co.m_Routine.Current;
+			co.m_Wait = y; co.m_Frame = Time.frameCount;
+			if(y is WaitForSeconds w) co.m_WaitUntil = Time.time + w.m_Seconds;
+			else if(y is IEnumerator ie && !(y is CustomYieldInstruction)) co.m_Wait = StartCoroutine(co.m_Owner, ie);
+		}
+		static void ResumeCoroutines(Type phase) {
+			foreach(var co in s_Coroutines.ToArray()) {
+				if(co.m_Done || !s_Coroutines.Contains(co)) continue;
+				if(co.m_Owner.m_Dead) { co.m_Done = true; s_Coroutines.Remove(co); continue; }
+				object w = co.m_Wait;
+				bool go;
+				if(phase != null) go = w != null && w.GetType() == phase;
+				else if(co.m_Frame == Time.frameCount) go = false;
+				else if(w is WaitForFixedUpdate || w is WaitForEndOfFrame) go = false;
+				else if(w is WaitForSeconds) go = Time.time >= co.m_WaitUntil;
+				else if(w is Coroutine c) go = c.m_Done;
+				else if(w is CustomYieldInstruction cy) go = !cy.keepWaiting;
+				else go = true;
+				if(go) Advance(co);
+			}
+		}
+		internal static void StopCoroutines(MonoBehaviour mb, string method) {
+			foreach(var co in s_Coroutines.ToArray())
+				if(co.m_Owner == (object)mb && (method == null || co.m_Routine.GetType().Name.Contains("<" + method + ">"))) { co.m_Done = true; s_Coroutines.Remove(co); }
+		}
+		internal static void StopCoroutine(IEnumerator r) {
+			foreach(var co in s_Coroutines.ToArray()) if(co.m_Routine == r) { co.m_Done = true; s_Coroutines.Remove(co); }
+		}
+
+		// ---- messages (private methods too; the overload chosen by the argument's type) ----
+		static Dictionary<string, MethodInfo[]> s_Methods = new Dictionary<string, MethodInfo[]>();
+		static MethodInfo[] Methods(Type t, string name) {
+			string key = t.FullName + ":" + name;
+			if(s_Methods.TryGetValue(key, out var ms)) return ms;
+			var l = new List<MethodInfo>();
+			for(var bt = t; bt != null && bt != typeof(MonoBehaviour); bt = bt.BaseType)
+				foreach(var m in bt.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if(m.Name == name && m.GetParameters().Length <= 1 && !l.Exists(x => x.GetBaseDefinition() == m.GetBaseDefinition())) l.Add(m);
+			return s_Methods[key] = l.ToArray();
+		}
+		static MethodInfo Pick(MethodInfo[] ms, object arg) {
+			MethodInfo exact = null, assignable = null, none = null;
+			foreach(var m in ms) {
+				var ps = m.GetParameters();
+				if(ps.Length == 0) { none = none ?? m; continue; }
+				Type pt = ps[0].ParameterType;
+				if(arg == null) { if(!pt.IsValueType) assignable = assignable ?? m; }
+				else if(arg.GetType() == pt) exact = exact ?? m;
+				else if(pt.IsInstanceOfType(arg)) assignable = assignable ?? m;
+			}
+			if(arg == null) return none ?? assignable;
+			return exact ?? assignable ?? none;
+		}
+		internal static object CallMethod(MonoBehaviour mb, string name, object arg, bool startRoutine, out bool found) {
+			var m = Pick(Methods(mb.GetType(), name), arg);
+			found = m != null;
+			if(m == null) return null;
+			object r = null;
+			try { r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg }); }
+			catch(TargetInvocationException e) { Report(e.InnerException); }
+			if(!startRoutine && r is IEnumerator ie && mb.m_GO != null) { StartCoroutine(mb, ie); r = null; }
+			return r;
+		}
+		static void Call(MonoBehaviour mb, string name) { CallMethod(mb, name, null, false, out _); }
+		internal static bool SendMessage(GameObject go, string name, object arg) {
+			bool any = false;
+			foreach(var c in go.m_Comps.ToArray())
+				if(c is MonoBehaviour mb && !mb.m_Dead) { CallMethod(mb, name, arg, false, out bool f); any |= f; }
+			return any;
+		}
+		static void Report(Exception e) {
+			if(Exceptions.Count < 1000) Exceptions.Add(e);
+			Debug.LogError(e.ToString());
+		}
+
+		// ---- placeholders ----
+		internal static Type ConcreteOf(Type t) {
+			if(t == typeof(Renderer)) return typeof(MeshRenderer);
+			if(t == typeof(Collider)) return typeof(BoxCollider);
+			if(t.IsAbstract || t.IsInterface || !typeof(Component).IsAssignableFrom(t)) return null;
+			return t;
+		}
+		internal static string BlankName(string n) { return n != null && n.Length > 3 ? n : (n ?? "") + "_blank"; }
+		// A component joining a placeholder gets blanks in the public fields a scene would have filled.
+		internal static void FillPlaceholderFields(Component c) {
+			c.OnPlaceholder();
+			if(!(c is MonoBehaviour)) return;
+			foreach(var f in SerializedFields(c.GetType())) {
+				Type ft = f.FieldType;
+				if(ft.IsArray) {
+					var et = ft.GetElementType();
+					var cur = f.GetValue(c) as Array;
+					if(!IsBlankable(et) || (cur != null && cur.Length > 0)) continue;
+					var a = Array.CreateInstance(et, PlaceholderArrayLength);
+					for(int i = 0; i < a.Length; i++) a.SetValue(Blank(et, f.Name + "_" + i, c.m_GO), i);
+					f.SetValue(c, a);
+				} else if(IsBlankable(ft) && !(f.GetValue(c) is Object o && o)) f.SetValue(c, Blank(ft, f.Name, c.m_GO));
+			}
+		}
+		// The fields a scene or prefab keeps: public or [SerializeField], not static or readonly.
+		static IEnumerable<FieldInfo> SerializedFields(Type t) {
+			for(; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach(var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if(!f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))) yield return f;
+		}
+		static bool IsBlankable(Type t) {
+			return typeof(Object).IsAssignableFrom(t) && !typeof(MonoBehaviour).IsAssignableFrom(t) && t != typeof(Object) && t != typeof(Component);
+		}
+		static Object Blank(Type t, string name, GameObject owner) {
+			name = BlankName(name);
+			if(t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) {
+				var g = new GameObject(name, owner.m_Asset) { m_Placeholder = true };
+				g.transform.SetParentRaw(owner.transform);
+				if(t == typeof(GameObject)) return g;
+				return g.GetComponent(t);
+			}
+			Type ct = t == typeof(Texture) ? typeof(Texture2D) : t;
+			if(ct.IsAbstract) return null;
+			var o = (Object)Activator.CreateInstance(ct, true);
+			o.name = name;
+			o.OnBlank();
+			return o;
+		}
+
+		// ---- Instantiate ----
+		internal static Object Clone(Object original, Vector3? pos, Quaternion? rot) {
+			if(!original) throw new ArgumentException("The Object you want to instantiate is null.");
+			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
+			if(src == null) { var o = original.Copy(); o.name = original.name + "(Clone)"; return o; }
+			var map = new Dictionary<object, object>();
+			var clone = CloneTree(src, null, map);
+			clone.name = src.name + "(Clone)";
+			foreach(var kv in map) if(kv.Key is Component oc && !(oc is Transform)) FixRefs((Component)kv.Value, map);
+			if(pos.HasValue) clone.transform.position = pos.Value;
+			if(rot.HasValue) clone.transform.rotation = rot.Value;
+			// now live: wake the components of active objects
+			var all = new List<GameObject>();
+			foreach(var kv in map) if(kv.Value is GameObject g) all.Add(g);
+			foreach(var g in all) { s_Objects.Add(g); g.m_Asset = false; }
+			foreach(var g in all) foreach(var c in g.m_Comps.ToArray()) ComponentAdded(c);
+			return original is GameObject ? clone : (Object)map[original];
+		}
+		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map) {
+			var g = new GameObject(src.name, true) { m_Placeholder = src.m_Placeholder, m_Active = src.m_Active, layer = src.layer };
+			map[src] = g; map[src.transform] = g.transform;
+			var t = g.transform; var st = src.transform;
+			t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
+			t.SetParentRaw(parent);
+			foreach(var c in src.m_Comps) {
+				if(c is Transform || c.m_Dead) continue;
+				Component nc;
+				if(c is MonoBehaviour) {
+					// a new script instance (its own private state) with the kept fields copied
+					nc = (Component)Activator.CreateInstance(c.GetType(), true);
+					foreach(var f in SerializedFields(c.GetType())) {
+						object v = f.GetValue(c);
+						if(v is Array a) v = a.Clone();
+						else if(v is IList l && v.GetType().IsGenericType) v = Activator.CreateInstance(v.GetType(), l);
+						f.SetValue(nc, v);
+					}
+					((MonoBehaviour)nc).enabled = ((MonoBehaviour)c).enabled;
+				} else nc = c.CloneShallow();
+				nc.m_GO = g; nc.OnCloned();
+				g.m_Comps.Add(nc);
+				map[c] = nc;
+			}
+			foreach(var ch in st.m_Children) if(!ch.m_Dead) CloneTree(ch.gameObject, t, map);
+			return g;
+		}
+		static void FixRefs(Component c, Dictionary<object, object> map) {
+			for(var t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+				foreach(var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if(f.IsInitOnly) continue;
+					var v = f.GetValue(c);
+					if(v == null) continue;
+					if(v is Object && map.TryGetValue(v, out var nv)) f.SetValue(c, nv);
+					else if(c is MonoBehaviour && v is IList a && !(v is Array ar && !typeof(Object).IsAssignableFrom(ar.GetType().GetElementType())))
+						for(int i = 0; i < a.Count; i++) { var e = a[i]; if(e is Object && map.TryGetValue(e, out var ne)) a[i] = ne; }
+				}
+		}
+	}
+}

@@ -1,0 +1,160 @@
+// The launcher link (J1, J2): the logo scene asks the launcher, and its answers change the game's
+// state as RHS_GlobalProcess.updateWaitInfoEvritra reads them; the message rules it rests on.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Starts the game from its logo scene on a fresh engine and launcher, and types launcher lines.
+static class Launch
+{
+	static string sSaves;
+
+	// restart: with the saves of the last run; saves: what the saves hold before the game starts.
+	public static void Logo(bool restart = false, Action saves = null)
+	{
+		Engine.Reset(); Scenes.Register(); LauncherPort.Reset();
+		if(!restart || sSaves == null) sSaves = Path.Combine(Path.GetTempPath(), "rhs-fifo-" + Guid.NewGuid().ToString("N"));
+		Application.persistentDataPath = sSaves;
+		saves?.Invoke();
+		Engine.LoadScene("RHS_LogoMenu");
+		Engine.Step(20);
+	}
+
+	public static void Say(params string[] lines)
+	{
+		foreach(string line in lines) { LauncherPort.Feed(1, line); Engine.Step(8); }
+	}
+
+	public static void Until(string scene)
+	{
+		for(int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Engine.Step();
+		Assert.Equal(scene, Application.loadedLevelName);
+		Engine.RunFor(1.2f);
+	}
+
+	// The main menu's start item, with a phone paired during the logo.
+	public static void MainMenu(bool restart = false)
+	{
+		Logo(restart);
+		Say("DevList\t0\tType:Phone");
+		Until("RHS_MainMenu");
+	}
+
+	public static bool Sent(string msg) { return LauncherPort.Sent.Contains((1, msg)); }
+}
+
+public class LauncherTests
+{
+	static RHS_FifoDevice Dev(int i) { return RHS_GameFifo.Devices[i]; }
+
+	[Fact]
+	public void J1_LogoAsksLauncherThenMainMenu()
+	{
+		Launch.Logo();
+		Assert.Equal(enumDeviceStatus.NoDevice, Dev(0).Status);
+		Launch.Say("DevList\t0\tType:Phone");
+		Assert.Equal(new[] { "GetDevList", "SetAsPlayDev", "GetQRString" }, LauncherPort.Sent.Select(s => s.Msg));
+		Assert.Equal(1, RHS_GameFifo.GetScene(1));
+		Launch.Until("RHS_MainMenu");
+		Assert.Single(Engine.AllGameObjects(), g => g.name == "RHS_GlobalProcess");
+		Assert.Equal(enumDeviceStatus.Connected, Dev(0).Status);
+		Assert.Equal(enumDeviceType.Ipad, Dev(0).Type);
+		Assert.False(RHS_GlobalProcess.g_IsWaitInfo);
+	}
+
+	[Fact]
+	public void J2_LauncherAnswersChangeTheGame()
+	{
+		Launch.Logo();
+		Launch.Say("DevList\t0\tType:Phone\n1\tType:Phone", "Dev\t1\tStat\t0", "Dev\t0\tQRString\tpair-42", "Lang\tLicense");
+		Assert.Equal(enumDeviceType.Ipad, Dev(1).Type);
+		Assert.Equal(enumDeviceStatus.Disconnect, Dev(1).Status);
+		Assert.Equal("pair-42", QRcodeManager._textToEncode);
+		Assert.DoesNotContain(LauncherPort.Sent, s => s.Msg == "UserInfo2");
+		// The licence server refuses: Std reaches the game as Trial, and the game asks for the user.
+		Launch.Say("License\tStd");
+		Assert.Equal(0, RHS_GlobalProcess.g_ModuleVerson);
+		Assert.True(Launch.Sent("UserInfo2"));
+		Launch.Say("UserInfo2\t\tid:u7\tpw\t363\tmac\thttp://score");
+		Assert.Equal("u7", RHS_GlobalProcess.UserID);
+		Assert.Equal("http://score", RHS_GlobalProcess.ScoreUrl);
+		Assert.True(Launch.Sent("GetAchieve"));
+		Launch.Say("GetAchieve\tok", "GetAchieveResult\tStatus:0\tCount:3\tList:1,0#x,1");
+		Assert.Equal("ok", RHS_GlobalProcess.sGetAchieveResult);
+		Assert.Equal(new[] { 1, 0, 1 }, RHS_GlobalProcess.GetAchieveResultArrayFlag.Take(3));
+		Assert.True(AchievementManager.mINitOK);
+		Assert.False(RHS_GlobalProcess.g_IsWaitInfo);
+	}
+
+	[Theory]
+	[InlineData("Dev\t0\tStat\t1", enumDeviceStatus.Connected, enumDeviceGround.Connected2)]
+	[InlineData("Dev\t0\tStat\t2", enumDeviceStatus.Connected, enumDeviceGround.Connected1)]
+	[InlineData("Dev\t0\tStat\t0", enumDeviceStatus.Disconnect, enumDeviceGround.None)]
+	[InlineData("Dev\t0\tStat\t1\0\0junk", enumDeviceStatus.Connected, enumDeviceGround.Connected2)]	// cut at the NUL
+	[InlineData("Dev\tx\tStat\t1", enumDeviceStatus.Connected, enumDeviceGround.Connected2)]		// unreadable id is 0
+	[InlineData("Dev\t0\tStat\t3", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
+	[InlineData("Dev\t0\tStat", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
+	[InlineData("Dev\t2\tStat\t1", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
+	[InlineData("Dev\t-1\tStat\t1", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
+	[InlineData("\0Dev\t0\tStat\t1", enumDeviceStatus.NoDevice, enumDeviceGround.None)]			// NUL first: no cut
+	[InlineData("DevList\t0", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
+	[InlineData("DevList\t1\tType:Phone", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
+	[InlineData("DevList\t0\tType:Pad\0\n1\tType:Phone", enumDeviceStatus.Connected, enumDeviceGround.None)]
+	public void DeviceMessageRules(string msg, enumDeviceStatus status, enumDeviceGround ground)
+	{
+		Launch.Logo();
+		Launch.Say(msg);
+		Assert.Equal(status, Dev(0).Status);
+		Assert.Equal(ground, Dev(0).Ground);
+		Assert.Equal(enumDeviceType.None, Dev(0).Type);
+		Assert.Equal(enumDeviceStatus.NoDevice, Dev(1).Status);
+	}
+
+	[Theory]
+	[InlineData("License\tTrial")]
+	[InlineData("License")]
+	[InlineData("License\0Std")]
+	public void LicenceLinesAskForTheUserButGiveNoFullVersion(string msg)
+	{
+		Launch.Logo();
+		Launch.Say(msg);
+		Assert.Equal(0, RHS_GlobalProcess.g_ModuleVerson);
+		Assert.True(Launch.Sent("UserInfo2"));
+	}
+
+	[Theory]
+	[InlineData("Lang\tLicense\tStd")]
+	[InlineData("UserInfo2\t")]
+	[InlineData("GetAchieveResult\tStatus:0\tCount:1")]
+	[InlineData("GetAchieveResult\tStatus:1\tCount:1\tList:1")]
+	[InlineData("GetAchieveResult\tStatus\tCount:1\tList:1")]
+	[InlineData("GetAchieveResult\tStatus:0\tCount:-2\tList:1")]
+	[InlineData("GetAchieveResult\tStatus:0\tCount:1\tList")]
+	public void ShortOrMalformedAnswersChangeNothing(string msg)
+	{
+		Launch.Logo();
+		string user = RHS_GlobalProcess.UserID;
+		Launch.Say(msg);
+		Assert.Equal(user, RHS_GlobalProcess.UserID);
+		Assert.DoesNotContain(LauncherPort.Sent, s => s.Msg == "UserInfo2" || s.Msg == "GetAchieve");
+		Assert.True(RHS_GlobalProcess.g_IsWaitInfo);
+		Assert.Equal(0, RHS_GlobalProcess.g_ModuleVerson);
+	}
+
+	[Fact]
+	public void KeysGiveMenuWordsAndStopClosesTheLine()
+	{
+		Launch.Logo();
+		Input.PressKey(KeyCode.Escape);
+		Engine.Step();
+		Assert.Equal("Back", RHS_GameFifo.GetMsg(true));
+		Assert.Equal(string.Empty, RHS_GameFifo.GetMsg(false));
+		RHS_GameFifo.StopConnect("1P");
+		LauncherPort.Feed(1, "Enter");
+		RHS_GameFifo.SendMsg("CloseGame", "1P");
+		Assert.Equal(string.Empty, RHS_GameFifo.GetMsg1P(false));
+		Assert.False(Launch.Sent("CloseGame"));
+	}
+}

@@ -1,0 +1,303 @@
+// The level (J11-J14): story, hold, HUD clock, cars, keys, bays, pause, finish menu, level chain.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests
+{
+	// Fresh engine and saves, the logo (no server message here); the launcher gives a phone.
+	static void Boot()
+	{
+		Engine.Reset(); Scenes.Register(); LauncherPort.Reset();
+		Engine.FrameTime = 1f / 30f;
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rhs-lvl-" + Guid.NewGuid().ToString("N"));
+		Engine.LoadScene("RHS_LogoMenu");
+		MDefineCenter.Instance().mUseNorneZo = false;
+		Engine.Step(5);
+	}
+
+	static void ToMainMenu()
+	{
+		Boot();
+		Say("DevList\t0\tType:Phone");
+		WaitScene("RHS_MainMenu");
+		Engine.RunFor(1.5f);
+	}
+
+	// Main menu start screen -> Arcade -> stage 1 -> its level menu.
+	static void ToLevelMenu()
+	{
+		Say("Enter"); Say("Enter");
+		WaitScene("RHS_StageMenu"); Engine.RunFor(1.5f);
+		Say("Enter");
+		WaitScene("RHS_LevelMenu"); Engine.RunFor(1.5f);
+	}
+
+	static void Say(string line) { LauncherPort.Feed(1, line); Engine.RunFor(0.3f); }
+
+	static void WaitScene(string scene)
+	{
+		for(int i = 0; i < 900 && Application.loadedLevelName != scene; i++) Engine.Step();
+		Assert.Equal(scene, Application.loadedLevelName);
+	}
+
+	// Enter through the story, then the 3-second loading hold starts the game.
+	static RHS_ParkingProcess PassStory()
+	{
+		WaitScene("RHS_Parking");
+		Engine.Step(2);
+		for(int i = 0; i < 30 && RHS_LoadingProcess.g_LoadState == RHS_LoadState.LoadIng; i++) Say("Enter");
+		Assert.Equal(RHS_LoadState.LoadEnd, RHS_LoadingProcess.g_LoadState);
+		Assert.False(RHS_ParkingProcess.CallGameStart);
+		Engine.RunFor(3.2f);
+		Assert.True(RHS_ParkingProcess.CallGameStart);
+		Assert.False(RHS_LoadingProcess.IsLoading());
+		return (RHS_ParkingProcess)UnityEngine.Object.FindObjectOfType(typeof(RHS_ParkingProcess));
+	}
+
+	static RHS_ParkingProcess Play(string level)
+	{
+		RHS_GlobalProcess.g_StageIndex = level[5] - '0';
+		RHS_GlobalProcess.g_LevelIndex = level[7] - '0';
+		RHS_GlobalProcess.g_LevelName = level;
+		RHS_GlobalProcess.LoadGameLevel();
+		return PassStory();
+	}
+
+	// The clock's units digit on the HUD.
+	static string ClockDigit(RHS_ParkingProcess p)
+	{
+		return p.singlePlayMenu.Find("Gameplay_Menu_C/Aj_Clockicon_04").renderer.material.mainTexture.name;
+	}
+
+	// Runs the clock out with long frames; the finish menu rolls and shows its badges.
+	static void TimeOut()
+	{
+		Engine.FrameTime = 0.5f;
+		for(int i = 0; i < 800 && !RHS_ParkingProcess.isGameOver; i++) Engine.Step();
+		Engine.FrameTime = 1f / 30f;
+		Assert.True(RHS_ParkingProcess.isGameOver);
+		Engine.RunFor(2f);
+	}
+
+	static bool Shown(RHS_ParkingProcess p, string path) { return p.finishMenu.Find(path).renderer.enabled; }
+
+	// A flat footprint whose corners are the vertices 7, 13, 0 and 20 that the bay reads.
+	static Mesh Footprint(float halfX, float halfZ)
+	{
+		Vector3[] v = new Vector3[21];
+		v[7] = new Vector3(-halfX, 0, -halfZ); v[13] = new Vector3(halfX, 0, -halfZ);
+		v[0] = new Vector3(halfX, 0, halfZ); v[20] = new Vector3(-halfX, 0, halfZ);
+		return new Mesh { vertices = v };
+	}
+
+	static RHS_ParkSpaceProcess Bay(Vector3 pos, float halfX, float halfZ)
+	{
+		GameObject bay = new GameObject("ParkSpace");
+		bay.transform.position = pos;
+		bay.AddComponent<MeshFilter>().mesh = Footprint(halfX, halfZ);
+		bay.AddComponent<MeshRenderer>().material = new Material((Shader)null);
+		return bay.AddComponent<RHS_ParkSpaceProcess>();
+	}
+
+	static void Stay(RHS_ParkSpaceProcess bay, GameObject car)
+	{
+		MeshFilter mf = car.GetComponent<MeshFilter>();
+		if(!mf) mf = car.AddComponent<MeshFilter>();
+		mf.mesh = Footprint(1.0f, 0.5f);
+		Collider c = car.GetComponent<Collider>() ?? car.AddComponent<BoxCollider>();
+		bay.SendMessage("OnTriggerEnter", c);
+		bay.SendMessage("OnTriggerStay", c);
+	}
+
+	[Fact]
+	public void J11_StoryHoldClockCarKeysParkAndGameOver()
+	{
+		ToMainMenu();
+		ToLevelMenu();
+		Say("Enter");            // Stage1_1
+		RHS_ParkingProcess p = PassStory();
+		Assert.Equal("Stage1_1", RHS_GlobalProcess.g_LevelName);
+
+		// The clock runs on the HUD: 3:00, then 2:58.
+		Assert.Equal("whiteTimeTexture_0", ClockDigit(p));
+		Engine.RunFor(2f);
+		Assert.Equal("whiteTimeTexture_8", ClockDigit(p));
+
+		// The first car comes through the gate and is driven by the launcher's keys.
+		GameObject car = RHS_ParkingProcess.controlCar;
+		Assert.NotNull(car);
+		Assert.Equal(car.transform, RHS_ArrowProcess.target);
+		Assert.StartsWith("Game", car.name);
+		Vector3 start = car.transform.position;
+		Say("Up");
+		Engine.RunFor(1f);
+		RHS_CarControl cc = car.GetComponent<RHS_CarControl>();
+		Assert.Equal(1, cc.getCarSpeedState());
+		Assert.True(car.transform.position.x > start.x + 1f);
+		Say("Right");
+		Engine.RunFor(0.5f);
+		Assert.True(car.transform.position.z < start.z);
+		Say("Enter");
+		Assert.False(cc.getBodyVisible());
+
+		// A bay around the car reports it inside and headed right; it counts once it stops.
+		RHS_ParkSpaceProcess bay = Bay(car.transform.position, 30, 30);
+		bay.transform.rotation = Quaternion.Euler(0, car.transform.eulerAngles.y + 90, 0);
+		Stay(bay, car);
+		Assert.False(cc.isParkOk());
+		Say("Down");                 // off the gas: it rolls to a stop
+		Engine.RunFor(3f);
+		Assert.Equal(1, RHS_ParkingProcess.curParkCarNum);
+		Assert.True(RHS_ParkingProcess.curMoney > 0 && RHS_ParkingProcess.curPleasureValue > 0);
+		Assert.True(cc.getBodyVisible());
+		Engine.RunFor(4f);
+		Assert.NotNull(RHS_ParkingProcess.controlCar);
+		Assert.NotEqual(car, RHS_ParkingProcess.controlCar);
+
+		TimeOut();
+		Assert.Equal(180, RHS_ParkingProcess.parkFinishTime);
+		Assert.False(p.singlePlayMenu.Find("Gameplay_Menu").gameObject.active);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void J12_PauseResumeRestartQuitByKeys()
+	{
+		ToMainMenu();
+		RHS_ParkingProcess p = Play("Stage1_1");
+		Say("Back");
+		Assert.True(RHS_ParkingProcess.isGamePause);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(p.pauseMenu.Find("PauseCamera").gameObject.active);
+		string digit = ClockDigit(p);
+		Engine.RunFor(2f);
+		Assert.Equal(digit, ClockDigit(p));
+		Say("Enter");                // resume
+		Assert.False(RHS_ParkingProcess.isGamePause);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(p.pauseMenu.Find("PauseCamera").gameObject.active);
+
+		Say("Back"); Say("Down"); Say("Enter");   // restart
+		Engine.Step(2);
+		PassStory();
+		Assert.False(RHS_ParkingProcess.isGamePause);
+
+		Say("Back"); Say("Down"); Say("Down"); Say("Enter");   // quit
+		WaitScene("RHS_MainMenu");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void J13_FinishMenuScoreBadgesSaveAndChoices()
+	{
+		ToMainMenu();
+		RHS_ParkingProcess p = Play("Stage1_1");
+		TimeOut();
+		// Nothing parked: the score is 0, one badge, saved as one star; Stage1_2 unlocked and kept.
+		Assert.Equal("whiteTimeTexture_0", p.finishMenu.Find("GameFinish_Menu_2/TatolNumber_07").renderer.material.mainTexture.name);
+		Assert.True(Shown(p, "GameFinish_Menu_2/Aj_Badge_01"));
+		Assert.False(Shown(p, "GameFinish_Menu_2/Aj_Badge_02"));
+		Assert.Equal(2, RHS_GlobalProcess.g_LevelState[0]);
+		Assert.Equal(0, PlayerPrefs.GetInt("RHS_Level1State", 1));
+
+		// Lite: the highlight starts on Buy; Right twice is Retry.
+		Say("Right"); Say("Right"); Say("Enter");
+		PassStory();
+		TimeOut();
+		Say("Left"); Say("Enter");   // Buy -> Next
+		PassStory();
+		Assert.Equal("Stage1_2", RHS_GlobalProcess.g_LevelName);
+		TimeOut();
+		Say("Right"); Say("Enter");  // Main menu
+		WaitScene("RHS_MainMenu");
+
+		Assert.Equal(0, RHS_GlobalProcess.GetLevelState(1, 3));
+
+		// The level menu shows Stage1_2 open with its one star.
+		Engine.RunFor(1.5f);
+		ToLevelMenu();
+		Say("Right");
+		Transform levels = ((RHS_LevelMenuProcess)UnityEngine.Object.FindObjectOfType(typeof(RHS_LevelMenuProcess))).levelMenu;
+		Assert.False(levels.Find("Aj_Btn_SelectBox_Lock").renderer.enabled);
+		Assert.True(levels.Find("Aj_Star_01").renderer.enabled);
+		Assert.False(levels.Find("Aj_Star_02").renderer.enabled);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void J14_LiteStopsAfterStage1_4AndEndingAfterStage5_2()
+	{
+		ToMainMenu();
+		Play("Stage1_4");
+		TimeOut();
+		Say("Left"); Say("Enter");   // Next in the lite version does nothing
+		Engine.RunFor(1f);
+		Assert.Equal("RHS_Parking", Application.loadedLevelName);
+		Assert.Equal("Stage1_4", RHS_GlobalProcess.g_LevelName);
+
+		Play("Stage5_2");
+		TimeOut();
+		Say("Left"); Say("Enter");
+		WaitScene("RHS_EndingMenu");
+		Engine.Step(2);
+		int lines = ((System.Collections.ArrayList)RHS_StoryTextData.g_StoryMap["StageEnding"]).Count;
+		for(int i = 0; i < lines - 1; i++) Say("Enter");
+		Assert.Equal("RHS_EndingMenu", Application.loadedLevelName);
+		Say("Enter");
+		WaitScene("RHS_MainMenu");
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The bay: all four corners strictly inside and the car's nose (right axis) within 90 degrees
+	// of the bay's forward makes it ready; wrong heading is a park error; a corner out frees it.
+	[Theory]
+	[InlineData(0f, 0f, -90f, true, false)]    // inside, nose along the bay
+	[InlineData(0f, 0f, -45f, true, false)]    // 45 degrees off still counts
+	[InlineData(0f, 0f, 90f, false, true)]     // inside, facing out of the bay
+	[InlineData(0f, 0f, 10f, false, true)]     // across the bay, 100 degrees off
+	[InlineData(3f, 0f, -90f, false, false)]   // corners past the bay's edge
+	[InlineData(0f, 1f, -90f, false, false)]   // corners exactly on the edge are not inside
+	public void Bay_CornersAndHeading(float dx, float dz, float yaw, bool ready, bool error)
+	{
+		Engine.Reset();
+		RHS_ParkSpaceProcess bay = Bay(Vector3.zero, 3f, 2f);
+		GameObject car = new GameObject("GameCar10");
+		car.transform.position = new Vector3(dx, 0, dz);
+		car.transform.rotation = Quaternion.Euler(0, yaw, 0);
+		RHS_CarControl cc = car.AddComponent<RHS_CarControl>();
+		Stay(bay, car);
+		Assert.Equal(ready, cc.isParkOk());
+		Assert.Equal(error, cc.isParkError());
+		Engine.Step();
+		Color c = bay.renderer.material.color;
+		Assert.Equal(ready ? Color.red : Color.green, c);
+	}
+
+	// The finish menu's badges: one below 15000, one more per 5000, five from 30000; the badge
+	// count is saved as the level's stars (state = badges + 1).
+	[Theory]
+	[InlineData(14999, 1)]
+	[InlineData(15000, 2)]
+	[InlineData(19999, 2)]
+	[InlineData(20000, 3)]
+	[InlineData(25000, 4)]
+	[InlineData(29999, 4)]
+	[InlineData(30000, 5)]
+	public void Finish_BadgeThresholds(int score, int badges)
+	{
+		Boot();
+		RHS_GlobalProcess.g_StageIndex = 1; RHS_GlobalProcess.g_LevelIndex = 1;
+		GameObject menu = Engine.Placeholder("finishMenu");
+		RHS_SingleFinishMenuProcess f = menu.AddComponent<RHS_SingleFinishMenuProcess>();
+		Engine.Step();
+		f.setSingleFinishMenuActive(true);
+		f.setScoreMenu(score);
+		Engine.RunFor(1f);
+		for(int i = 1; i <= 5; i++)
+			Assert.Equal(i <= badges, menu.transform.Find("GameFinish_Menu_2/Aj_Badge_0" + i).renderer.enabled);
+		Assert.Equal(badges + 1, RHS_GlobalProcess.g_LevelState[0]);
+	}
+}

@@ -1,0 +1,165 @@
+// The menus on typed launcher messages (J3, J4, J6, J7, J8) and the settings kept across a
+// restart (J22), each from the logo scene.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	static T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
+
+	static bool Shown(Transform menu, string child) { return menu.Find(child).renderer.enabled; }
+
+	[Theory]
+	[InlineData(new[] { "Enter", "Enter" }, "RHS_StageMenu", null)]
+	[InlineData(new[] { "Enter", "Down", "Enter" }, "RHS_OptionMenu", null)]
+	[InlineData(new[] { "Enter", "Down", "Down", "Enter" }, null, "CloseGame")]
+	[InlineData(new[] { "Enter", "Up", "Enter" }, null, "GetFullVersion")]
+	public void J3_LiteMainMenu(string[] keys, string scene, string sent)
+	{
+		Launch.MainMenu();
+		Launch.Say(keys);
+		Engine.RunFor(1f);
+		Assert.Equal(scene == null, Engine.HasQuit);
+		if(scene != null) Assert.Equal(scene, Application.loadedLevelName);
+		else Assert.True(Launch.Sent(sent) && Launch.Sent("CloseGame"));
+	}
+
+	[Fact]
+	public void J3_MainMenuWithoutAPhoneIgnoresEnter()
+	{
+		Launch.Logo();
+		Launch.Until("RHS_MainMenu");
+		Launch.Say("Enter", "Enter");
+		Assert.Equal(RHS_MainMenuState.MainMenu_Start, RHS_MainMenuProcess.g_MenuState);
+		Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void J3_XOpensTheAchievementListWithRewardPoints()
+	{
+		Launch.MainMenu();
+		Launch.Say("Enter", "X");
+		Assert.True(Launch.Sent("GetRewardPoint"));
+		Assert.NotNull(MAchivementUIManager.Instance().mUI);
+		Launch.Say("GetRewardPointResult:Status:0:Point:42", "SwitchGameResult:-3");
+		Assert.Equal(42, RHS_MainMenuProcess.newRewardPoint);
+		Assert.Equal("-3", RHS_GlobalProcess.sSwitchGameResultMessage);
+		RHS_GlobalProcess.sSwitchGameResultMessage = string.Empty;
+	}
+
+	[Fact]
+	public void J4_ModeMenu()
+	{
+		RHS_GlobalProcess.g_IsUseNetMode = true;
+		try
+		{
+			Launch.MainMenu();
+			Launch.Say("Enter", "Enter");
+			Assert.Equal("RHS_ModeMenu", Application.loadedLevelName);
+			Launch.Say("Back");
+			Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
+			Launch.Say("Enter", "Enter");
+			Assert.Equal("RHS_StageMenu", Application.loadedLevelName);
+			Assert.True(RHS_GlobalProcess.g_IsSingleMode);
+			Launch.Say("Back", "Down", "Enter");
+			Assert.Equal("RHS_NetMain", Application.loadedLevelName);
+			Assert.False(RHS_GlobalProcess.g_IsSingleMode);
+		}
+		finally { RHS_GlobalProcess.g_IsUseNetMode = false; RHS_GlobalProcess.g_IsSingleMode = true; }
+	}
+
+	[Fact]
+	public void J6_StageMenuLiteStaysOnStageOne()
+	{
+		Launch.MainMenu();
+		Launch.Say("Enter", "Enter", "Right", "Right", "Enter");
+		Assert.Equal("RHS_LevelMenu", Application.loadedLevelName);
+		Assert.Equal(1, RHS_GlobalProcess.g_StageIndex);
+		Launch.Say("Back", "Back");
+		Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void J6_StageCarouselLocksInTheFullVersion()
+	{
+		Launch.Logo(saves: () => PlayerPrefs.SetInt("RHS_Level4State", 0));
+		Launch.Say("DevList\t0\tType:Phone");
+		RHS_GlobalProcess.g_ModuleVerson = 1;	// as after the launcher's License Std, which the stand-in refuses
+		try
+		{
+			Launch.Until("RHS_MainMenu");
+			Launch.Say("Enter", "Enter");
+			Transform menu = Find<RHS_StageMenuProcess>().stageMenu;
+			Launch.Say("Left");
+			Assert.True(Shown(menu, "Aj_Btn_SelectBox_Lock"));
+			Launch.Say("Enter");
+			Assert.Equal("RHS_StageMenu", Application.loadedLevelName);
+			Launch.Say("Right", "Right");
+			Assert.False(Shown(menu, "Aj_Btn_SelectBox_Lock"));
+			Launch.Say("Enter");
+			Assert.Equal("RHS_LevelMenu", Application.loadedLevelName);
+			Assert.Equal(2, RHS_GlobalProcess.g_StageIndex);
+		}
+		finally { RHS_GlobalProcess.g_ModuleVerson = 0; }
+	}
+
+	[Fact]
+	public void J7_LevelMenuFromSavedStates()
+	{
+		Launch.Logo(saves: () => PlayerPrefs.SetInt("RHS_Level1State", 3));
+		Launch.Say("DevList\t0\tType:Phone");
+		Launch.Until("RHS_MainMenu");
+		Launch.Say("Enter", "Enter", "Enter");
+		Transform menu = Find<RHS_LevelMenuProcess>().levelMenu;
+		Launch.Say("Right");
+		Assert.False(Shown(menu, "Aj_Btn_SelectBox_Lock"));
+		Assert.True(Shown(menu, "Aj_Star_02") && !Shown(menu, "Aj_Star_03"));
+		Launch.Say("Right");
+		Assert.True(Shown(menu, "Aj_Btn_SelectBox_Lock"));
+		Assert.False(Shown(menu, "Aj_Star_01"));
+		Launch.Say("Enter");
+		Assert.Equal("RHS_LevelMenu", Application.loadedLevelName);
+		Launch.Say("Left", "Enter");
+		Assert.Equal("RHS_Parking", Application.loadedLevelName);
+		Assert.Equal("Stage1_2", RHS_GlobalProcess.g_LevelName);
+	}
+
+	[Fact]
+	public void J8_J22_OptionConfirmKeepsAcrossARestartCancelRestores()
+	{
+		Launch.MainMenu();
+		float music = RHS_SoundProcess.m_fMusicVolume, sound = RHS_SoundProcess.m_fSoundVolume;
+		Assert.Equal(1, RHS_OptionMenuProcess.curResolution);
+		// Music up, sound down, resolution 0, quality 0, then down to the buttons: cancel, defaults, confirm.
+		Launch.Say("Enter", "Down", "Enter", "Right", "Down", "Left", "Down", "Left", "Down", "Left", "Down", "Right", "Right", "Enter");
+		Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
+		RHS_SoundProcess.m_fMusicVolume = RHS_SoundProcess.m_fSoundVolume = 1f;	// a new process would not have them
+		RHS_OptionMenuProcess.curResolution = RHS_OptionMenuProcess.curQuality = 1;
+		Launch.MainMenu(restart: true);
+		Assert.Equal(music + 0.1f, RHS_SoundProcess.m_fMusicVolume, 3);
+		Assert.Equal(sound - 0.1f, RHS_SoundProcess.m_fSoundVolume, 3);
+		Assert.Equal(0, RHS_OptionMenuProcess.curResolution);
+		Assert.Equal(800, RHS_GlobalProcess.g_Screen_Width);
+		Assert.Equal(0, RHS_OptionMenuProcess.curQuality);
+
+		// Changed, then cancel: the values on entry come back, and the saves stay as they were.
+		Launch.Say("Enter", "Down", "Enter", "Left", "Down", "Down", "Right", "Down", "Right", "Down", "Enter");
+		Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
+		Assert.Equal(music + 0.1f, RHS_SoundProcess.m_fMusicVolume, 3);
+		Assert.Equal(0, RHS_OptionMenuProcess.curResolution);
+		Assert.Equal(0, RHS_OptionMenuProcess.curQuality);
+		Assert.Equal(0, PlayerPrefs.GetInt("RHS_QualityVal", 1));
+	}
+
+	[Fact]
+	public void J22_LevelStatesKeptAcrossARestart()
+	{
+		Launch.MainMenu();
+		RHS_GlobalProcess.g_StageIndex = 1; RHS_GlobalProcess.g_LevelIndex = 1;
+		RHS_GlobalProcess.SaveLevel(3);
+		Array.Fill(RHS_GlobalProcess.g_LevelState, 9);	// a new process would not have them
+		Launch.MainMenu(restart: true);
+		Assert.Equal(new[] { 4, 0, 1, 1 }, RHS_GlobalProcess.g_LevelState[0..4]);
+	}
+}
