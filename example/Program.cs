@@ -1,6 +1,7 @@
 // The start: plays the game on the engine stand-in from RHS_LogoMenu in real time. Each console line
 // is a launcher message for player 1 ("\t" typed as two characters is a tab); each message that the
-// game sends the launcher is printed.
+// game sends the launcher is printed. With the argument "message", the stand-in message server that
+// Data/MessageServer.txt points at runs too, holding one message for the main menu.
 using System;
 using System.IO;
 using System.Threading;
@@ -8,7 +9,7 @@ using UnityEngine;
 
 public static class Program
 {
-	public static void Main()
+	public static void Main(string[] args)
 	{
 		Scenes.Register();
 		LauncherPort.MessageSent += (player, msg) => Console.WriteLine("-> " + player + "P: " + msg);
@@ -18,12 +19,17 @@ public static class Program
 			while((line = Console.ReadLine()) != null) LauncherPort.Feed(1, line.Replace("\\t", "\t"));
 		}) { IsBackground = true };
 		reader.Start();
-		// The stand-in message server that Data/MessageServer.txt points at, holding one message.
-		string url = File.ReadAllText(Path.Combine(Application.dataPath, "MessageServer.txt")).Trim();
-		string folder = Path.Combine(Path.GetTempPath(), "rhs-message");
-		Directory.CreateDirectory(folder);
-		File.WriteAllBytes(Path.Combine(folder, "message.png"), new Texture2D(64, 36).EncodeToPNG());
-		new MessageServer(new Uri(url).Port, folder) { FileName = "message.png", Command = "SwitchGame" }.Start();
+		if(args.Length > 0 && args[0] == "message")
+		{
+			string url = File.ReadAllText(Path.Combine(Application.dataPath, "MessageServer.txt")).Trim();
+			string folder = Path.Combine(Path.GetTempPath(), "rhs-message");
+			Directory.CreateDirectory(folder);
+			File.WriteAllBytes(Path.Combine(folder, "message.png"), new Texture2D(64, 36).EncodeToPNG());
+			new MessageServer(new Uri(url).Port, folder) { FileName = "message.png", Command = "SwitchGame" }.Start();
+		}
+		// Each scene that loads is printed, so a player sees where the typed lines led.
+		string scene = string.Empty;
+		Engine.FrameStarted += () => { if(scene != Application.loadedLevelName) Console.WriteLine("== " + (scene = Application.loadedLevelName)); };
 		Engine.LoadScene("RHS_LogoMenu");
 		Engine.Run(30);
 	}

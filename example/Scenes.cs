@@ -18,6 +18,13 @@ public static class Scenes
 			string scene = name;
 			Engine.Scenes[scene] = () => Build(scene);
 		}
+		// The network player prefab carries its view, its synced values and its naming script.
+		Engine.Prefabs["RHS/Net/RHS_NetPlayer"] = go =>
+		{
+			go.AddComponent<NetworkView>();
+			go.AddComponent<RHS_NetSyncVal>();
+			go.AddComponent<RHS_NetPlayerInit>();
+		};
 	}
 
 	static void Build(string scene)
@@ -39,16 +46,6 @@ public static class Scenes
 			// The menu's scenery loader on its own root, and the five scenery cameras it animates.
 			root.AddComponent<RHS_SceneLoad>();
 			for(int i = 1; i <= 5; i++) Engine.Placeholder("Camera_0" + i).AddComponent<Camera>();
-		}
-		if(scene == "RHS_Parking")
-		{
-			// The net player prefab that the net game instantiates carries its two scripts.
-			GameObject netPlayer = (GameObject)Resources.Load("RHS/Net/RHS_NetPlayer");
-			if(!netPlayer.GetComponent("RHS_NetSyncVal"))
-			{
-				netPlayer.AddComponent<RHS_NetSyncVal>();
-				netPlayer.AddComponent<RHS_NetPlayerInit>();
-			}
 		}
 		Type script = typeof(RHS_GlobalProcess).Assembly.GetType(scene + "Process");
 		if(script != null) root.AddComponent(script);

@@ -624,7 +624,7 @@ public class RHS_MainMenuProcess : MonoBehaviour
                 {                    
                     if (RHS_GlobalProcess.g_EvritraVerson)
                     {
-						nextSceneName = "RHS_StageMenu";
+						nextSceneName = "RHS_ControlMenu";
                     }
                     else
                     {
@@ -661,7 +661,7 @@ public class RHS_MainMenuProcess : MonoBehaviour
                 {
                     if (RHS_GlobalProcess.g_EvritraVerson)
                     {
-                        nextSceneName = "RHS_StageMenu";
+                        nextSceneName = "RHS_ControlMenu";
                     }
                     else
                     {

@@ -338,7 +338,7 @@ public class RHS_ParkingProcess : MonoBehaviour
 		ArrayList list = (RHS_GlobalProcess.g_StageIndex >= 3 && carCount % 3 == 2) ? RHS_GlobalProcess.NewCarListBig : RHS_GlobalProcess.NewCarListSmall;
 		string carName = list[Random.Range(0, list.Count)].ToString();
 		waitCar = RHS_GlobalProcess.CreatSceneObject("RHS/Car/" + carName, carPoint.position, carPoint.rotation);
-		waitCar.GetComponent<RHS_CarControl>();
+		waitCar.GetComponent<RHS_CarControl>();	// the car prefab's control wakes
 		carCount++;
 		gateProcess.startUP();
 	}

@@ -42,6 +42,7 @@ public class RHS_SoundProcess : MonoBehaviour
 		{
 			return;
 		}
+		// Played once, at the source's volume: the sound volume.
 		m_SoundSource.volume = m_fSoundVolume;
 		m_SoundSource.PlayOneShot((AudioClip)Resources.Load("RHS/Sound/" + name, typeof(AudioClip)), 1.0f);
 	}

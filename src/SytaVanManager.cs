@@ -94,6 +94,7 @@ public class SytaVanManager : MonoBehaviour
                 if (mWaitSwitchResultTime > 2.0f)
                 {
                     IsSwitchGame = false;
+                    WaitSwitchGame = false; //no answer: Enter or Back can close the message again
                     mWaitSwitchResultTime = 0.0f;
                 }
                 return;

@@ -1,102 +1,74 @@
 // Achievements (J16): counters, the check rule, got flags from the launcher, pop-ups, the list.
 using System;
-using System.Collections;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class AchievementTests
 {
-	// Fresh engine and saves; from the logo, the launcher gives a phone and (with a user) the
-	// user and its got flags (entry 2 got), then the game reaches the main menu.
-	static void ToMainMenu(string user)
-	{
-		Engine.Reset(); Scenes.Register(); LauncherPort.Reset();
-		FreshPrefs();
-		SytaVanManager.mFirstShow = true; SytaVanManager.IsEnable = false;  // server message already seen
-		Engine.LoadScene("RHS_LogoMenu");
-		Engine.Step(5);
-		Say("DevList\t0\tType:Phone");
-		if(user != null)
-		{
-			Say("License\tStd");
-			Say("UserInfo2\t\tid:" + user + "\tpw\t363\tmac\turl");
-			Say("GetAchieve\t0");
-			Say("GetAchieveResult\tStatus:0\tCount:2\tList:0,1");
-		}
-		for(int i = 0; i < 900 && Application.loadedLevelName != "RHS_MainMenu"; i++) Engine.Step();
-		Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
-		Engine.RunFor(1.2f);
-	}
-
-	static void FreshPrefs()
-	{
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rhs-ach-" + Guid.NewGuid().ToString("N"));
-	}
-
-	static void Say(string line) { LauncherPort.Feed(1, line); Engine.Step(2); }
-
-	static string[] Sent() { return LauncherPort.Sent.Select(s => s.Msg).ToArray(); }
+	// The launcher's answers during the logo: the user u1 and its got flags (entry 2 got).
+	static readonly string[] User = { "License\tStd", "UserInfo2\t\tid:u1\tpw\t363\tmac\turl", "GetAchieve\t0", "GetAchieveResult\tStatus:0\tCount:2\tList:0,1" };
 
 	static string Text(GameObject root, string path)
 	{
 		return root.transform.FindChild(path).GetComponent<TextMesh>().text;
 	}
 
-	static void Key(string word) { LauncherPort.Feed(1, word); Engine.RunFor(0.3f); }
-
-	static void WaitFor(Func<bool> done, int frames)
-	{
-		for(int i = 0; i < frames && !done(); i++) Engine.Step();
-		Assert.True(done());
-	}
-
 	[Fact]
 	public void J16_GotFlagsCounterPopUpCommitAndList()
 	{
-		ToMainMenu("u1");
-		Assert.Contains("UserInfo2", Sent());
-		Assert.Contains("GetAchieve", Sent());
+		Launch.MainMenu(User);
+		Assert.Contains("UserInfo2", Launch.Sent());
+		Assert.Contains("GetAchieve", Launch.Sent());
 		Assert.True(AchievementManager.mINitOK);
 		Assert.True(((AchievementData)AchievementManager.AchievementList[1]).IsGet);
 
 		// Stage1_1 played to its end (as the level menu starts it): the finish menu saves the level,
 		// and the achievement of its counter pops up over it and is committed.
-		RHS_GlobalProcess.g_StageIndex = 1; RHS_GlobalProcess.g_LevelIndex = 1;
-		RHS_GlobalProcess.g_LevelName = "Stage1_1";
-		RHS_GlobalProcess.LoadGameLevel();
-		WaitFor(() => Application.loadedLevelName == "RHS_Parking", 900);
-		Engine.Step(2);
-		for(int i = 0; i < 30 && RHS_LoadingProcess.g_LoadState == RHS_LoadState.LoadIng; i++) Key("Enter");
-		Engine.RunFor(3.2f);
-		Engine.FrameTime = 0.5f;                  // run the clock out with long frames
-		WaitFor(() => RHS_ParkingProcess.isGameOver, 800);
-		Engine.FrameTime = 1f / 30f;
+		Launch.Level("Stage1_1");
+		Launch.TimeOut();
 		MAchivementUIManager ui = MAchivementUIManager.Instance();
-		WaitFor(() => ui.mInfoUI != null, 300);
+		for(int i = 0; i < 300 && ui.mInfoUI == null; i++) Engine.Step();
+		Assert.True(ui.mInfoUI != null);
 		Assert.Equal("restaurant 2", Text(ui.mInfoUI, "Page_B/Achive_Bar1/Text1a"));
-		Assert.Equal(1, Sent().Count(m => m.StartsWith("CommitAchieve")));
-		Assert.Contains("CommitAchieve\t1", Sent());
+		Assert.Equal(1, Launch.Sent().Count(m => m.StartsWith("CommitAchieve")));
+		Assert.Contains("CommitAchieve\t1", Launch.Sent());
 		Engine.RunFor(3.2f);
 		Assert.True(ui.mInfoUI == null);
-		Key("Right"); Key("Enter");               // finish menu: Main menu
-		WaitFor(() => Application.loadedLevelName == "RHS_MainMenu", 900);
-		Engine.RunFor(1.5f);
+		Launch.Say("Right", "Enter");             // finish menu: Main menu
+		Launch.Until("RHS_MainMenu");
 
 		// X opens the list with the got count and asks for reward points; the answer shows.
-		Key("X");
+		Launch.Say("X");
 		Assert.True(ui.mUI != null);
-		Assert.Contains("GetRewardPoint", Sent());
+		Assert.Contains("GetRewardPoint", Launch.Sent());
 		Assert.EndsWith("2 / 50", Text(ui.mUI, "TextGO/TitleText"));
-		Key("GetRewardPointResult:Status:0:Point:120");
+		Launch.Say("GetRewardPointResult:Status:0:Point:120");
 		Assert.Equal("120", Text(ui.mUI, "TextGO/BtnText7"));
-		Key("Down");
+		Launch.Say("Down");
 		Engine.RunFor(0.5f);
 		Assert.Equal("2 / 7", Text(ui.mUI, "TextGO/BtnText4"));
-		Key("Back");
+		Launch.Say("Back");
 		Assert.True(ui.mUI == null);
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The tester panel: typed key and count bump a counter, Commit sends number plus game ID,
+	// GetAll asks the launcher for the achievements.
+	[Fact]
+	public void TesterPanelCountsCommitsAndAsks()
+	{
+		Launch.Fresh(); RHS_GameFifo.InitGameFifo();
+		AchievementUtility.AutoLoad("t1");
+		AchievementManager.LoadAchievement(0, new int[0]);
+		AchivementTestBug panel = new GameObject("Tester").AddComponent<AchivementTestBug>();
+		Action<string, string> type = (field, text) => typeof(AchivementTestBug).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(panel, text);
+		type("key", "club 2"); type("num", "1"); type("mCommitNO", "5");
+		foreach(string button in new[] { "Check", "Commit", "GetAll" }) { GUI.Press = button; Engine.Step(); }
+
+		Assert.Equal(new[] { "CommitAchieve\t368", "GetAchieve" }, Launch.Sent());
+		Assert.Equal("Commit :5", AchivementTestBug.sResult);
+		Assert.Equal(13, ((AchievementData)AchievementManager.CheckAchievement()[0]).ID);
 	}
 
 	[Theory]
@@ -106,7 +78,7 @@ public class AchievementTests
 	[InlineData("no such counter", 5, 0, 0)] // a counter that no entry reads
 	public void CheckReturnsReachedEntriesOnce(string varName, int n, int gotFlag, int id)
 	{
-		Engine.Reset(); LauncherPort.Reset(); RHS_GameFifo.InitGameFifo(); FreshPrefs();
+		Launch.Fresh(); RHS_GameFifo.InitGameFifo();
 		AchievementUtility.AutoLoad("t1");
 		int[] flags = new int[AchievementUtility.iMaxAchievementCount];
 		flags[1] = gotFlag;
@@ -115,14 +87,14 @@ public class AchievementTests
 
 		int[] got = AchievementManager.CheckAchievement().Cast<AchievementData>().Select(d => d.ID).ToArray();
 		Assert.Equal(id == 0 ? new int[0] : new[] { id }, got);
-		Assert.Equal(id == 0 ? new string[0] : new[] { "CommitAchieve\t" + id }, Sent());
+		Assert.Equal(id == 0 ? new string[0] : new[] { "CommitAchieve\t" + id }, Launch.Sent());
 		Assert.Empty(AchievementManager.CheckAchievement());
 	}
 
 	[Fact]
 	public void CountersAreKeptPerUserAndCheckedOnlyWithFlags()
 	{
-		Engine.Reset(); LauncherPort.Reset(); RHS_GameFifo.InitGameFifo(); FreshPrefs();
+		Launch.Fresh(); RHS_GameFifo.InitGameFifo();
 		int[] none = new int[AchievementUtility.iMaxAchievementCount];
 		AchievementUtility.AutoLoad("t1");
 		AchievementManager.AddVarCount("hotel 1", 1);
@@ -140,12 +112,12 @@ public class AchievementTests
 	[Fact]
 	public void ListPagesStopAtFirstAndSeventhPage()
 	{
-		ToMainMenu("u1");
+		Launch.MainMenu(User);
 		foreach(AchievementData d in AchievementManager.AchievementList) d.Name = "E" + d.ID;
-		Say("X");
+		Launch.Say("X");
 		GameObject list = MAchivementUIManager.Instance().mUI;
 		Func<int, string> bar = i => Text(list, "Page_A/PageGroup/PageGroup2/Achive_Bar" + i + "/Text1a");
-		Action<string, int> press = (word, times) => { for(int i = 0; i < times; i++) { Say(word); Engine.RunFor(0.8f); } };
+		Action<string, int> press = (word, times) => { for(int i = 0; i < times; i++) { Launch.Say(word); Engine.RunFor(0.8f); } };
 
 		press("Up", 1);
 		Assert.Equal("1 / 7", Text(list, "TextGO/BtnText4"));

@@ -1,49 +1,8 @@
 // The launcher link (J1, J2): the logo scene asks the launcher, and its answers change the game's
 // state as RHS_GlobalProcess.updateWaitInfoEvritra reads them; the message rules it rests on.
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-
-// Starts the game from its logo scene on a fresh engine and launcher, and types launcher lines.
-static class Launch
-{
-	static string sSaves;
-
-	// restart: with the saves of the last run; saves: what the saves hold before the game starts.
-	public static void Logo(bool restart = false, Action saves = null)
-	{
-		Engine.Reset(); Scenes.Register(); LauncherPort.Reset();
-		if(!restart || sSaves == null) sSaves = Path.Combine(Path.GetTempPath(), "rhs-fifo-" + Guid.NewGuid().ToString("N"));
-		Application.persistentDataPath = sSaves;
-		saves?.Invoke();
-		Engine.LoadScene("RHS_LogoMenu");
-		Engine.Step(20);
-	}
-
-	public static void Say(params string[] lines)
-	{
-		foreach(string line in lines) { LauncherPort.Feed(1, line); Engine.Step(8); }
-	}
-
-	public static void Until(string scene)
-	{
-		for(int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Engine.Step();
-		Assert.Equal(scene, Application.loadedLevelName);
-		Engine.RunFor(1.2f);
-	}
-
-	// The main menu's start item, with a phone paired during the logo.
-	public static void MainMenu(bool restart = false)
-	{
-		Logo(restart);
-		Say("DevList\t0\tType:Phone");
-		Until("RHS_MainMenu");
-	}
-
-	public static bool Sent(string msg) { return LauncherPort.Sent.Contains((1, msg)); }
-}
 
 public class LauncherTests
 {
@@ -54,7 +13,7 @@ public class LauncherTests
 	{
 		Launch.Logo();
 		Assert.Equal(enumDeviceStatus.NoDevice, Dev(0).Status);
-		Launch.Say("DevList\t0\tType:Phone");
+		Launch.Say(Launch.Phone);
 		Assert.Equal(new[] { "GetDevList", "SetAsPlayDev", "GetQRString" }, LauncherPort.Sent.Select(s => s.Msg));
 		Assert.Equal(1, RHS_GameFifo.GetScene(1));
 		Launch.Until("RHS_MainMenu");

@@ -1,84 +1,13 @@
 // The level (J11-J14): story, hold, HUD clock, cars, keys, bays, pause, finish menu, level chain.
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class LevelTests
 {
-	// Fresh engine and saves, the logo (no server message here); the launcher gives a phone.
-	static void Boot()
-	{
-		Engine.Reset(); Scenes.Register(); LauncherPort.Reset();
-		Engine.FrameTime = 1f / 30f;
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rhs-lvl-" + Guid.NewGuid().ToString("N"));
-		Engine.LoadScene("RHS_LogoMenu");
-		MDefineCenter.Instance().mUseNorneZo = false;
-		Engine.Step(5);
-	}
-
-	static void ToMainMenu()
-	{
-		Boot();
-		Say("DevList\t0\tType:Phone");
-		WaitScene("RHS_MainMenu");
-		Engine.RunFor(1.5f);
-	}
-
-	// Main menu start screen -> Arcade -> stage 1 -> its level menu.
-	static void ToLevelMenu()
-	{
-		Say("Enter"); Say("Enter");
-		WaitScene("RHS_StageMenu"); Engine.RunFor(1.5f);
-		Say("Enter");
-		WaitScene("RHS_LevelMenu"); Engine.RunFor(1.5f);
-	}
-
-	static void Say(string line) { LauncherPort.Feed(1, line); Engine.RunFor(0.3f); }
-
-	static void WaitScene(string scene)
-	{
-		for(int i = 0; i < 900 && Application.loadedLevelName != scene; i++) Engine.Step();
-		Assert.Equal(scene, Application.loadedLevelName);
-	}
-
-	// Enter through the story, then the 3-second loading hold starts the game.
-	static RHS_ParkingProcess PassStory()
-	{
-		WaitScene("RHS_Parking");
-		Engine.Step(2);
-		for(int i = 0; i < 30 && RHS_LoadingProcess.g_LoadState == RHS_LoadState.LoadIng; i++) Say("Enter");
-		Assert.Equal(RHS_LoadState.LoadEnd, RHS_LoadingProcess.g_LoadState);
-		Assert.False(RHS_ParkingProcess.CallGameStart);
-		Engine.RunFor(3.2f);
-		Assert.True(RHS_ParkingProcess.CallGameStart);
-		Assert.False(RHS_LoadingProcess.IsLoading());
-		return (RHS_ParkingProcess)UnityEngine.Object.FindObjectOfType(typeof(RHS_ParkingProcess));
-	}
-
-	static RHS_ParkingProcess Play(string level)
-	{
-		RHS_GlobalProcess.g_StageIndex = level[5] - '0';
-		RHS_GlobalProcess.g_LevelIndex = level[7] - '0';
-		RHS_GlobalProcess.g_LevelName = level;
-		RHS_GlobalProcess.LoadGameLevel();
-		return PassStory();
-	}
-
 	// The clock's units digit on the HUD.
 	static string ClockDigit(RHS_ParkingProcess p)
 	{
 		return p.singlePlayMenu.Find("Gameplay_Menu_C/Aj_Clockicon_04").renderer.material.mainTexture.name;
-	}
-
-	// Runs the clock out with long frames; the finish menu rolls and shows its badges.
-	static void TimeOut()
-	{
-		Engine.FrameTime = 0.5f;
-		for(int i = 0; i < 800 && !RHS_ParkingProcess.isGameOver; i++) Engine.Step();
-		Engine.FrameTime = 1f / 30f;
-		Assert.True(RHS_ParkingProcess.isGameOver);
-		Engine.RunFor(2f);
 	}
 
 	static bool Shown(RHS_ParkingProcess p, string path) { return p.finishMenu.Find(path).renderer.enabled; }
@@ -114,10 +43,10 @@ public class LevelTests
 	[Fact]
 	public void J11_StoryHoldClockCarKeysParkAndGameOver()
 	{
-		ToMainMenu();
-		ToLevelMenu();
-		Say("Enter");            // Stage1_1
-		RHS_ParkingProcess p = PassStory();
+		Launch.MainMenu();
+		Launch.LevelMenu();
+		Launch.Say("Enter");            // Stage1_1
+		RHS_ParkingProcess p = Launch.PassStory();
 		Assert.Equal("Stage1_1", RHS_GlobalProcess.g_LevelName);
 
 		// The clock runs on the HUD: 3:00, then 2:58.
@@ -131,15 +60,15 @@ public class LevelTests
 		Assert.Equal(car.transform, RHS_ArrowProcess.target);
 		Assert.StartsWith("Game", car.name);
 		Vector3 start = car.transform.position;
-		Say("Up");
+		Launch.Say("Up");
 		Engine.RunFor(1f);
 		RHS_CarControl cc = car.GetComponent<RHS_CarControl>();
 		Assert.Equal(1, cc.getCarSpeedState());
 		Assert.True(car.transform.position.x > start.x + 1f);
-		Say("Right");
+		Launch.Say("Right");
 		Engine.RunFor(0.5f);
 		Assert.True(car.transform.position.z < start.z);
-		Say("Enter");
+		Launch.Say("Enter");
 		Assert.False(cc.getBodyVisible());
 
 		// A bay around the car reports it inside and headed right; it counts once it stops.
@@ -147,7 +76,7 @@ public class LevelTests
 		bay.transform.rotation = Quaternion.Euler(0, car.transform.eulerAngles.y + 90, 0);
 		Stay(bay, car);
 		Assert.False(cc.isParkOk());
-		Say("Down");                 // off the gas: it rolls to a stop
+		Launch.Say("Down");                 // off the gas: it rolls to a stop
 		Engine.RunFor(3f);
 		Assert.Equal(1, RHS_ParkingProcess.curParkCarNum);
 		Assert.True(RHS_ParkingProcess.curMoney > 0 && RHS_ParkingProcess.curPleasureValue > 0);
@@ -156,7 +85,7 @@ public class LevelTests
 		Assert.NotNull(RHS_ParkingProcess.controlCar);
 		Assert.NotEqual(car, RHS_ParkingProcess.controlCar);
 
-		TimeOut();
+		Launch.TimeOut();
 		Assert.Equal(180, RHS_ParkingProcess.parkFinishTime);
 		Assert.False(p.singlePlayMenu.Find("Gameplay_Menu").gameObject.active);
 		Assert.Empty(Engine.Exceptions);
@@ -165,27 +94,27 @@ public class LevelTests
 	[Fact]
 	public void J12_PauseResumeRestartQuitByKeys()
 	{
-		ToMainMenu();
-		RHS_ParkingProcess p = Play("Stage1_1");
-		Say("Back");
+		Launch.MainMenu();
+		RHS_ParkingProcess p = Launch.Level("Stage1_1");
+		Launch.Say("Back");
 		Assert.True(RHS_ParkingProcess.isGamePause);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(p.pauseMenu.Find("PauseCamera").gameObject.active);
 		string digit = ClockDigit(p);
 		Engine.RunFor(2f);
 		Assert.Equal(digit, ClockDigit(p));
-		Say("Enter");                // resume
+		Launch.Say("Enter");                // resume
 		Assert.False(RHS_ParkingProcess.isGamePause);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(p.pauseMenu.Find("PauseCamera").gameObject.active);
 
-		Say("Back"); Say("Down"); Say("Enter");   // restart
+		Launch.Say("Back", "Down", "Enter");   // restart
 		Engine.Step(2);
-		PassStory();
+		Launch.PassStory();
 		Assert.False(RHS_ParkingProcess.isGamePause);
 
-		Say("Back"); Say("Down"); Say("Down"); Say("Enter");   // quit
-		WaitScene("RHS_MainMenu");
+		Launch.Say("Back", "Down", "Down", "Enter");   // quit
+		Launch.Until("RHS_MainMenu");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -193,9 +122,9 @@ public class LevelTests
 	[Fact]
 	public void J13_FinishMenuScoreBadgesSaveAndChoices()
 	{
-		ToMainMenu();
-		RHS_ParkingProcess p = Play("Stage1_1");
-		TimeOut();
+		Launch.MainMenu();
+		RHS_ParkingProcess p = Launch.Level("Stage1_1");
+		Launch.TimeOut();
 		// Nothing parked: the score is 0, one badge, saved as one star; Stage1_2 unlocked and kept.
 		Assert.Equal("whiteTimeTexture_0", p.finishMenu.Find("GameFinish_Menu_2/TatolNumber_07").renderer.material.mainTexture.name);
 		Assert.True(Shown(p, "GameFinish_Menu_2/Aj_Badge_01"));
@@ -204,23 +133,22 @@ public class LevelTests
 		Assert.Equal(0, PlayerPrefs.GetInt("RHS_Level1State", 1));
 
 		// Lite: the highlight starts on Buy; Right twice is Retry.
-		Say("Right"); Say("Right"); Say("Enter");
-		PassStory();
-		TimeOut();
-		Say("Left"); Say("Enter");   // Buy -> Next
-		PassStory();
+		Launch.Say("Right", "Right", "Enter");
+		Launch.PassStory();
+		Launch.TimeOut();
+		Launch.Say("Left", "Enter");   // Buy -> Next
+		Launch.PassStory();
 		Assert.Equal("Stage1_2", RHS_GlobalProcess.g_LevelName);
-		TimeOut();
-		Say("Right"); Say("Enter");  // Main menu
-		WaitScene("RHS_MainMenu");
+		Launch.TimeOut();
+		Launch.Say("Right", "Enter");  // Main menu
+		Launch.Until("RHS_MainMenu");
 
 		Assert.Equal(0, RHS_GlobalProcess.GetLevelState(1, 3));
 
 		// The level menu shows Stage1_2 open with its one star.
-		Engine.RunFor(1.5f);
-		ToLevelMenu();
-		Say("Right");
-		Transform levels = ((RHS_LevelMenuProcess)UnityEngine.Object.FindObjectOfType(typeof(RHS_LevelMenuProcess))).levelMenu;
+		Launch.LevelMenu();
+		Launch.Say("Right");
+		Transform levels = Launch.Find<RHS_LevelMenuProcess>().levelMenu;
 		Assert.False(levels.Find("Aj_Btn_SelectBox_Lock").renderer.enabled);
 		Assert.True(levels.Find("Aj_Star_01").renderer.enabled);
 		Assert.False(levels.Find("Aj_Star_02").renderer.enabled);
@@ -230,24 +158,24 @@ public class LevelTests
 	[Fact]
 	public void J14_LiteStopsAfterStage1_4AndEndingAfterStage5_2()
 	{
-		ToMainMenu();
-		Play("Stage1_4");
-		TimeOut();
-		Say("Left"); Say("Enter");   // Next in the lite version does nothing
+		Launch.MainMenu();
+		Launch.Level("Stage1_4");
+		Launch.TimeOut();
+		Launch.Say("Left", "Enter");   // Next in the lite version does nothing
 		Engine.RunFor(1f);
 		Assert.Equal("RHS_Parking", Application.loadedLevelName);
 		Assert.Equal("Stage1_4", RHS_GlobalProcess.g_LevelName);
 
-		Play("Stage5_2");
-		TimeOut();
-		Say("Left"); Say("Enter");
-		WaitScene("RHS_EndingMenu");
+		Launch.Level("Stage5_2");
+		Launch.TimeOut();
+		Launch.Say("Left", "Enter");
+		Launch.Until("RHS_EndingMenu");
 		Engine.Step(2);
 		int lines = ((System.Collections.ArrayList)RHS_StoryTextData.g_StoryMap["StageEnding"]).Count;
-		for(int i = 0; i < lines - 1; i++) Say("Enter");
+		for(int i = 0; i < lines - 1; i++) Launch.Say("Enter");
 		Assert.Equal("RHS_EndingMenu", Application.loadedLevelName);
-		Say("Enter");
-		WaitScene("RHS_MainMenu");
+		Launch.Say("Enter");
+		Launch.Until("RHS_MainMenu");
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -262,7 +190,7 @@ public class LevelTests
 	[InlineData(0f, 1f, -90f, false, false)]   // corners exactly on the edge are not inside
 	public void Bay_CornersAndHeading(float dx, float dz, float yaw, bool ready, bool error)
 	{
-		Engine.Reset();
+		Launch.Fresh();
 		RHS_ParkSpaceProcess bay = Bay(Vector3.zero, 3f, 2f);
 		GameObject car = new GameObject("GameCar10");
 		car.transform.position = new Vector3(dx, 0, dz);
@@ -288,7 +216,7 @@ public class LevelTests
 	[InlineData(30000, 5)]
 	public void Finish_BadgeThresholds(int score, int badges)
 	{
-		Boot();
+		Launch.Logo();
 		RHS_GlobalProcess.g_StageIndex = 1; RHS_GlobalProcess.g_LevelIndex = 1;
 		GameObject menu = Engine.Placeholder("finishMenu");
 		RHS_SingleFinishMenuProcess f = menu.AddComponent<RHS_SingleFinishMenuProcess>();

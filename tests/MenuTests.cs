@@ -1,19 +1,18 @@
 // The menus on typed launcher messages (J3, J4, J6, J7, J8) and the settings kept across a
 // restart (J22), each from the logo scene.
-using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests
 {
-	static T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
-
 	static bool Shown(Transform menu, string child) { return menu.Find(child).renderer.enabled; }
 
+	static AudioSource Source(bool music) { return GameObject.Find("RHS_GlobalProcess").GetComponents<AudioSource>().First(s => s.loop == music); }
+
 	[Theory]
-	[InlineData(new[] { "Enter", "Enter" }, "RHS_StageMenu", null)]
+	[InlineData(new[] { "Enter", "Enter" }, "RHS_ControlMenu", null)]
 	[InlineData(new[] { "Enter", "Down", "Enter" }, "RHS_OptionMenu", null)]
-	[InlineData(new[] { "Enter", "Down", "Down", "Enter" }, null, "CloseGame")]
 	[InlineData(new[] { "Enter", "Up", "Enter" }, null, "GetFullVersion")]
 	public void J3_LiteMainMenu(string[] keys, string scene, string sent)
 	{
@@ -45,35 +44,30 @@ public class MenuTests
 		Launch.Say("GetRewardPointResult:Status:0:Point:42", "SwitchGameResult:-3");
 		Assert.Equal(42, RHS_MainMenuProcess.newRewardPoint);
 		Assert.Equal("-3", RHS_GlobalProcess.sSwitchGameResultMessage);
-		RHS_GlobalProcess.sSwitchGameResultMessage = string.Empty;
 	}
 
 	[Fact]
 	public void J4_ModeMenu()
 	{
-		RHS_GlobalProcess.g_IsUseNetMode = true;
-		try
-		{
-			Launch.MainMenu();
-			Launch.Say("Enter", "Enter");
-			Assert.Equal("RHS_ModeMenu", Application.loadedLevelName);
-			Launch.Say("Back");
-			Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
-			Launch.Say("Enter", "Enter");
-			Assert.Equal("RHS_StageMenu", Application.loadedLevelName);
-			Assert.True(RHS_GlobalProcess.g_IsSingleMode);
-			Launch.Say("Back", "Down", "Enter");
-			Assert.Equal("RHS_NetMain", Application.loadedLevelName);
-			Assert.False(RHS_GlobalProcess.g_IsSingleMode);
-		}
-		finally { RHS_GlobalProcess.g_IsUseNetMode = false; RHS_GlobalProcess.g_IsSingleMode = true; }
+		Launch.MainMenu(false, () => RHS_GlobalProcess.g_IsUseNetMode = true);
+		Launch.Say("Enter", "Enter");
+		Assert.Equal("RHS_ModeMenu", Application.loadedLevelName);
+		Launch.Say("Back");
+		Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
+		Launch.Say("Enter", "Enter");
+		Assert.Equal("RHS_StageMenu", Application.loadedLevelName);
+		Assert.True(RHS_GlobalProcess.g_IsSingleMode);
+		Launch.Say("Back", "Down", "Enter");
+		Assert.Equal("RHS_NetMain", Application.loadedLevelName);
+		Assert.False(RHS_GlobalProcess.g_IsSingleMode);
 	}
 
 	[Fact]
 	public void J6_StageMenuLiteStaysOnStageOne()
 	{
 		Launch.MainMenu();
-		Launch.Say("Enter", "Enter", "Right", "Right", "Enter");
+		Launch.StageMenu();
+		Launch.Say("Right", "Right", "Enter");
 		Assert.Equal("RHS_LevelMenu", Application.loadedLevelName);
 		Assert.Equal(1, RHS_GlobalProcess.g_StageIndex);
 		Launch.Say("Back", "Back");
@@ -83,35 +77,29 @@ public class MenuTests
 	[Fact]
 	public void J6_StageCarouselLocksInTheFullVersion()
 	{
-		Launch.Logo(saves: () => PlayerPrefs.SetInt("RHS_Level4State", 0));
-		Launch.Say("DevList\t0\tType:Phone");
+		Launch.Logo(before: () => PlayerPrefs.SetInt("RHS_Level4State", 0));
+		Launch.Say(Launch.Phone);
 		RHS_GlobalProcess.g_ModuleVerson = 1;	// as after the launcher's License Std, which the stand-in refuses
-		try
-		{
-			Launch.Until("RHS_MainMenu");
-			Launch.Say("Enter", "Enter");
-			Transform menu = Find<RHS_StageMenuProcess>().stageMenu;
-			Launch.Say("Left");
-			Assert.True(Shown(menu, "Aj_Btn_SelectBox_Lock"));
-			Launch.Say("Enter");
-			Assert.Equal("RHS_StageMenu", Application.loadedLevelName);
-			Launch.Say("Right", "Right");
-			Assert.False(Shown(menu, "Aj_Btn_SelectBox_Lock"));
-			Launch.Say("Enter");
-			Assert.Equal("RHS_LevelMenu", Application.loadedLevelName);
-			Assert.Equal(2, RHS_GlobalProcess.g_StageIndex);
-		}
-		finally { RHS_GlobalProcess.g_ModuleVerson = 0; }
+		Launch.Until("RHS_MainMenu");
+		Launch.StageMenu();
+		Transform menu = Launch.Find<RHS_StageMenuProcess>().stageMenu;
+		Launch.Say("Left");
+		Assert.True(Shown(menu, "Aj_Btn_SelectBox_Lock"));
+		Launch.Say("Enter");
+		Assert.Equal("RHS_StageMenu", Application.loadedLevelName);
+		Launch.Say("Right", "Right");
+		Assert.False(Shown(menu, "Aj_Btn_SelectBox_Lock"));
+		Launch.Say("Enter");
+		Assert.Equal("RHS_LevelMenu", Application.loadedLevelName);
+		Assert.Equal(2, RHS_GlobalProcess.g_StageIndex);
 	}
 
 	[Fact]
 	public void J7_LevelMenuFromSavedStates()
 	{
-		Launch.Logo(saves: () => PlayerPrefs.SetInt("RHS_Level1State", 3));
-		Launch.Say("DevList\t0\tType:Phone");
-		Launch.Until("RHS_MainMenu");
-		Launch.Say("Enter", "Enter", "Enter");
-		Transform menu = Find<RHS_LevelMenuProcess>().levelMenu;
+		Launch.MainMenu(false, () => PlayerPrefs.SetInt("RHS_Level1State", 3));
+		Launch.LevelMenu();
+		Transform menu = Launch.Find<RHS_LevelMenuProcess>().levelMenu;
 		Launch.Say("Right");
 		Assert.False(Shown(menu, "Aj_Btn_SelectBox_Lock"));
 		Assert.True(Shown(menu, "Aj_Star_02") && !Shown(menu, "Aj_Star_03"));
@@ -130,14 +118,19 @@ public class MenuTests
 	{
 		Launch.MainMenu();
 		float music = RHS_SoundProcess.m_fMusicVolume, sound = RHS_SoundProcess.m_fSoundVolume;
+		Assert.Equal(music, Source(true).volume);
 		Assert.Equal(1, RHS_OptionMenuProcess.curResolution);
-		// Music up, sound down, resolution 0, quality 0, then down to the buttons: cancel, defaults, confirm.
-		Launch.Say("Enter", "Down", "Enter", "Right", "Down", "Left", "Down", "Left", "Down", "Left", "Down", "Right", "Right", "Enter");
+		// Music up: the music plays at it; sound down: the next move sound plays at it.
+		Launch.Say("Enter", "Down", "Enter", "Right");
+		Assert.Equal(music + 0.1f, Source(true).volume, 3);
+		Launch.Say("Down", "Left", "Down");
+		Assert.Equal(sound - 0.1f, Source(false).volume, 3);
+		// Resolution 0, quality 0, then down to the buttons: cancel, defaults, confirm.
+		Launch.Say("Left", "Down", "Left", "Down", "Right", "Right", "Enter");
 		Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
-		RHS_SoundProcess.m_fMusicVolume = RHS_SoundProcess.m_fSoundVolume = 1f;	// a new process would not have them
-		RHS_OptionMenuProcess.curResolution = RHS_OptionMenuProcess.curQuality = 1;
-		Launch.MainMenu(restart: true);
+		Launch.MainMenu(true, null);
 		Assert.Equal(music + 0.1f, RHS_SoundProcess.m_fMusicVolume, 3);
+		Assert.Equal(music + 0.1f, Source(true).volume, 3);
 		Assert.Equal(sound - 0.1f, RHS_SoundProcess.m_fSoundVolume, 3);
 		Assert.Equal(0, RHS_OptionMenuProcess.curResolution);
 		Assert.Equal(800, RHS_GlobalProcess.g_Screen_Width);
@@ -150,6 +143,13 @@ public class MenuTests
 		Assert.Equal(0, RHS_OptionMenuProcess.curResolution);
 		Assert.Equal(0, RHS_OptionMenuProcess.curQuality);
 		Assert.Equal(0, PlayerPrefs.GetInt("RHS_QualityVal", 1));
+
+		// From the lite list: defaults bring the default values back at once, on the option screen.
+		Launch.Say("Down", "Enter", "Down", "Down", "Down", "Down", "Right", "Enter");
+		Assert.Equal("RHS_OptionMenu", Application.loadedLevelName);
+		Assert.Equal(RHS_SoundProcess.m_fDefaultMusicVolume, RHS_SoundProcess.m_fMusicVolume);
+		Assert.Equal(1, RHS_OptionMenuProcess.curResolution);
+		Assert.Equal(1, RHS_OptionMenuProcess.curQuality);
 	}
 
 	[Fact]
@@ -158,8 +158,7 @@ public class MenuTests
 		Launch.MainMenu();
 		RHS_GlobalProcess.g_StageIndex = 1; RHS_GlobalProcess.g_LevelIndex = 1;
 		RHS_GlobalProcess.SaveLevel(3);
-		Array.Fill(RHS_GlobalProcess.g_LevelState, 9);	// a new process would not have them
-		Launch.MainMenu(restart: true);
+		Launch.MainMenu(true, null);
 		Assert.Equal(new[] { 4, 0, 1, 1 }, RHS_GlobalProcess.g_LevelState[0..4]);
 	}
 }

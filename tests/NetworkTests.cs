@@ -2,38 +2,17 @@
 // room, and the net game, with a test playing the second peer through the room's and game's RPCs.
 using System;
 using System.Collections;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class NetworkTests : IDisposable
+public class NetworkTests
 {
 	const string GameType = "VELNEVO_PARK_GAME_VER1.0";
 
-	public NetworkTests()
-	{
-		Engine.Reset(); Scenes.Register(); LauncherPort.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rhs-net-" + Guid.NewGuid().ToString("N"));
-		RHS_GlobalProcess.g_IsUseNetMode = true;
-		RHS_MainMenuProcess.g_MenuState = RHS_MainMenuState.MainMenu_Start;
-	}
-
-	public void Dispose()
-	{
-		RHS_GlobalProcess.g_IsUseNetMode = false;
-		RHS_GlobalProcess.g_IsSingleMode = true;
-	}
-
-	static void Say(string line) { LauncherPort.Feed(1, line); Engine.Step(3); }
-
-	static void StepUntil(string scene)
-	{
-		for(int i = 0; i < 600 && Application.loadedLevelName != scene; i++) Engine.Step();
-		Engine.Step(3);
-		Assert.Equal(scene, Application.loadedLevelName);
-	}
+	// A new run of the version with network play.
+	public NetworkTests() { Launch.Fresh(); RHS_GlobalProcess.g_IsUseNetMode = true; }
 
 	static T Scene<T>() where T : Component { return GameObject.Find(Application.loadedLevelName).GetComponent<T>(); }
 
@@ -50,22 +29,17 @@ public class NetworkTests : IDisposable
 	[Fact]
 	public void J15_HostedLevelRegistersARoomAndWaitsForASecondPlayer()
 	{
-		Engine.LoadScene("RHS_LogoMenu");
-		Engine.Step(5);
-		LauncherPort.Feed(1, "DevList\t0\tType:Phone");
-		StepUntil("RHS_MainMenu");
-		Say("Enter");
-		Say("Enter");
-		StepUntil("RHS_ModeMenu");
-		Say("Down");
-		Say("Enter");
-		StepUntil("RHS_NetMain");
-		Say("Enter");
-		StepUntil("RHS_StageMenu");
-		Say("Enter");
-		StepUntil("RHS_LevelMenu");
-		Say("Enter");
-		StepUntil("RHS_NetRoom");
+		Launch.MainMenu(false, () => RHS_GlobalProcess.g_IsUseNetMode = true);
+		Launch.Say("Enter", "Enter");
+		Launch.Until("RHS_ModeMenu");
+		Launch.Say("Down", "Enter");
+		Launch.Until("RHS_NetMain");
+		Launch.Say("Enter");
+		Launch.Until("RHS_StageMenu");
+		Launch.Say("Enter");
+		Launch.Until("RHS_LevelMenu");
+		Launch.Say("Enter");
+		Launch.Until("RHS_NetRoom");
 
 		Assert.True(Network.isServer);
 		HostData room = MasterServer.Rooms.Single();
@@ -75,7 +49,7 @@ public class NetworkTests : IDisposable
 		ArrayList list = (ArrayList)Field(wait, "mPlayerInfoList");
 		Assert.StartsWith(RHS_NetProcess.GetUserName() + ",1,", (string)list[0]);
 		Assert.Equal(wait.startDisActive, StartButton(wait));
-		Say("Enter");
+		Launch.Say("Enter");
 		Engine.Step(3);
 		Assert.Equal("RHS_NetRoom", Application.loadedLevelName);
 	}
@@ -88,9 +62,8 @@ public class NetworkTests : IDisposable
 		Engine.LoadScene("RHS_NetMain");
 		Engine.Step(3);
 		// The left item (browse) comes to the middle.
-		Say("Left");
-		Say("Enter");
-		StepUntil("RHS_NetLobby");
+		Launch.Say("Left", "Enter");
+		Launch.Until("RHS_NetLobby");
 		RHS_NetLobbyProcess lobby = Scene<RHS_NetLobbyProcess>();
 		Func<string, Texture> tex = n => lobby.lobbyMenu.Find(n).renderer.material.mainTexture;
 		Assert.Equal(lobby.numTextureList[1], tex("Aj_Tipicon_NumberA_2"));
@@ -98,15 +71,15 @@ public class NetworkTests : IDisposable
 		Assert.Equal(lobby.stageTextureList[1], tex("MultiRoom_Bar_05_Mark"));
 
 		// Pages go up to the last (two rooms on it) and no further, then back down.
-		Say("Right"); Say("Right"); Say("Right");
+		Launch.Say("Right", "Right", "Right");
 		Assert.Equal(lobby.numTextureList[3], tex("Aj_Tipicon_NumberA_2"));
 		Assert.True(lobby.lobbyMenu.Find("MultiRoom_Bar_02_Mark").renderer.enabled);
 		Assert.False(lobby.lobbyMenu.Find("MultiRoom_Bar_03_Mark").renderer.enabled);
-		Say("Left");
+		Launch.Say("Left");
 		Assert.Equal(lobby.numTextureList[2], tex("Aj_Tipicon_NumberA_2"));
 
 		// Joining reaches no other peer: the failure is logged and the lobby stays.
-		Say("Enter");
+		Launch.Say("Enter");
 		Engine.Step(3);
 		Assert.Contains(RHS_DebugProcess.g_LogList.Cast<string>(), l => l.StartsWith("Could not connect to server"));
 		Assert.Equal("RHS_NetLobby", Application.loadedLevelName);
@@ -160,8 +133,8 @@ public class NetworkTests : IDisposable
 		Network.Receive(view, second, "ReturnPlayerInit", second, "Guest2,2,1,True,Guest2");
 
 		// Start with two: the level loads for both, and the names are parsed in order.
-		Say("Enter");
-		StepUntil("RHS_Parking");
+		Launch.Say("Enter");
+		Launch.Until("RHS_Parking");
 		Assert.Equal(new[] { "Guest2", RHS_NetProcess.GetUserName() }, RHS_NetProcess.g_NameList.Cast<string>().OrderBy(n => n).ToArray());
 		Assert.False(RHS_GlobalProcess.g_IsSingleMode);
 	}
@@ -170,8 +143,8 @@ public class NetworkTests : IDisposable
 	static GameObject ToNetGame(out NetworkPlayer guest, bool guestLoads)
 	{
 		guest = HostRoomWithGuest();
-		Say("Enter");
-		StepUntil("RHS_Parking");
+		Launch.Say("Enter");
+		Launch.Until("RHS_Parking");
 		Engine.RunFor(3.5f);
 		Assert.Equal(RHS_LoadState.LoadWait, RHS_LoadingProcess.g_LoadState);
 		GameObject other = Network.InstantiateFrom(guest, Resources.Load("RHS/Net/RHS_NetPlayer"), Vector3.zero, Quaternion.identity);
@@ -191,8 +164,6 @@ public class NetworkTests : IDisposable
 		NetworkPlayer guest;
 		GameObject other = ToNetGame(out guest, false);
 		Assert.False(RHS_ParkingProcess.CallGameStart);
-		foreach(var e in Engine.Exceptions) Console.WriteLine("DBG " + e);
-		foreach(var g in Engine.AllGameObjects()) if(g.transform.parent == null) Console.WriteLine("DBG " + g.name + " " + string.Join(",", g.GetComponents<Component>().Select(c => c.GetType().Name)));
 		Assert.NotNull(GameObject.Find(RHS_NetProcess.GetUserName()));
 		Serialize(other, guest, 40, 1234, 7);
 		Engine.Step(3);
@@ -237,7 +208,7 @@ public class NetworkTests : IDisposable
 
 		Network.RemovePeer(guest);
 		Engine.RunFor(1.5f);
-		StepUntil("RHS_NetMain");
+		Launch.Until("RHS_NetMain");
 		Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
 	}
 }

@@ -1,3 +1,115 @@
+// The one start for all tests: a new run of the game on a fresh engine, from its logo scene with
+// typed launcher lines, and the ways through the menus and a level that a player takes.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Launch
+{
+	public const string Phone = "DevList\t0\tType:Phone";	// the launcher pairs a phone as player 1
+	static string sSaves;
+
+	// A new run, no scene yet: fresh engine, scene table, launcher, touch device and saves folder
+	// (restart: the last run's saves), and the game's statics, which outlive Engine.Reset, as a new
+	// process has them: each set to its default, then its class's initializers run again.
+	public static void Fresh(bool restart = false)
+	{
+		Engine.Reset(); Scenes.Register(); LauncherPort.Reset(); TouchDevice.Reset();
+		Engine.FrameTime = 1f / 30f;
+		foreach(Type t in typeof(RHS_GlobalProcess).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+		{
+			foreach(FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if(!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			t.TypeInitializer?.Invoke(null, null);
+		}
+		if(!restart || sSaves == null) sSaves = Path.Combine(Path.GetTempPath(), "rhs-test-" + Guid.NewGuid().ToString("N"));
+		Application.persistentDataPath = sSaves;
+	}
+
+	// A new run from the logo scene; before: what is set or saved before the game starts.
+	public static void Logo(bool restart = false, Action before = null)
+	{
+		Fresh(restart);
+		before?.Invoke();
+		Engine.LoadScene("RHS_LogoMenu");
+		Engine.Step(20);
+	}
+
+	// Lines from the launcher for player 1, a few frames each.
+	public static void Say(params string[] lines)
+	{
+		foreach(string line in lines) { LauncherPort.Feed(1, line); Engine.Step(8); }
+	}
+
+	// Frames until that scene is loaded, then past its fade-in.
+	public static void Until(string scene)
+	{
+		for(int i = 0; i < 900 && Application.loadedLevelName != scene; i++) Engine.Step();
+		Assert.Equal(scene, Application.loadedLevelName);
+		Engine.RunFor(1.2f);
+	}
+
+	// The main menu's start item, after a logo in which the launcher paired a phone, then gave these lines.
+	public static void MainMenu(params string[] lines) { MainMenu(false, null, lines); }
+
+	public static void MainMenu(bool restart, Action before, params string[] lines)
+	{
+		Logo(restart, before);
+		Say(Phone); Say(lines);
+		Until("RHS_MainMenu");
+	}
+
+	// From the main menu's start item: Arcade.
+	public static void ControlMenu() { Say("Enter", "Enter"); Until("RHS_ControlMenu"); }
+
+	// On with motion control (the phone).
+	public static void StageMenu() { ControlMenu(); Say("Enter"); Until("RHS_StageMenu"); }
+
+	// On to the first stage's level menu.
+	public static void LevelMenu() { StageMenu(); Say("Enter"); Until("RHS_LevelMenu"); }
+
+	// A level started as the level menu starts it, past its story.
+	public static RHS_ParkingProcess Level(string level)
+	{
+		RHS_GlobalProcess.g_StageIndex = level[5] - '0';
+		RHS_GlobalProcess.g_LevelIndex = level[7] - '0';
+		RHS_GlobalProcess.g_LevelName = level;
+		RHS_GlobalProcess.LoadGameLevel();
+		return PassStory();
+	}
+
+	// Enter through the story, then the 3-second loading hold starts the game.
+	public static RHS_ParkingProcess PassStory()
+	{
+		Until("RHS_Parking");
+		for(int i = 0; i < 30 && RHS_LoadingProcess.g_LoadState == RHS_LoadState.LoadIng; i++) Say("Enter");
+		Assert.Equal(RHS_LoadState.LoadEnd, RHS_LoadingProcess.g_LoadState);
+		Assert.False(RHS_ParkingProcess.CallGameStart);
+		Engine.RunFor(3.2f);
+		Assert.True(RHS_ParkingProcess.CallGameStart);
+		Assert.False(RHS_LoadingProcess.IsLoading());
+		return Find<RHS_ParkingProcess>();
+	}
+
+	// Runs the level's clock out with long frames; the finish menu rolls.
+	public static void TimeOut()
+	{
+		Engine.FrameTime = 0.5f;
+		for(int i = 0; i < 800 && !RHS_ParkingProcess.isGameOver; i++) Engine.Step();
+		Engine.FrameTime = 1f / 30f;
+		Assert.True(RHS_ParkingProcess.isGameOver);
+		Engine.RunFor(2f);
+	}
+
+	public static T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
+
+	// What the game sent the launcher, and whether player 1's line got that message.
+	public static string[] Sent() { return LauncherPort.Sent.Select(s => s.Msg).ToArray(); }
+
+	public static bool Sent(string msg) { return LauncherPort.Sent.Contains((1, msg)); }
+}

@@ -9,7 +9,7 @@ public class PropsTests
 {
 	static T Prop<T>(string name) where T : Component
 	{
-		Engine.Reset();
+		Launch.Fresh();
 		return Engine.Placeholder(name).AddComponent<T>();
 	}
 
@@ -112,7 +112,6 @@ public class PropsTests
 		var car = Engine.Placeholder("Car_01");
 		car.AddComponent<RHS_CarControl>();
 		RHS_ParkingProcess.controlCar = car;
-		RHS_ParkingProcess.isGamePause = RHS_ParkingProcess.isGameOver = false;
 		RHS_ArrowProcess.target = Engine.Placeholder("Bay_03").transform;
 		RHS_ArrowProcess.target.position = new Vector3(5, 1, 7);
 		var ys = new List<float>();
@@ -134,9 +133,6 @@ public class PropsTests
 		RHS_ArrowProcess.target.position = Vector3.zero;
 		Engine.Step();
 		Assert.Equal(5f, arrow.position.x);
-		RHS_ParkingProcess.isGameOver = false;
-		RHS_ParkingProcess.controlCar = null;
-		RHS_ArrowProcess.target = null;
 	}
 
 	// J20: a bay's mesh is hidden at load; a curve moves its prop over the play time and loops.
@@ -183,7 +179,6 @@ public class PropsTests
 		Assert.Equal("Stage_Tietal_03_02_cn", item.renderer.material.mainTexture.name);
 		go.SendMessage("setState", 0);		// the int overload: level 01 of the stage
 		Assert.Equal("Stage_Tietal_03_01_cn", item.renderer.material.mainTexture.name);
-		RHS_GlobalProcess.g_StageIndex = RHS_GlobalProcess.g_LevelIndex = 1;
 	}
 
 	// J21: the cube moves 2 along x and back, once a second each way, after a 0.1 s delay; the
@@ -212,7 +207,7 @@ public class PropsTests
 	[Fact]
 	public void J18_ChinaIntroPagesIconsThenGone()
 	{
-		Engine.Reset();
+		Launch.Fresh();
 		RHS_GlobalProcess.g_ChinaMoveVerson = true;
 		var intro = Engine.Placeholder("ChinaMovie");
 		intro.AddComponent<MChinaMovieManager>();

@@ -1,8 +1,7 @@
 // Small services (issue 4): control menu (J5), loading (J9), offline notice (J10), story text (J23),
-// debug log (J24), quit (J25); the option volume on the music; QR codes that decode back.
+// debug log (J24), quit (J25).
 using System;
 using System.Collections;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,24 +12,6 @@ using ZXing.QrCode;
 public class ServicesTests
 {
 	const string Pairing = "http://127.0.0.1/pair?room=4711&key=QK9";
-
-	// Fresh engine and saves; the logo runs with the given launcher lines, then the main menu.
-	static void ToMainMenu(params string[] lines)
-	{
-		Engine.Reset(); Scenes.Register(); LauncherPort.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rhs-svc-" + Guid.NewGuid().ToString("N"));
-		QRcodeManager._textToEncode = string.Empty;
-		Engine.LoadScene("RHS_LogoMenu");
-		Engine.Step(5);
-		foreach(string line in lines) Say(line);
-		for(int i = 0; i < 900 && Application.loadedLevelName != "RHS_MainMenu"; i++) Engine.Step();
-		Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
-		Engine.RunFor(1.2f);
-	}
-
-	static void Say(string line) { LauncherPort.Feed(1, line); Engine.Step(2); }
-
-	static string[] Sent() { return LauncherPort.Sent.Select(s => s.Msg).ToArray(); }
 
 	static string[] DrawnNames()
 	{
@@ -50,27 +31,21 @@ public class ServicesTests
 		return result == null ? null : result.Text;
 	}
 
-	static AudioSource Music()
-	{
-		return GameObject.Find("RHS_GlobalProcess").GetComponents<AudioSource>().First(s => s.loop);
-	}
-
+	// Arcade in the main menu; the phone stays, or is lost in the control menu.
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
 	public void J5_ControlMenu_MotionNeedsPhone_TouchAlways_QrOfPairingText(bool phone)
 	{
-		if(phone) ToMainMenu("DevList\t0\tType:Phone", "Dev\t0\tQRString\t" + Pairing);
-		else ToMainMenu("Dev\t0\tQRString\t" + Pairing);
-		// Nothing in the game opens the control menu; it is started as its scene.
-		Engine.LoadScene("RHS_ControlMenu");
-		Engine.Step(3);
-		Transform state = ((RHS_ControlMenuProcess)UnityEngine.Object.FindObjectOfType(typeof(RHS_ControlMenuProcess))).modeMenu.Find("Control menu_111");
+		Launch.MainMenu("Dev\t0\tQRString\t" + Pairing);
+		Launch.ControlMenu();
+		if(!phone) Launch.Say("Dev\t0\tStat\t0");
+		Transform state = Launch.Find<RHS_ControlMenuProcess>().modeMenu.Find("Control menu_111");
 		Texture shown = state.renderer.material.mainTexture;
 		if(phone) Assert.Equal("On line_cn", shown.name);
 		else Assert.Equal(Pairing, Decode((Texture2D)shown));
 
-		Say("Enter");		// motion control
+		Launch.Say("Enter");		// motion control
 		Engine.Step(3);
 		Assert.Equal(phone ? "RHS_StageMenu" : "RHS_ControlMenu", Application.loadedLevelName);
 		if(phone)
@@ -78,8 +53,7 @@ public class ServicesTests
 			Assert.False(RHS_GlobalProcess.g_Win8Touch);
 			return;
 		}
-		Say("Down");
-		Say("Enter");		// touch control
+		Launch.Say("Down", "Enter");	// touch control
 		Engine.Step(3);
 		Assert.True(RHS_GlobalProcess.g_Win8Touch);
 		Assert.Equal("RHS_StageMenu", Application.loadedLevelName);
@@ -88,18 +62,16 @@ public class ServicesTests
 	[Fact]
 	public void J5_ControlMenu_BackReturnsToMainMenu()
 	{
-		ToMainMenu("DevList\t0\tType:Phone");
-		Engine.LoadScene("RHS_ControlMenu");
-		Engine.Step(3);
-		Say("Back");
-		Engine.Step(3);
-		Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
+		Launch.MainMenu();
+		Launch.ControlMenu();
+		Launch.Say("Back");
+		Launch.Until("RHS_MainMenu");
 	}
 
 	[Fact]
 	public void J9_LoadingPicturesByState_HoldStartsTheGame()
 	{
-		ToMainMenu("DevList\t0\tType:Phone");
+		Launch.MainMenu();
 		RHS_GlobalProcess.g_StageIndex = 1; RHS_GlobalProcess.g_LevelIndex = 1;
 		RHS_GlobalProcess.g_LevelName = "Stage1_1";
 		RHS_GlobalProcess.LoadGameLevel();
@@ -110,7 +82,7 @@ public class ServicesTests
 
 		// The story holds the loading screen; its last line ends it and the 3-second hold begins.
 		int lines = ((ArrayList)RHS_StoryTextData.g_StoryMap["Stage1_1"]).Count;
-		for(int i = 0; i < lines; i++) Say("Enter");
+		for(int i = 0; i < lines; i++) Launch.Say("Enter");
 		Assert.Equal(RHS_LoadState.LoadEnd, RHS_LoadingProcess.g_LoadState);
 		Assert.Contains("Loading_Text_02_cn", DrawnNames());
 		Engine.RunFor(1.6f);
@@ -125,27 +97,28 @@ public class ServicesTests
 	[Fact]
 	public void J10_OfflineNotice_LostContactAndQr_EscapeQuits()
 	{
-		// No phone came during the logo: the notice and the pairing QR code show over the menu.
-		ToMainMenu("Dev\t0\tQRString\t" + Pairing);
+		// No phone came during the logo: the notice and the pairing QR code show over the menu, no lost state.
+		Launch.Logo();
+		Launch.Say("Dev\t0\tQRString\t" + Pairing);
+		Launch.Until("RHS_MainMenu");
 		Assert.Contains("LostContact_cn", DrawnNames());
+		Assert.Equal(0, RHS_OffLine.g_ConnectState);
 		Texture2D qr = GUI.Drawn.OfType<Texture2D>().Single(t => t.width == 512);
 		Assert.Equal(Pairing, Decode(qr));
 
 		Input.PressKey(KeyCode.Escape);
 		Engine.Step();
-		Assert.Contains("CloseGame", Sent());
+		Assert.True(Launch.Sent("CloseGame"));
 		Engine.RunFor(1f);
 		Assert.True(Engine.HasQuit);
 	}
 
 	[Theory]
-	[InlineData("", false, 0)]							// no phone yet: notice, no lost state
 	[InlineData("Dev\t0\tStat\t1", true, 0)]				// phone connected: no notice
 	[InlineData("Dev\t0\tStat\t0", false, -1)]			// phone gone: notice, lost state
 	public void J10_OfflineNotice_FollowsPlayerOnesPhone(string state, bool connected, int connectState)
 	{
-		if(state.Length > 0) ToMainMenu("DevList\t0\tType:Phone", state);
-		else ToMainMenu();
+		Launch.MainMenu(state);
 		Assert.Equal(!connected, DrawnNames().Contains("LostContact_cn"));
 		Assert.Equal(connectState, RHS_OffLine.g_ConnectState);
 	}
@@ -156,38 +129,29 @@ public class ServicesTests
 	[InlineData(2, "What a messy parking lot")]	// only 1 is Chinese
 	public void J23_StoryInTheChosenLanguage_OverItsPicture(int language, string firstLine)
 	{
-		int saved = RHS_GlobalProcess.g_Language;
-		RHS_GlobalProcess.g_Language = language;
-		try
-		{
-			ToMainMenu("DevList\t0\tType:Phone");
-			RHS_GlobalProcess.g_LevelName = "Stage1_1";
-			RHS_GlobalProcess.LoadGameLevel();
-			Engine.Step(2);
-			Assert.StartsWith(firstLine, GUI.Drawn.OfType<string>().Single());
-			Assert.Contains(RHS_StoryPicData.g_StoryPicMap["Stage1_1"], GUI.Drawn);
-			Say("Enter");
-			Assert.Equal(((ArrayList)RHS_StoryTextData.g_StoryMap["Stage1_1"])[1], GUI.Drawn.OfType<string>().Single());
-			Assert.Equal(RHS_StoryTextData.g_StoryMap.Keys.Cast<string>().OrderBy(k => k), RHS_StoryPicData.g_StoryPicMap.Keys.Cast<string>().OrderBy(k => k));
-		}
-		finally
-		{
-			RHS_GlobalProcess.g_Language = saved;
-		}
+		Launch.MainMenu(false, () => RHS_GlobalProcess.g_Language = language);
+		RHS_GlobalProcess.g_LevelName = "Stage1_1";
+		RHS_GlobalProcess.LoadGameLevel();
+		Engine.Step(2);
+		Assert.StartsWith(firstLine, GUI.Drawn.OfType<string>().Single());
+		Assert.Contains(RHS_StoryPicData.g_StoryPicMap["Stage1_1"], GUI.Drawn);
+		Launch.Say("Enter");
+		Assert.Equal(((ArrayList)RHS_StoryTextData.g_StoryMap["Stage1_1"])[1], GUI.Drawn.OfType<string>().Single());
+		Assert.Equal(RHS_StoryTextData.g_StoryMap.Keys.Cast<string>().OrderBy(k => k), RHS_StoryPicData.g_StoryPicMap.Keys.Cast<string>().OrderBy(k => k));
 	}
 
 	[Fact]
 	public void J24_DebugLog_OverlayAndFrameRate()
 	{
-		ToMainMenu("DevList\t0\tType:Phone");
+		Launch.MainMenu();
 		Assert.DoesNotContain(GUI.Drawn.OfType<string>(), s => s.StartsWith("FPS"));
-		Assert.DoesNotContain("DevList\t0\tType:Phone", GUI.Drawn.OfType<string>());
+		Assert.DoesNotContain(Launch.Phone, GUI.Drawn.OfType<string>());
 
 		MDefineCenter.Instance().mShowTestText = true;
 		MDefineCenter.Instance().mShowFPS = true;
 		Engine.Step();
 		Assert.Contains("FPS: 30.0", GUI.Drawn.OfType<string>());
-		Assert.Contains("DevList\t0\tType:Phone", GUI.Drawn.OfType<string>());
+		Assert.Contains(Launch.Phone, GUI.Drawn.OfType<string>());
 
 		// Only the recent lines are kept, in order.
 		for(int i = 0; i < 40; i++) RHS_DebugProcess.AddLog("line " + i);
@@ -200,72 +164,22 @@ public class ServicesTests
 	[InlineData(false)]
 	public void J25_Quit_CloseGameLogoutCounterLogHandedOnConnectionStopped(bool sentLog)
 	{
-		ToMainMenu("DevList\t0\tType:Phone", "UserInfo2\t\tid:q1\tpw\t363\tmac\turl", "GetAchieve\t0",
-			"GetAchieveResult\tStatus:0\tCount:1\tList:0");
+		Launch.MainMenu("UserInfo2\t\tid:q1\tpw\t363\tmac\turl", "GetAchieve\t0", "GetAchieveResult\tStatus:0\tCount:1\tList:0");
 		MDefineCenter.Instance().mSentLog = sentLog;
-		Say("Enter");
-		Engine.RunFor(1.2f);
-		foreach(string key in new[] { "Down", "Down", "Enter" }) Say(key);	// lite menu: Exit
+		Launch.Say("Enter", "Down", "Down", "Enter");	// lite menu: Exit
 		Engine.RunFor(1f);
 		Assert.True(Engine.HasQuit);
 
-		string[] sent = Sent();
+		string[] sent = Launch.Sent();
 		int close = Array.IndexOf(sent, "CloseGame");
 		Assert.True(close >= 0);
 		string log = sent.Skip(close).FirstOrDefault(m => m.StartsWith("Log\t"));
-		if(sentLog) Assert.Contains("DevList\t0\tType:Phone", log);
+		if(sentLog) Assert.Contains(Launch.Phone, log);
 		else Assert.Null(log);
 		// The line to the launcher is closed: the logout achievement is got but goes nowhere.
 		int count = LauncherPort.Sent.Count;
 		ArrayList got = AchievementManager.CheckAchievement();
 		Assert.Contains(got.Cast<AchievementData>(), a => a.VarName == "logoutgame   1");
 		Assert.Equal(count, LauncherPort.Sent.Count);
-	}
-
-	[Fact]
-	public void OptionVolume_ReachesTheMusic_SavedAndLoadedAgain()
-	{
-		ToMainMenu("DevList\t0\tType:Phone");
-		float start = RHS_SoundProcess.m_fMusicVolume;
-		Assert.Equal(start, Music().volume);
-		Say("Enter");
-		Engine.RunFor(1.2f);
-		foreach(string key in new[] { "Down", "Enter" }) Say(key);	// lite menu: Option
-		Engine.RunFor(1.2f);
-		Assert.Equal("RHS_OptionMenu", Application.loadedLevelName);
-		Say("Right");					// music up
-		Assert.Equal(start + 0.1f, Music().volume, 3);
-		float sound = RHS_SoundProcess.m_fSoundVolume;
-		Say("Down"); Say("Left"); Say("Up");	// sound down; the next move sound plays at it
-		Assert.Equal(sound - 0.1f, GameObject.Find("RHS_GlobalProcess").GetComponents<AudioSource>().First(s => !s.loop).volume, 3);
-		foreach(string key in new[] { "Up", "Left", "Enter" }) Say(key);	// confirm
-		Engine.Step(3);
-		Assert.Equal("RHS_MainMenu", Application.loadedLevelName);
-
-		// A new run (new statics, the saves read from the file) plays at the saved volumes.
-		string saves = Application.persistentDataPath;
-		RHS_SoundProcess.m_fMusicVolume = RHS_SoundProcess.m_fDefaultMusicVolume;
-		RHS_SoundProcess.m_fSoundVolume = RHS_SoundProcess.m_fDefaultSoundVolume;
-		Engine.Reset(); Scenes.Register(); LauncherPort.Reset();
-		Application.persistentDataPath = saves + "-again";
-		Directory.CreateDirectory(saves + "-again");
-		File.Copy(Path.Combine(saves, "PlayerPrefs.txt"), Path.Combine(saves + "-again", "PlayerPrefs.txt"));
-		Engine.LoadScene("RHS_LogoMenu");
-		Engine.Step(3);
-		Assert.Equal(start + 0.1f, RHS_SoundProcess.m_fMusicVolume, 3);
-		Assert.Equal(sound - 0.1f, RHS_SoundProcess.m_fSoundVolume, 3);
-		for(int i = 0; i < 900 && Application.loadedLevelName != "RHS_MainMenu"; i++) Engine.Step();
-		Engine.Step(3);
-		Assert.Equal(start + 0.1f, Music().volume, 3);
-	}
-
-	[Theory]
-	[InlineData("Dev0QR", 512)]
-	[InlineData(Pairing, 256)]
-	public void QREncode_TextureDecodesBackToTheText(string text, int size)
-	{
-		Texture2D tex = QRcodeManager.QREncode(text, size, size);
-		Assert.Equal(size, tex.width);
-		Assert.Equal(text, Decode(tex));
 	}
 }

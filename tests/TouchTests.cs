@@ -1,19 +1,10 @@
 // Touch (J19): touch device reports -> DyInput's touch list -> the game's touch readers.
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class TouchTests
 {
-	static void ClearTouches()
-	{
-		var list = (List<dyTouch>)typeof(DyInput).GetField("m_ListTouch", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		list.Clear();
-	}
-
 	// Feeds one frame's reports and has DyInput read them.
 	static void Frame(params string[] reports)
 	{
@@ -35,13 +26,7 @@ public class TouchTests
 	[Fact]
 	public void J19_ReportsReachTheTouchListThroughTheMainMenu()
 	{
-		Engine.Reset(); Scenes.Register(); LauncherPort.Reset(); TouchDevice.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rhs-touch-" + Guid.NewGuid().ToString("N"));
-		Engine.LoadScene("RHS_LogoMenu");        // InitGlobal opens the device (Windows player)
-		LauncherPort.Feed(1, "DevList\t0\tType:Phone");
-		for(int i = 0; i < 900 && Application.loadedLevelName != "RHS_MainMenu"; i++) Engine.Step();
-		Engine.Step(40);
-		ClearTouches();
+		Launch.MainMenu();                        // the logo's InitGlobal opens the device (Windows player)
 
 		// The main menu asks IsFingerDown every frame, which reads the device.
 		TouchDevice.Feed("1;100;200;0;1000");
@@ -66,9 +51,8 @@ public class TouchTests
 
 	static void Open()
 	{
-		TouchDevice.Reset();
+		Launch.Fresh();
 		DyInput.Init("RushHours");
-		ClearTouches();
 	}
 
 	[Theory]

@@ -8,6 +8,8 @@ using System.Reflection;
 namespace UnityEngine {
 	public static class Engine {
 		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
+		// Host: Resources path -> fills that placeholder prefab (the scripts its asset carries).
+		public static Dictionary<string, Action<GameObject>> Prefabs = new Dictionary<string, Action<GameObject>>();
 		public static float FrameTime = 1f / 30f;
 		public static event Action FrameStarted;
 		public static bool HasQuit { get; private set; }
@@ -39,6 +41,7 @@ namespace UnityEngine {
 			s_PendingLoad = null; s_QuitPending = false; HasQuit = false; s_FixedTime = 0f;
 			Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); GUI.Reset();
 			Screen.SetResolution(1280, 720, false); QualitySettings.currentLevel = QualityLevel.Good;
+			Random.s_Rand = new System.Random(1);   // runs after a Reset repeat
 			Application.loadedLevelName = ""; Application.loadedLevel = 0;
 			ResetHooks?.Invoke();
 		}

@@ -22,7 +22,11 @@ namespace UnityEngine {
 			if(type == typeof(Texture)) type = typeof(Texture2D);
 			string key = type.FullName + ":" + path;
 			if(Engine.ResourceCache.TryGetValue(key, out var o) && o) return o;
-			if(type == typeof(GameObject)) o = new GameObject(last, true) { m_Placeholder = true };
+			if(type == typeof(GameObject)) {
+				var g = new GameObject(last, true) { m_Placeholder = true };
+				if(Engine.Prefabs.TryGetValue(path, out var fill)) fill(g);
+				o = g;
+			}
 			else if(typeof(Component).IsAssignableFrom(type)) o = new GameObject(last, true) { m_Placeholder = true }.GetComponent(type);
 			else if(type.IsAbstract) return null;
 			else { o = (Object)Activator.CreateInstance(type, true); o.name = last; o.OnBlank(); }
