@@ -1,6 +1,7 @@
 // The one start for all tests: a new run of the game on a fresh engine, from its logo scene with
 // typed launcher lines, and the ways through the menus and a level that a player takes.
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -14,19 +15,30 @@ static class Launch
 	public const string Phone = "DevList\t0\tType:Phone";	// the launcher pairs a phone as player 1
 	static string sSaves;
 
+	// The game's statics as the process starts with them: taken when Launch is first used, which
+	// every test that runs the game does before anything else.
+	static readonly (FieldInfo Field, object Value)[] sStatics = typeof(RHS_GlobalProcess).Assembly.GetTypes()
+		.Where(t => !t.ContainsGenericParameters)
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly)
+		.Select(f => (f, Copy(f.GetValue(null)))).ToArray();
+
+	// A collection copied, so that the first values stay as they were.
+	static object Copy(object v)
+	{
+		if(v is ICloneable c) return c.Clone();
+		return v is IList ? Activator.CreateInstance(v.GetType(), v) : v;
+	}
+
 	// A new run, no scene yet: fresh engine, scene table, launcher, touch device and saves folder
 	// (restart: the last run's saves), and the game's statics, which outlive Engine.Reset, as a new
-	// process has them: each set to its default, then its class's initializers run again.
+	// process has them.
 	public static void Fresh(bool restart = false)
 	{
 		Engine.Reset(); Scenes.Register(); LauncherPort.Reset(); TouchDevice.Reset();
 		Engine.FrameTime = 1f / 30f;
-		foreach(Type t in typeof(RHS_GlobalProcess).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
-		{
-			foreach(FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if(!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			t.TypeInitializer?.Invoke(null, null);
-		}
+		foreach(var s in sStatics) s.Field.SetValue(null, Copy(s.Value));
+		AchievementManager.AchievementList = AchievementUtility.LoadTable();	// its entries change in place
 		if(!restart || sSaves == null) sSaves = Path.Combine(Path.GetTempPath(), "rhs-test-" + Guid.NewGuid().ToString("N"));
 		Application.persistentDataPath = sSaves;
 	}

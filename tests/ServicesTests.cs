@@ -31,7 +31,8 @@ public class ServicesTests
 		return result == null ? null : result.Text;
 	}
 
-	// Arcade in the main menu; the phone stays, or is lost in the control menu.
+	// Arcade in the main menu; the phone stays, or is lost in the control menu (set as the launcher's
+	// "Dev 0 Stat 0" would: after the logo nothing reads that line).
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
@@ -39,22 +40,17 @@ public class ServicesTests
 	{
 		Launch.MainMenu("Dev\t0\tQRString\t" + Pairing);
 		Launch.ControlMenu();
-		if(!phone) Launch.Say("Dev\t0\tStat\t0");
-		Transform state = Launch.Find<RHS_ControlMenuProcess>().modeMenu.Find("Control menu_111");
-		Texture shown = state.renderer.material.mainTexture;
+		if(!phone) RHS_GameFifo.Devices[0].Status = enumDeviceStatus.Disconnect;
+		Engine.Step();
+		Texture shown = Launch.Find<RHS_ControlMenuProcess>().modeMenu.Find("Control menu_111").renderer.material.mainTexture;
 		if(phone) Assert.Equal("On line_cn", shown.name);
 		else Assert.Equal(Pairing, Decode((Texture2D)shown));
 
 		Launch.Say("Enter");		// motion control
-		Engine.Step(3);
+		Assert.False(RHS_GlobalProcess.g_Win8Touch);
 		Assert.Equal(phone ? "RHS_StageMenu" : "RHS_ControlMenu", Application.loadedLevelName);
-		if(phone)
-		{
-			Assert.False(RHS_GlobalProcess.g_Win8Touch);
-			return;
-		}
+		if(phone) return;
 		Launch.Say("Down", "Enter");	// touch control
-		Engine.Step(3);
 		Assert.True(RHS_GlobalProcess.g_Win8Touch);
 		Assert.Equal("RHS_StageMenu", Application.loadedLevelName);
 	}
