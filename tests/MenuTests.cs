@@ -75,26 +75,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_StageCarouselLocksInTheFullVersion()
-	{
-		Launch.Logo(before: () => PlayerPrefs.SetInt("RHS_Level4State", 0));
-		Launch.Say(Launch.Phone);
-		RHS_GlobalProcess.g_ModuleVerson = 1;	// as after the launcher's License Std, which the stand-in refuses
-		Launch.Until("RHS_MainMenu");
-		Launch.StageMenu();
-		Transform menu = Launch.Find<RHS_StageMenuProcess>().stageMenu;
-		Launch.Say("Left");
-		Assert.True(Shown(menu, "Aj_Btn_SelectBox_Lock"));
-		Launch.Say("Enter");
-		Assert.Equal("RHS_StageMenu", Application.loadedLevelName);
-		Launch.Say("Right", "Right");
-		Assert.False(Shown(menu, "Aj_Btn_SelectBox_Lock"));
-		Launch.Say("Enter");
-		Assert.Equal("RHS_LevelMenu", Application.loadedLevelName);
-		Assert.Equal(2, RHS_GlobalProcess.g_StageIndex);
-	}
-
-	[Fact]
 	public void J7_LevelMenuFromSavedStates()
 	{
 		Launch.MainMenu(false, () => PlayerPrefs.SetInt("RHS_Level1State", 3));

@@ -39,6 +39,7 @@ static class Launch
 		Engine.FrameTime = 1f / 30f;
 		foreach(var s in sStatics) s.Field.SetValue(null, Copy(s.Value));
 		AchievementManager.AchievementList = AchievementUtility.LoadTable();	// its entries change in place
+		RHS_GlobalProcess.g_ModuleVerson = 0;	// the lite version, as MDefineCenter sets it, also for scenes loaded directly
 		if(!restart || sSaves == null) sSaves = Path.Combine(Path.GetTempPath(), "rhs-test-" + Guid.NewGuid().ToString("N"));
 		Application.persistentDataPath = sSaves;
 	}
