@@ -18,7 +18,6 @@ public class RHS_CarControl : MonoBehaviour
 	private float curSpeed;
 	private bool isInsideView;
 	private bool readyToPark;
-	private float parkAngle;
 	private bool parkError;
 
 	void Update()
@@ -101,7 +100,6 @@ public class RHS_CarControl : MonoBehaviour
 	public void setReadyToPark(bool ready, float angle)
 	{
 		readyToPark = ready;
-		parkAngle = angle;
 	}
 
 	/// <summary>

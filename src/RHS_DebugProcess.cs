@@ -7,7 +7,7 @@ using System.Collections;
 
 public class RHS_DebugProcess : MonoBehaviour
 {
-	public static ArrayList g_LogList = new ArrayList();
+	private static ArrayList mLogList = new ArrayList();
 	private static int mMaxLine = 30;
 
 	private float mFPS = 0.0f;
@@ -22,11 +22,11 @@ public class RHS_DebugProcess : MonoBehaviour
 	public static void AddLog(string text)
 	{
 		Debug.Log(text);
-		g_LogList.Add(text);
+		mLogList.Add(text);
 		// Only the newest lines are kept.
-		if(g_LogList.Count > mMaxLine)
+		if(mLogList.Count > mMaxLine)
 		{
-			g_LogList.RemoveAt(0);
+			mLogList.RemoveAt(0);
 		}
 	}
 
@@ -35,7 +35,7 @@ public class RHS_DebugProcess : MonoBehaviour
 	/// </summary>
 	public static string GetLog()
 	{
-		return string.Join("\n", (string[])g_LogList.ToArray(typeof(string)));
+		return string.Join("\n", (string[])mLogList.ToArray(typeof(string)));
 	}
 
 	void Update()
@@ -66,7 +66,7 @@ public class RHS_DebugProcess : MonoBehaviour
 		if(define.mShowTestText)
 		{
 			float ypos = 30;
-			foreach(string line in g_LogList)
+			foreach(string line in mLogList)
 			{
 				GUI.Label(new Rect(10, ypos, Screen.width - 20, 20), line);
 				ypos += 20;

@@ -66,8 +66,6 @@ public class RHS_ParkingProcess : MonoBehaviour
 
 	private float leftTime;
 	private int shownTime = -1;
-	private float quickParkTime = 30.0f;
-	private float controlStartTime;
 	private int carCount;
 	private GameObject waitCar;
 	private float camHeight = 3.0f;
@@ -217,7 +215,7 @@ public class RHS_ParkingProcess : MonoBehaviour
 			return;
 		}
 		checkFifoKeys();
-		if(isGamePause || isGameOver)
+		if(isGamePause)
 		{
 			return;
 		}
@@ -312,7 +310,6 @@ public class RHS_ParkingProcess : MonoBehaviour
 				controlCar = waitCar;
 				waitCar = null;
 				RHS_ArrowProcess.target = controlCar.transform;
-				controlStartTime = Time.time;
 			}
 		}
 		else if(controlCar)
@@ -344,16 +341,13 @@ public class RHS_ParkingProcess : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The car stands in its bay: it pays the level's money per car, half again and more pleasure
-	/// when parked within quickParkTime.
+	/// The car stands in its bay: it pays the level's money per car and raises the pleasure.
 	/// </summary>
 	private void onParkOk()
 	{
-		bool quick = Time.time - controlStartTime < quickParkTime;
-		int carMoney = goalMoney / goalCar;
 		curParkCarNum++;
-		curMoney += quick ? carMoney + carMoney / 2 : carMoney;
-		curPleasureValue = Mathf.Min(100, curPleasureValue + (quick ? 20 : 10));
+		curMoney += goalMoney / goalCar;
+		curPleasureValue = Mathf.Min(100, curPleasureValue + 10);
 		controlCar = null;
 		RHS_ArrowProcess.target = null;
 		speedKeyDown = false;
@@ -367,7 +361,7 @@ public class RHS_ParkingProcess : MonoBehaviour
 		gateProcess.startDown();
 	}
 
-	public static int GetScore(int money, int pleasure, int leftSeconds)
+	private static int GetScore(int money, int pleasure, int leftSeconds)
 	{
 		return money * 10 + pleasure * 100 + leftSeconds * 50;
 	}

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 public class MessageServer
 {
 	// The protocol key (the game's DecodeKey).
-	public const int Key = 0;
+	const int Key = 0;
 	// The message it holds; Status 0 means no message.
 	public int Status = 1;
 	public int Version = 1;
@@ -21,8 +21,8 @@ public class MessageServer
 	public int ErrorCode = 0;
 	// The last request, decoded ("CMD=Check\nGAMEID=...").
 	public string LastRequest = string.Empty;
-	public readonly int Port;
-	public readonly string Folder;
+	readonly int Port;
+	readonly string Folder;
 	HttpListener mListener;
 
 	public MessageServer(int port, string folder)

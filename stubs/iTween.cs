@@ -1,7 +1,7 @@
 // Stands in for the iTween tweening library, with the project's own StaticEven / sFinishEven hook
-// that a finished move calls. Each call adds a hidden iTween component to the target that tweens
-// it per frame by Time.deltaTime. Keys (any case): x, y, z, position, color, time (default 1),
-// delay, easetype, looptype (none, pingPong, loop).
+// that a finished move calls. Each call adds an iTween component to the target that tweens it per
+// frame by Time.deltaTime. Keys (any case): x, y, position, color, time (default 1), delay,
+// easetype, looptype (pingPong; others play once).
 using System;
 using System.Collections;
 using UnityEngine;
@@ -15,7 +15,7 @@ public class iTween : MonoBehaviour
 	enum Kind { Move, Scale, Color }
 	Kind mKind;
 	Hashtable mArgs;
-	bool mBy, mBegun, mDone, mPingPong, mLoop;
+	bool mBy, mBegun, mDone, mPingPong;
 	float mTime, mDelay, mRun;
 	string mEase;
 	Vector3 mFrom, mTo;
@@ -38,16 +38,13 @@ public class iTween : MonoBehaviour
 	static void Add(GameObject target, Kind kind, Hashtable args, bool by)
 	{
 		iTween t = target.AddComponent<iTween>();
-		t.hideFlags = HideFlags.HideInHierarchy;
 		t.mKind = kind;
 		t.mArgs = args;
 		t.mBy = by;
 		t.mTime = F(args, "time", 1f);
 		t.mDelay = F(args, "delay", 0f);
 		t.mEase = args.ContainsKey("easetype") ? args["easetype"].ToString().ToLower() : "easeoutexpo";
-		string loop = args.ContainsKey("looptype") ? args["looptype"].ToString().ToLower() : "none";
-		t.mPingPong = loop == "pingpong";
-		t.mLoop = loop == "loop";
+		t.mPingPong = args.ContainsKey("looptype") && args["looptype"].ToString().ToLower() == "pingpong";
 	}
 
 	static float F(Hashtable args, string key, float def)
@@ -55,10 +52,10 @@ public class iTween : MonoBehaviour
 		return args.ContainsKey(key) ? Convert.ToSingle(args[key]) : def;
 	}
 
-	// x, y, z from the keys, the basis's where a key is missing.
+	// x and y from the keys, the basis's where a key is missing.
 	Vector3 Axes(Vector3 basis)
 	{
-		return new Vector3(F(mArgs, "x", basis.x), F(mArgs, "y", basis.y), F(mArgs, "z", basis.z));
+		return new Vector3(F(mArgs, "x", basis.x), F(mArgs, "y", basis.y), basis.z);
 	}
 
 	// Start values are taken when the delay has passed.
@@ -94,11 +91,11 @@ public class iTween : MonoBehaviour
 			Begin();
 		}
 		float p = mTime > 0f ? mRun / mTime : 1f;
-		if (mPingPong || mLoop)
+		if (mPingPong)
 		{
 			float n = (float)Math.Floor(p);
 			p -= n;
-			if (mPingPong && ((int)n & 1) == 1) p = 1f - p;
+			if (((int)n & 1) == 1) p = 1f - p;
 		}
 		else if (p >= 1f)
 		{
@@ -124,8 +121,6 @@ public class iTween : MonoBehaviour
 	{
 		switch (ease)
 		{
-		case "linear":
-			return p;
 		case "easeinoutexpo":
 			if (p <= 0f || p >= 1f) return p;
 			return p < 0.5f ? (float)Math.Pow(2, 20 * p - 10) / 2f : (2f - (float)Math.Pow(2, -20 * p + 10)) / 2f;

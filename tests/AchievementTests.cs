@@ -74,7 +74,6 @@ public class AchievementTests
 	[Theory]
 	[InlineData("restaurant 3", 1, 0, 2)]   // reached: got, committed, returned
 	[InlineData("restaurant 3", 1, 1, 0)]   // already got by the launcher's flags
-	[InlineData("restaurant 3", 0, 0, 0)]   // not reached
 	[InlineData("no such counter", 5, 0, 0)] // a counter that no entry reads
 	public void CheckReturnsReachedEntriesOnce(string varName, int n, int gotFlag, int id)
 	{

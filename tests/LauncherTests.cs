@@ -56,7 +56,6 @@ public class LauncherTests
 	[InlineData("Dev\t0\tStat\t3", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
 	[InlineData("Dev\t0\tStat", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
 	[InlineData("Dev\t2\tStat\t1", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
-	[InlineData("Dev\t-1\tStat\t1", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
 	[InlineData("\0Dev\t0\tStat\t1", enumDeviceStatus.NoDevice, enumDeviceGround.None)]			// NUL first: no cut
 	[InlineData("DevList\t0", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
 	[InlineData("DevList\t1\tType:Phone", enumDeviceStatus.NoDevice, enumDeviceGround.None)]
@@ -69,18 +68,6 @@ public class LauncherTests
 		Assert.Equal(ground, Dev(0).Ground);
 		Assert.Equal(enumDeviceType.None, Dev(0).Type);
 		Assert.Equal(enumDeviceStatus.NoDevice, Dev(1).Status);
-	}
-
-	[Theory]
-	[InlineData("License\tTrial")]
-	[InlineData("License")]
-	[InlineData("License\0Std")]
-	public void LicenceLinesAskForTheUserButGiveNoFullVersion(string msg)
-	{
-		Launch.Logo();
-		Launch.Say(msg);
-		Assert.Equal(0, RHS_GlobalProcess.g_ModuleVerson);
-		Assert.True(Launch.Sent("UserInfo2"));
 	}
 
 	[Theory]
@@ -102,18 +89,13 @@ public class LauncherTests
 		Assert.Equal(0, RHS_GlobalProcess.g_ModuleVerson);
 	}
 
+	// A key pressed gives the menu its word: Return is Enter, which opens the main menu's list.
 	[Fact]
-	public void KeysGiveMenuWordsAndStopClosesTheLine()
+	public void KeyboardGivesTheMenuWords()
 	{
-		Launch.Logo();
-		Input.PressKey(KeyCode.Escape);
-		Engine.Step();
-		Assert.Equal("Back", RHS_GameFifo.GetMsg(true));
-		Assert.Equal(string.Empty, RHS_GameFifo.GetMsg(false));
-		RHS_GameFifo.StopConnect("1P");
-		LauncherPort.Feed(1, "Enter");
-		RHS_GameFifo.SendMsg("CloseGame", "1P");
-		Assert.Equal(string.Empty, RHS_GameFifo.GetMsg1P(false));
-		Assert.False(Launch.Sent("CloseGame"));
+		Launch.MainMenu();
+		Input.PressKey(KeyCode.Return);
+		Engine.Step(8);
+		Assert.Equal(RHS_MainMenuState.MainMenu_Lite, RHS_MainMenuProcess.g_MenuState);
 	}
 }

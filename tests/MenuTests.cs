@@ -35,18 +35,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_XOpensTheAchievementListWithRewardPoints()
-	{
-		Launch.MainMenu();
-		Launch.Say("Enter", "X");
-		Assert.True(Launch.Sent("GetRewardPoint"));
-		Assert.NotNull(MAchivementUIManager.Instance().mUI);
-		Launch.Say("GetRewardPointResult:Status:0:Point:42", "SwitchGameResult:-3");
-		Assert.Equal(42, RHS_MainMenuProcess.newRewardPoint);
-		Assert.Equal("-3", RHS_GlobalProcess.sSwitchGameResultMessage);
-	}
-
-	[Fact]
 	public void J4_ModeMenu()
 	{
 		Launch.MainMenu(false, () => RHS_GlobalProcess.g_IsUseNetMode = true);

@@ -81,7 +81,7 @@ public class NetworkTests
 		// Joining reaches no other peer: the failure is logged and the lobby stays.
 		Launch.Say("Enter");
 		Engine.Step(3);
-		Assert.Contains(RHS_DebugProcess.g_LogList.Cast<string>(), l => l.StartsWith("Could not connect to server"));
+		Assert.Contains("Could not connect to server", RHS_DebugProcess.GetLog());
 		Assert.Equal("RHS_NetLobby", Application.loadedLevelName);
 		Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
 	}

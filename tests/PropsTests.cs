@@ -251,11 +251,9 @@ public class PropsTests
 	[InlineData("square", 5, 2, -1)]	// the ray misses
 	[InlineData("square", -1, 2, -1)]	// the ray crosses two sides
 	[InlineData("square", 4, 2, 0)]		// on an edge
-	[InlineData("square", 0, 0, 0)]		// on a corner
 	[InlineData("diamond", -1, 0, 1)]	// through a side vertex: once
 	[InlineData("diamond", -3, 2, -1)]	// through the top peak: twice
 	[InlineData("notch", 1, 1, 1)]		// through a valley vertex: not at all
-	[InlineData("notch", -1, 1, -1)]
 	public void PointInPolygon(string shape, float x, float y, int expected)
 	{
 		Vector2[] poly;

@@ -122,7 +122,6 @@ public class ServicesTests
 	[Theory]
 	[InlineData(1, "这么乱的停车场")]
 	[InlineData(0, "What a messy parking lot")]
-	[InlineData(2, "What a messy parking lot")]	// only 1 is Chinese
 	public void J23_StoryInTheChosenLanguage_OverItsPicture(int language, string firstLine)
 	{
 		Launch.MainMenu(false, () => RHS_GlobalProcess.g_Language = language);

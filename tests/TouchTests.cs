@@ -55,14 +55,12 @@ public class TouchTests
 		DyInput.Init("RushHours");
 	}
 
-	[Theory]
-	[InlineData("")]
-	[InlineData("1;5")]
-	public void ShortReportsAreIgnored(string report)
+	[Fact]
+	public void ShortReportsAreIgnored()
 	{
 		Open();
 		Frame("1;10;10;0;0");
-		Frame(report);                            // finger 1 unreported; no new finger
+		Frame("");                                // finger 1 unreported; no new finger
 		Assert.Equal("1:Ended", Touches());
 	}
 

@@ -1,7 +1,5 @@
 // Stands in for the Unity engine's audio (AudioSource, AudioClip, AudioListener): nothing is heard;
-// a source only remembers what it was asked to play.
-using System.Collections.Generic;
-
+// a source only keeps what it is set to play (clip, loop, volume).
 namespace UnityEngine {
 	public class AudioClip : Object { }
 
@@ -11,11 +9,7 @@ namespace UnityEngine {
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1f;
-		public bool isPlaying { get; private set; }
-		// The clips given to PlayOneShot, in order.
-		public List<AudioClip> oneShots = new List<AudioClip>();
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { oneShots.Add(clip); }
+		public void Play() { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 }

@@ -15,38 +15,35 @@ namespace UnityEngine {
 		public static bool HasQuit { get; private set; }
 		public static List<string> OpenedURLs = new List<string>();   // what Application.OpenURL was asked
 		public static List<Exception> Exceptions = new List<Exception>(); // what game code threw (logged too)
-		public static int PlaceholderArrayLength = 11;                // entries in a placeholder's blank arrays
-		// Run by the host, once per frame after FrameStarted and before the scripts (e.g. network stand-in).
-		public static event Action HostUpdate;
+		const int PlaceholderArrayLength = 11;                        // entries in a placeholder's blank arrays
+		// Other stand-ins (network) run here once per frame before the scripts, and clear their state on Reset.
+		internal static event Action HostUpdate, ResetHooks;
+		internal static readonly Dictionary<string, Object> ResourceCache = new Dictionary<string, Object>();
 
 		static List<GameObject> s_Objects = new List<GameObject>();
 		static List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
-		class Inv { public MonoBehaviour mb; public string name; public float at, repeat; }
+		class Inv { public MonoBehaviour mb; public string name; public float at; }
 		static List<Inv> s_Invokes = new List<Inv>();
 		static List<Coroutine> s_Coroutines = new List<Coroutine>();
-		static List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
+		static List<Object> s_DestroyQueue = new List<Object>();
 		static string s_PendingLoad;
 		static bool s_QuitPending;
 		static float s_FixedTime;
-		static Dictionary<string, Object> s_Resources = new Dictionary<string, Object>();
 
 		public static IEnumerable<GameObject> AllGameObjects() { return s_Objects.ToArray(); }
 		internal static void Register(GameObject go) { s_Objects.Add(go); }
-		internal static Dictionary<string, Object> ResourceCache { get { return s_Resources; } }
 
 		public static void Reset() {
 			foreach(var go in s_Objects.ToArray()) if(!go.m_Dead && go.transform.parent == null) DestroyNow(go);
 			s_Objects.Clear(); s_Behaviours.Clear(); s_Invokes.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear();
-			s_Resources.Clear(); OpenedURLs.Clear(); Exceptions.Clear();
+			ResourceCache.Clear(); OpenedURLs.Clear(); Exceptions.Clear();
 			s_PendingLoad = null; s_QuitPending = false; HasQuit = false; s_FixedTime = 0f;
 			Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); GUI.Reset();
-			Screen.SetResolution(1280, 720, false); QualitySettings.currentLevel = QualityLevel.Good;
+			Screen.SetResolution(1280, 720, false);
 			Random.s_Rand = new System.Random(1);   // runs after a Reset repeat
-			Application.loadedLevelName = ""; Application.loadedLevel = 0;
+			Application.loadedLevelName = "";
 			ResetHooks?.Invoke();
 		}
-		// Other stand-ins (network, audio, WWW) clear their state here.
-		public static event Action ResetHooks;
 
 		public static void LoadScene(string name) { DoLoad(name); }
 		public static GameObject Placeholder(string name) { return new GameObject(name) { m_Placeholder = true }; }
@@ -56,12 +53,12 @@ namespace UnityEngine {
 			float end = Time.realtimeSinceStartup + seconds - FrameTime * 0.5f;
 			while(!HasQuit && Time.realtimeSinceStartup < end) Step();
 		}
+		// Real time at fps frames a second until the game quits.
 		public static void Run(int fps) {
 			FrameTime = 1f / fps;
 			var sw = System.Diagnostics.Stopwatch.StartNew();
-			long frame = 0;
-			while(!HasQuit) {
-				Step(); frame++;
+			for(long frame = 1; !HasQuit; frame++) {
+				Step();
 				long due = (long)(frame * 1000.0 / fps) - sw.ElapsedMilliseconds;
 				if(due > 0) System.Threading.Thread.Sleep((int)due);
 			}
@@ -77,30 +74,26 @@ namespace UnityEngine {
 				s_FixedTime += Time.fixedDeltaTime;
 				float dt = Time.deltaTime; Time.deltaTime = Time.fixedDeltaTime;
 				ForEachRunning("FixedUpdate");
-				ResumeCoroutines(typeof(WaitForFixedUpdate));
 				Time.deltaTime = dt;
 			}
 			foreach(var mb in s_Behaviours.ToArray()) if(Running(mb) && !mb.m_Started) { mb.m_Started = true; Call(mb, "Start"); }
 			ForEachRunning("Update");
 			foreach(var iv in s_Invokes.ToArray()) {
-				if(iv.at > Time.time || !s_Invokes.Contains(iv)) continue;
-				if(!iv.mb) { s_Invokes.Remove(iv); continue; }
-				if(iv.repeat > 0f) iv.at += iv.repeat; else s_Invokes.Remove(iv);
-				Call(iv.mb, iv.name);
+				if(iv.at > Time.time) continue;
+				s_Invokes.Remove(iv);
+				if(iv.mb) Call(iv.mb, iv.name);
 			}
-			ResumeCoroutines(null);
+			ResumeCoroutines();
 			ForEachRunning("LateUpdate");
 			GUI.Drawn.Clear();
 			ForEachRunning("OnGUI");
 			GUI.Press = null;
-			ResumeCoroutines(typeof(WaitForEndOfFrame));
-			foreach(var d in s_DestroyQueue.ToArray())
-				if(d.Value <= Time.time) { s_DestroyQueue.Remove(d); DestroyNow(d.Key); }
+			var dead = s_DestroyQueue.ToArray(); s_DestroyQueue.Clear();
+			foreach(var o in dead) DestroyNow(o);
 			if(s_PendingLoad != null) { var n = s_PendingLoad; s_PendingLoad = null; DoLoad(n); }
 			if(s_QuitPending) {
 				s_QuitPending = false;
 				foreach(var mb in s_Behaviours.ToArray()) if(mb && mb.m_Awoken) Call(mb, "OnApplicationQuit");
-				PlayerPrefs.Save();
 				HasQuit = true;
 			}
 			Time.frameCount++;
@@ -114,14 +107,14 @@ namespace UnityEngine {
 
 		internal static void RequestLoad(string name) { s_PendingLoad = name; }
 		internal static void RequestQuit() { s_QuitPending = true; }
+		// Scene objects go (kept ones stay), then the host's table builds the named scene.
 		static void DoLoad(string name) {
 			Action build;
 			if(!Scenes.TryGetValue(name, out build)) { Debug.LogError("Level '" + name + "' couldn't be loaded because it is not in the host's scene table"); return; }
 			foreach(var go in s_Objects.ToArray()) if(!go.m_Dead && !go.m_Kept && go.transform.parent == null) DestroyNow(go);
 			s_Objects.RemoveAll(g => g.m_Dead);
-			s_DestroyQueue.RemoveAll(d => d.Key.m_Dead);
+			s_DestroyQueue.RemoveAll(o => o.m_Dead);
 			Application.loadedLevelName = name;
-			Application.loadedLevel = new List<string>(Scenes.Keys).IndexOf(name);
 			Time.LevelLoaded();
 			build();
 		}
@@ -130,30 +123,17 @@ namespace UnityEngine {
 		internal static void ComponentAdded(Component c) {
 			if(c is MonoBehaviour mb) { s_Behaviours.Add(mb); if(c.m_GO.m_Active) Wake(mb); }
 		}
-		static void Wake(MonoBehaviour mb) {
-			if(!mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); }
-			if(!mb.m_Dead && mb.enabled && mb.m_GO.m_Active && !mb.m_OnEnabled) { mb.m_OnEnabled = true; Call(mb, "OnEnable"); }
-		}
+		static void Wake(MonoBehaviour mb) { if(!mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); } }
+		// Activation wakes the object's scripts; deactivation stops their coroutines.
 		internal static void ActiveChanged(GameObject go, bool active) {
 			if(go.m_Asset) return;
-			foreach(var c in go.m_Comps.ToArray()) {
-				if(!(c is MonoBehaviour mb) || mb.m_Dead) continue;
-				if(active) Wake(mb);
-				else {
-					StopCoroutines(mb, null);
-					if(mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable"); }
-				}
-			}
+			foreach(var c in go.m_Comps.ToArray())
+				if(c is MonoBehaviour mb && !mb.m_Dead) { if(active) Wake(mb); else StopCoroutines(mb); }
 		}
-		internal static void EnabledChanged(MonoBehaviour mb, bool enabled) {
-			if(!mb.m_Awoken || mb.m_GO == null || !mb.m_GO.m_Active) return;
-			if(enabled && !mb.m_OnEnabled) { mb.m_OnEnabled = true; Call(mb, "OnEnable"); }
-			else if(!enabled && mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable"); }
-		}
-		internal static void QueueDestroy(Object o, float t) {
-			if(o.m_DestroyQueued && t <= 0f) return;
+		internal static void QueueDestroy(Object o) {
+			if(o.m_DestroyQueued) return;
 			o.m_DestroyQueued = true;
-			s_DestroyQueue.Add(new KeyValuePair<Object, float>(o, Time.time + t));
+			s_DestroyQueue.Add(o);
 		}
 		internal static void DestroyNow(Object o) {
 			if(o.m_Dead) return;
@@ -166,24 +146,18 @@ namespace UnityEngine {
 			} else if(o is Transform tr) {
 				DestroyNow(tr.gameObject);
 			} else if(o is Component c) {
-				if(c is MonoBehaviour mb && mb.m_Awoken) {
-					if(mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable"); }
-					Call(mb, "OnDestroy");
-					StopCoroutines(mb, null);
-				}
+				if(c is MonoBehaviour mb) StopCoroutines(mb);
 				c.m_Dead = true;
 				c.m_GO?.m_Comps.Remove(c);
 			} else o.m_Dead = true;
 		}
 
 		// ---- Invoke ----
-		internal static void AddInvoke(MonoBehaviour mb, string name, float t, float repeat) {
-			s_Invokes.Add(new Inv { mb = mb, name = name, at = Time.time + t, repeat = repeat });
+		internal static void AddInvoke(MonoBehaviour mb, string name, float t) {
+			s_Invokes.Add(new Inv { mb = mb, name = name, at = Time.time + t });
 		}
-		internal static void CancelInvoke(MonoBehaviour mb, string name) { s_Invokes.RemoveAll(i => i.mb == (object)mb && (name == null || i.name == name)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string name) { return s_Invokes.Exists(i => i.mb == (object)mb && i.name == name); }
 
-		// ---- coroutines ----
+		// ---- coroutines: run to their first yield at once, then resumed once a frame after Update ----
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine) {
 			if(routine == null) return null;
 			if(!mb.m_GO.m_Active && !mb.m_GO.m_Asset) { Debug.LogWarning("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!"); return null; }
@@ -196,35 +170,21 @@ namespace UnityEngine {
 			bool more;
 			try { more = co.m_Routine.MoveNext(); }
 			catch(Exception e) { Report(e); more = false; }
-			if(!more || co.m_Owner.m_Dead) { co.m_Done = true; s_Coroutines.Remove(co); return; }
-			object y = co.m_Routine.Current;
-			co.m_Wait = y; co.m_Frame = Time.frameCount;
-			if(y is WaitForSeconds w) co.m_WaitUntil = Time.time + w.m_Seconds;
-			else if(y is IEnumerator ie && !(y is CustomYieldInstruction)) co.m_Wait = StartCoroutine(co.m_Owner, ie);
+			if(!more || co.m_Owner.m_Dead) { s_Coroutines.Remove(co); return; }
+			co.m_Wait = co.m_Routine.Current; co.m_Frame = Time.frameCount;
+			if(co.m_Wait is WaitForSeconds w) co.m_WaitUntil = Time.time + w.m_Seconds;
 		}
-		static void ResumeCoroutines(Type phase) {
+		// Each waits for its seconds (scaled time), its WWW to be done, or (null) the next frame.
+		static void ResumeCoroutines() {
 			foreach(var co in s_Coroutines.ToArray()) {
-				if(co.m_Done || !s_Coroutines.Contains(co)) continue;
-				if(co.m_Owner.m_Dead) { co.m_Done = true; s_Coroutines.Remove(co); continue; }
+				if(!s_Coroutines.Contains(co)) continue;
+				if(co.m_Owner.m_Dead) { s_Coroutines.Remove(co); continue; }
 				object w = co.m_Wait;
-				bool go;
-				if(phase != null) go = w != null && w.GetType() == phase;
-				else if(co.m_Frame == Time.frameCount) go = false;
-				else if(w is WaitForFixedUpdate || w is WaitForEndOfFrame) go = false;
-				else if(w is WaitForSeconds) go = Time.time >= co.m_WaitUntil;
-				else if(w is Coroutine c) go = c.m_Done;
-				else if(w is CustomYieldInstruction cy) go = !cy.keepWaiting;
-				else go = true;
+				bool go = co.m_Frame != Time.frameCount && (w is WaitForSeconds ? Time.time >= co.m_WaitUntil : !(w is WWW www) || www.isDone);
 				if(go) Advance(co);
 			}
 		}
-		internal static void StopCoroutines(MonoBehaviour mb, string method) {
-			foreach(var co in s_Coroutines.ToArray())
-				if(co.m_Owner == (object)mb && (method == null || co.m_Routine.GetType().Name.Contains("<" + method + ">"))) { co.m_Done = true; s_Coroutines.Remove(co); }
-		}
-		internal static void StopCoroutine(IEnumerator r) {
-			foreach(var co in s_Coroutines.ToArray()) if(co.m_Routine == r) { co.m_Done = true; s_Coroutines.Remove(co); }
-		}
+		internal static void StopCoroutines(MonoBehaviour mb) { s_Coroutines.RemoveAll(co => co.m_Owner == (object)mb); }
 
 		// ---- messages (private methods too; the overload chosen by the argument's type) ----
 		static Dictionary<string, MethodInfo[]> s_Methods = new Dictionary<string, MethodInfo[]>();
@@ -237,6 +197,7 @@ namespace UnityEngine {
 					if(m.Name == name && m.GetParameters().Length <= 1 && !l.Exists(x => x.GetBaseDefinition() == m.GetBaseDefinition())) l.Add(m);
 			return s_Methods[key] = l.ToArray();
 		}
+		// The exact parameter type first, then one the argument fits, then no parameter.
 		static MethodInfo Pick(MethodInfo[] ms, object arg) {
 			MethodInfo exact = null, assignable = null, none = null;
 			foreach(var m in ms) {
@@ -250,35 +211,26 @@ namespace UnityEngine {
 			if(arg == null) return none ?? assignable;
 			return exact ?? assignable ?? none;
 		}
-		internal static object CallMethod(MonoBehaviour mb, string name, object arg, bool startRoutine, out bool found) {
+		// Runs the method if the script has one; false if not.
+		static bool Call(MonoBehaviour mb, string name, object arg = null) {
 			var m = Pick(Methods(mb.GetType(), name), arg);
-			found = m != null;
-			if(m == null) return null;
-			object r = null;
-			try { r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg }); }
+			if(m == null) return false;
+			try { m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg }); }
 			catch(TargetInvocationException e) { Report(e.InnerException); }
-			if(!startRoutine && r is IEnumerator ie && mb.m_GO != null) { StartCoroutine(mb, ie); r = null; }
-			return r;
+			return true;
 		}
-		static void Call(MonoBehaviour mb, string name) { CallMethod(mb, name, null, false, out _); }
 		internal static bool SendMessage(GameObject go, string name, object arg) {
 			bool any = false;
 			foreach(var c in go.m_Comps.ToArray())
-				if(c is MonoBehaviour mb && !mb.m_Dead) { CallMethod(mb, name, arg, false, out bool f); any |= f; }
+				if(c is MonoBehaviour mb && !mb.m_Dead) any |= Call(mb, name, arg);
 			return any;
 		}
-		static void Report(Exception e) {
+		internal static void Report(Exception e) {
 			if(Exceptions.Count < 1000) Exceptions.Add(e);
 			Debug.LogError(e.ToString());
 		}
 
 		// ---- placeholders ----
-		internal static Type ConcreteOf(Type t) {
-			if(t == typeof(Renderer)) return typeof(MeshRenderer);
-			if(t == typeof(Collider)) return typeof(BoxCollider);
-			if(t.IsAbstract || t.IsInterface || !typeof(Component).IsAssignableFrom(t)) return null;
-			return t;
-		}
 		internal static string BlankName(string n) { return n != null && n.Length > 3 ? n : (n ?? "") + "_blank"; }
 		// A component joining a placeholder gets blanks in the public fields a scene would have filled.
 		internal static void FillPlaceholderFields(Component c) {
@@ -296,11 +248,11 @@ namespace UnityEngine {
 				} else if(IsBlankable(ft) && !(f.GetValue(c) is Object o && o)) f.SetValue(c, Blank(ft, f.Name, c.m_GO));
 			}
 		}
-		// The fields a scene or prefab keeps: public or [SerializeField], not static or readonly.
+		// The fields a scene or prefab keeps: public, not static or readonly.
 		static IEnumerable<FieldInfo> SerializedFields(Type t) {
 			for(; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-				foreach(var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if(!f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))) yield return f;
+				foreach(var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+					if(!f.IsInitOnly) yield return f;
 		}
 		static bool IsBlankable(Type t) {
 			return typeof(Object).IsAssignableFrom(t) && !typeof(MonoBehaviour).IsAssignableFrom(t) && t != typeof(Object) && t != typeof(Component);
@@ -310,18 +262,15 @@ namespace UnityEngine {
 			if(t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) {
 				var g = new GameObject(name, owner.m_Asset) { m_Placeholder = true };
 				g.transform.SetParentRaw(owner.transform);
-				if(t == typeof(GameObject)) return g;
-				return g.GetComponent(t);
+				return t == typeof(GameObject) ? g : g.GetComponent(t);
 			}
-			Type ct = t == typeof(Texture) ? typeof(Texture2D) : t;
-			if(ct.IsAbstract) return null;
-			var o = (Object)Activator.CreateInstance(ct, true);
+			var o = (Object)Activator.CreateInstance(t == typeof(Texture) ? typeof(Texture2D) : t, true);
 			o.name = name;
 			o.OnBlank();
 			return o;
 		}
 
-		// ---- Instantiate ----
+		// ---- Instantiate: copies the object tree; references inside it point into the copy ----
 		internal static Object Clone(Object original, Vector3? pos, Quaternion? rot) {
 			if(!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;

@@ -1,22 +1,18 @@
-// Stands in for the Unity engine's immediate-mode GUI: draws nothing, buttons are never pressed,
-// text fields give back their text. What OnGUI drew this frame (textures, label texts) is listed in
-// GUI.Drawn, and a host/test presses a button for one frame by its text (GUI.Press).
+// Stands in for the Unity engine's immediate-mode GUI: draws nothing; text fields give back their
+// text. What OnGUI drew this frame (textures, label texts) is listed in GUI.Drawn, and a button is
+// pressed only when the host/test names its text in GUI.Press (for one frame).
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public class GUIStyleState { public Color textColor = Color.black; public Texture2D background; }
+	public class GUIStyleState { public Color textColor; }
 	public class GUIStyle {
 		public Font font;
 		public GUIStyleState normal = new GUIStyleState();
 	}
-	public sealed class GUISkin : Object {
-		public Font font;
-		public GUIStyle label = new GUIStyle(), button = new GUIStyle(), textField = new GUIStyle();
-	}
+	public sealed class GUISkin : Object { }
 
 	public static class GUI {
-		static GUISkin s_Default = new GUISkin { name = "Default skin" }, s_Skin;
-		public static GUISkin skin { get { return s_Skin ?? s_Default; } set { s_Skin = value; } }
+		public static GUISkin skin;
 		public static int depth;
 		public static List<object> Drawn = new List<object>();
 		public static string Press;
@@ -27,13 +23,12 @@ namespace UnityEngine {
 		public static void DrawTexture(Rect r, Texture image) { Drawn.Add(image); }
 		public static string TextField(Rect r, string text) { return text; }
 		public static string TextField(Rect r, string text, int maxLength) { return text; }
-		internal static void Reset() { s_Skin = null; depth = 0; Drawn.Clear(); Press = null; }
+		internal static void Reset() { Drawn.Clear(); Press = null; }
 	}
-	public sealed class GUILayoutOption { }
 	public static class GUILayout {
-		public static void BeginHorizontal(params GUILayoutOption[] o) { }
+		public static void BeginHorizontal() { }
 		public static void EndHorizontal() { }
-		public static void Label(string text, params GUILayoutOption[] o) { GUI.Drawn.Add(text); }
-		public static bool Button(string text, params GUILayoutOption[] o) { return GUI.Pressed(text); }
+		public static void Label(string text) { GUI.Drawn.Add(text); }
+		public static bool Button(string text) { return GUI.Pressed(text); }
 	}
 }

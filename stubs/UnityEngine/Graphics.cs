@@ -1,39 +1,28 @@
 // Stands in for the Unity engine: textures (pixels kept, PNG bytes kept), meshes, 3D text, fonts,
-// cameras, scene lighting and quality settings. Nothing is drawn.
+// cameras, fog, lightmaps, quality settings and layers. Nothing is drawn.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 
 namespace UnityEngine {
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12 }
-	public enum TextureWrapMode { Repeat, Clamp }
+	public enum TextureFormat { RGB24 }
 
-	public class Texture : Object {
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-		public TextureWrapMode wrapMode;
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture {
 		Color[] m_Pixels; byte[] m_Image; int m_W, m_H;
-		public TextureFormat format = TextureFormat.RGBA32;
 		public Texture2D(int width, int height) { Resize(width, height); }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); this.format = format; }
-		internal Texture2D() : this(4, 4) { }
-		public override int width { get { return m_W; } set { } }
-		public override int height { get { return m_H; } set { } }
-		public bool Resize(int w, int h) { m_W = w; m_H = h; m_Pixels = new Color[w * h]; for(int i = 0; i < m_Pixels.Length; i++) m_Pixels[i] = Color.white; m_Image = null; return true; }
-		internal override Object Copy() { var t = (Texture2D)MemberwiseClone(); t.m_Pixels = (Color[])m_Pixels.Clone(); return t; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); }
+		internal Texture2D() : this(4, 4) { }   // a blank
+		public int width { get { return m_W; } }
+		public int height { get { return m_H; } }
+		// New white pixels; the loaded image is dropped.
+		void Resize(int w, int h) { m_W = w; m_H = h; m_Pixels = new Color[w * h]; Array.Fill(m_Pixels, Color.white); m_Image = null; }
+		internal override Object Copy() { var t = (Texture2D)base.Copy(); t.m_Pixels = (Color[])m_Pixels.Clone(); return t; }
 		public void SetPixel(int x, int y, Color c) { if(x >= 0 && y >= 0 && x < m_W && y < m_H) { m_Pixels[y * m_W + x] = c; m_Image = null; } }
-		public Color GetPixel(int x, int y) { x = Mathf.Clamp(x, 0, m_W - 1); y = Mathf.Clamp(y, 0, m_H - 1); return m_Pixels[y * m_W + x]; }
-		public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
-		public void SetPixels(Color[] colors) { SetPixels(0, 0, m_W, m_H, colors); }
-		public void SetPixels(int x, int y, int w, int h, Color[] colors) {
-			for(int j = 0; j < h; j++) for(int i = 0; i < w; i++) SetPixel(x + i, y + j, colors[j * w + i]);
-		}
+		public Color GetPixel(int x, int y) { return m_Pixels[Math.Clamp(y, 0, m_H - 1) * m_W + Math.Clamp(x, 0, m_W - 1)]; }
 		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 		// Keeps the bytes; a PNG's size is read from its header (pixels are not decoded).
 		public bool LoadImage(byte[] data) {
 			if(data == null || data.Length == 0) return false;
@@ -78,16 +67,11 @@ namespace UnityEngine {
 
 	public sealed class Mesh : Object {
 		public Vector3[] vertices = new Vector3[0];
-		public Vector3[] normals = new Vector3[0];
-		public Vector2[] uv = new Vector2[0];
-		public int[] triangles = new int[0];
-		public Color[] colors = new Color[0];
-		public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; colors = new Color[0]; }
-		internal override Object Copy() { var m = (Mesh)MemberwiseClone(); m.vertices = (Vector3[])vertices.Clone(); m.triangles = (int[])triangles.Clone(); m.uv = (Vector2[])uv.Clone(); return m; }
+		internal override Object Copy() { var m = (Mesh)base.Copy(); m.vertices = (Vector3[])vertices.Clone(); return m; }
 	}
+	// `mesh` gives this filter its own copy of a mesh that it shares (with the object it was cloned from).
 	public sealed class MeshFilter : Component {
 		Mesh m_Mesh; bool m_Own;
-		public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; m_Own = false; } }
 		public Mesh mesh {
 			get { if(m_Mesh == null) { m_Mesh = new Mesh { name = gameObject.name }; m_Own = true; } else if(!m_Own) { m_Mesh = (Mesh)m_Mesh.Copy(); m_Own = true; } return m_Mesh; }
 			set { m_Mesh = value; m_Own = true; }
@@ -95,73 +79,54 @@ namespace UnityEngine {
 		internal override void OnCloned() { m_Own = false; }
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public sealed class Font : Object {
-		internal override void OnBlank() { }
-	}
+	public sealed class Font : Object { }
 	public sealed class TextMesh : Component {
 		public string text = "";
-		public Font font;
-		public int fontSize;
 		public float characterSize = 1f;
-		public TextAlignment alignment;
-		public FontStyle fontStyle;
-		public Color color = Color.white;
 	}
 
-	public struct Ray {
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-	}
+	// A ray: raycasts hit nothing (Physics.cs), so nothing reads it.
+	public struct Ray { }
 	public sealed class Camera : Behaviour {
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth, orthographicSize = 5f, aspect = 16f / 9f;
+		public float fieldOfView = 60f, orthographicSize = 5f, aspect = 16f / 9f;
 		public bool orthographic;
-		public Color backgroundColor = Color.black;
-		// A ray from the camera through the screen point (perspective or orthographic).
-		public Ray ScreenPointToRay(Vector3 p) {
-			float nx = p.x / Screen.width * 2f - 1f, ny = p.y / Screen.height * 2f - 1f;
-			float a = (float)Screen.width / Math.Max(1, Screen.height);
-			Transform t = transform;
-			if(orthographic) return new Ray(t.position + t.right * (nx * orthographicSize * a) + t.up * (ny * orthographicSize), t.forward);
-			float th = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-			return new Ray(t.position, t.rotation * new Vector3(nx * th * a, ny * th, 1f));
-		}
+		public Ray ScreenPointToRay(Vector3 p) { return new Ray(); }
+		// Where the world point shows on the screen (perspective or orthographic), z its depth.
 		public Vector3 WorldToScreenPoint(Vector3 w) {
 			Vector3 l = transform.InverseTransformPoint(w);
 			float a = (float)Screen.width / Math.Max(1, Screen.height);
 			if(orthographic) return new Vector3((l.x / (orthographicSize * a) + 1f) * 0.5f * Screen.width, (l.y / orthographicSize + 1f) * 0.5f * Screen.height, l.z);
-			float th = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), z = l.z == 0f ? 1e-5f : l.z;
+			float th = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), z = l.z == 0f ? 1e-5f : l.z;
 			return new Vector3((l.x / (z * th * a) + 1f) * 0.5f * Screen.width, (l.y / (z * th) + 1f) * 0.5f * Screen.height, l.z);
 		}
 	}
 
-	public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
+	public enum FogMode { Linear }
 	public static class RenderSettings {
 		public static bool fog;
-		public static FogMode fogMode = FogMode.ExponentialSquared;
-		public static Color fogColor = Color.gray, ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
-		public static float fogDensity = 0.01f, fogStartDistance, fogEndDistance = 300f;
+		public static FogMode fogMode;
+		public static Color fogColor, ambientLight;
+		public static float fogDensity, fogStartDistance, fogEndDistance;
 		public static Material skybox;
 	}
-	public enum LightmapsMode { Single, Dual, Directional }
-	public sealed class LightmapData { public Texture2D lightmapFar, lightmapNear; }
-	// The scene's lightmaps: one slot, as a lightmapped scene has.
+	public enum LightmapsMode { Single }
+	public sealed class LightmapData { public Texture2D lightmapFar; }
+	// The scene's lightmaps: one slot, as a lightmapped scene has; read and set as copies of the array.
 	public static class LightmapSettings {
 		static LightmapData[] s_Maps = { new LightmapData() };
 		public static LightmapsMode lightmapsMode;
 		public static LightmapData[] lightmaps { get { return (LightmapData[])s_Maps.Clone(); } set { s_Maps = (LightmapData[])value.Clone(); } }
 	}
-	public enum QualityLevel { Fastest, Fast, Simple, Good, Beautiful, Fantastic }
+	public enum QualityLevel { Fast, Simple, Good }
 	public static class QualitySettings {
 		public static QualityLevel currentLevel = QualityLevel.Good;
 	}
-	public struct LayerMask {
-		public int value;
-		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-		public static int NameToLayer(string name) { int i = Array.IndexOf(s_Names, name); return i >= 0 ? i : 8 + (Math.Abs(name.GetHashCode()) % 24); }
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+	public static class LayerMask {
+		// The project's layer table is not here: a layer name gets the next user layer (from 8) when first named.
+		static readonly List<string> s_Names = new List<string>();
+		public static int NameToLayer(string name) {
+			if(!s_Names.Contains(name)) s_Names.Add(name);
+			return 8 + s_Names.IndexOf(name);
+		}
 	}
 }

@@ -10,7 +10,7 @@ using System.Reflection;
 namespace UnityEngine {
 	public enum NetworkPeerType { Disconnected, Server, Client }
 	public enum NetworkConnectionError { NoError, ConnectionFailed }
-	public enum NetworkDisconnection { LostConnection, Disconnected }
+	public enum NetworkDisconnection { Disconnected }
 	public enum MasterServerEvent { RegistrationFailedNoServer, RegistrationSucceeded, HostListReceived }
 	public enum RPCMode { Server, Others, All, AllBuffered }
 
@@ -20,7 +20,7 @@ namespace UnityEngine {
 	// A peer: this process is 0, peers that a test adds are 1, 2, ...
 	public struct NetworkPlayer {
 		internal int m_Id;
-		public NetworkPlayer(int id) { m_Id = id; }
+		internal NetworkPlayer(int id) { m_Id = id; }
 		public string ipAddress { get { return "127.0.0.1"; } }
 		public int port { get { return Network.s_Port; } }
 		public string guid { get { return ((m_Id + 1) * 123457).ToString(); } }
@@ -33,23 +33,21 @@ namespace UnityEngine {
 
 	public struct NetworkMessageInfo {
 		public NetworkPlayer sender;
-		public NetworkMessageInfo(NetworkPlayer sender) { this.sender = sender; }
+		internal NetworkMessageInfo(NetworkPlayer sender) { this.sender = sender; }
 	}
 
-	// The values of one OnSerializeNetworkView pass: written ones are collected in `values`; a
-	// reading stream hands back the values it was made with, in order.
+	// The values of one OnSerializeNetworkView pass: a reading stream hands back the values it was
+	// made with, in order; what a writing stream is given reaches no other peer.
 	public class BitStream {
-		public List<object> values = new List<object>();
-		int m_Read;
+		object[] m_Values; int m_Read;
 		public bool isWriting { get; private set; }
-		public BitStream(bool writing, params object[] read) { isWriting = writing; values.AddRange(read); }
+		public BitStream(bool writing, params object[] read) { isWriting = writing; m_Values = read; }
 		public void Serialize(ref bool v) { v = Next(v); }
 		public void Serialize(ref int v) { v = Next(v); }
 		public void Serialize(ref NetworkPlayer v) { v = Next(v); }
 		T Next<T>(T v) {
-			if(isWriting) { values.Add(v); return v; }
-			if(m_Read >= values.Count) return v;
-			object o = values[m_Read++];
+			if(isWriting || m_Read >= m_Values.Length) return v;
+			object o = m_Values[m_Read++];
 			return o is T t ? t : (T)Convert.ChangeType(o, typeof(T));
 		}
 	}
@@ -82,7 +80,7 @@ namespace UnityEngine {
 		static void ResetStandIn() {
 			s_Peer = NetworkPeerType.Disconnected; s_Port = s_MaxConn = 0; s_NextPeer = 1;
 			s_Peers.Clear(); s_Posted.Clear(); Sent.Clear();
-			sendRate = 15f; isMessageQueueRunning = true;
+			sendRate = 15f;
 		}
 
 		public static NetworkPeerType peerType { get { return s_Peer; } }
@@ -168,7 +166,7 @@ namespace UnityEngine {
 						object[] a = Fit(m.GetParameters(), args, new NetworkMessageInfo(sender));
 						if(a == null) continue;
 						try { m.Invoke(mb, a); }
-						catch(TargetInvocationException e) { Engine.Exceptions.Add(e.InnerException); Debug.LogError(e.InnerException.ToString()); }
+						catch(TargetInvocationException e) { Engine.Report(e.InnerException); }
 						any = true;
 						goto next;
 					}
