@@ -131,7 +131,8 @@ public class DyInput : MonoBehaviour {
 				// Ended touches are never matched again; they are dropped once 500 ms of tick
 				// count have passed since they ended, or at once if no end time was recorded.
 				if (touch.endTouchTime == 0  || deltaTick - touch.endTouchTime >= 500){
-					m_ListTouch.RemoveAt(i--);
+					RemoveByFingerID(touch.fingerId);
+					i--;	// the next touch moved into slot i
 				}
 				continue;
 			}
