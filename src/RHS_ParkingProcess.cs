@@ -292,9 +292,7 @@ public class RHS_ParkingProcess : MonoBehaviour
 			return;
 		}
 		shownTime = t;
-		int m = t / 60;
-		int s = t % 60;
-		singleMenu.setTimeMenu(m / 10, m % 10, s / 10, s % 10, t <= 10);
+		setTimeDigits(t, (m1, m2, s1, s2) => singleMenu.setTimeMenu(m1, m2, s1, s2, t <= 10));
 	}
 
 	/// <summary>
