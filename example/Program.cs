@@ -1,8 +1,10 @@
 // The start: plays the game on the engine stand-in from RHS_LogoMenu in real time. Each console line
 // is a launcher message for player 1 ("\t" typed as two characters is a tab); each message that the
-// game sends the launcher is printed. With the argument "message", the stand-in message server that
-// Data/MessageServer.txt points at runs too, holding one message for the main menu.
+// game sends the launcher is printed, and each scene that loads. With the argument "message", the
+// stand-in message server that Data/MessageServer.txt points at runs too, holding one message for the
+// main menu; with "net", this build's network switch is on, as the host that builds that version sets it.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -19,7 +21,8 @@ public static class Program
 			while((line = Console.ReadLine()) != null) LauncherPort.Feed(1, line.Replace("\\t", "\t"));
 		}) { IsBackground = true };
 		reader.Start();
-		if(args.Length > 0 && args[0] == "message")
+		RHS_GlobalProcess.g_IsUseNetMode = Array.IndexOf(args, "net") >= 0;
+		if(Array.IndexOf(args, "message") >= 0)
 		{
 			string url = File.ReadAllText(Path.Combine(Application.dataPath, "MessageServer.txt")).Trim();
 			string folder = Path.Combine(Path.GetTempPath(), "rhs-message");
@@ -28,8 +31,11 @@ public static class Program
 			new MessageServer(new Uri(url).Port, folder) { FileName = "message.png", Command = "SwitchGame" }.Start();
 		}
 		// Each scene that loads is printed, so a player sees where the typed lines led.
-		string scene = string.Empty;
-		Engine.FrameStarted += () => { if(scene != Application.loadedLevelName) Console.WriteLine("== " + (scene = Application.loadedLevelName)); };
+		foreach(string name in new List<string>(Engine.Scenes.Keys))
+		{
+			Action build = Engine.Scenes[name];
+			Engine.Scenes[name] = () => { Console.WriteLine("== " + name); build(); };
+		}
 		Engine.LoadScene("RHS_LogoMenu");
 		Engine.Run(30);
 	}

@@ -293,67 +293,8 @@ public class RHS_GlobalProcess : MonoBehaviour
 		// Language messages are read and dropped here so they never fall through to the "License"
 		// substring test below.
 		if(Datas[0] == "Lang") return;	
-		if(Datas[0] == "DevList")
-		{
-			// DevList needs at least three tab fields; a second field of "1" means nothing is set.
-			// The first device is enabled from the first line, and a second line, if any, sets the
-			// second device.
-			if(Datas.Length<=2) return;
-			if(Datas[1]=="1"){return;}
-			RHS_GameFifo.Devices[0].Status	=	enumDeviceStatus.Enable;
-			if(Datas[2] == "Type:Phone")
-			{
-				RHS_GameFifo.Devices[0].Type	=	enumDeviceType.Ipad;
-			}
-	
-			// The split is redone on the whole message by newline; the part after the first
-			// newline describes the second device.
-			Datas			=	data.Split("\n\r"[0]);
-			if(Datas.Length>1)
-			{
-				Debug.Log("Datas[1]= "+Datas[1]);
-				Datas			=	Datas[1].Split("\t"[0]);
-				RHS_GameFifo.Devices[1].Status	=	enumDeviceStatus.Enable;
-				if(Datas.Length>1 && Datas[1] == "Type:Phone")
-				{
-					RHS_GameFifo.Devices[1].Type	=	enumDeviceType.Ipad;
-				}
-			}
-		}
-		else if(Datas[0] == "Dev")
-		{
-			// Dev messages carry id, key and value; the id is range-checked against Devices so a
-			// bad or unparsable id (TryParse leaves 0 on failure) cannot index out of bounds.
-			if(Datas.Length<=3) return;
-			int	iDevId			=	-1;
-			int.TryParse(Datas[1], out iDevId);
-			if(iDevId<0 || iDevId>=RHS_GameFifo.Devices.Length) return;
-			// Stat values: 0 disables the device, 1 and 2 enable it with Connected2 and Connected1
-			// respectively; other values are ignored.
-			if(Datas[2] == "Stat")
-			{
-				if(Datas[3] == "0")
-				{
-					RHS_GameFifo.Devices[iDevId].Status	= enumDeviceStatus.Disable;
-					Debug.Log("DALROVIO 274 Disconnect");
-				}
-				else if(Datas[3] == "1")
-				{
-					RHS_GameFifo.Devices[iDevId].Status	= enumDeviceStatus.Enable;
-					RHS_GameFifo.Devices[iDevId].Ground	= enumDeviceGround.Connected2;
-				}
-				else if(Datas[3] == "2")
-				{
-					RHS_GameFifo.Devices[iDevId].Status	= enumDeviceStatus.Enable;
-					RHS_GameFifo.Devices[iDevId].Ground	= enumDeviceGround.Connected1;
-				}
-			}
-			else if(Datas[2] == "QRString")
-			{
-				QRcodeManager._textToEncode	=	Datas[3];
-			}
-		}
-		else if(Datas[0] == "UserInfo2")
+		if(RHS_GameFifo.ReadDeviceMsg(data)) return;
+		if(Datas[0] == "UserInfo2")
 		{
 			// "UserInfo2" plus one separator is 10 characters, so the payload starts at index 10;
 			// Substring(11) also skips one more character. A message shorter than 11 is dropped.

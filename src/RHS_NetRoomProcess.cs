@@ -539,8 +539,8 @@ public class RHS_NetRoomProcess : MonoBehaviour
 		RHS_GlobalProcess.g_LevelIndex = int.Parse( level );
 		
 		// show level info
-		stageInfoMenu.renderer.material.mainTexture = stageTextureList[1];
-		levelInfoMenu.renderer.material.mainTexture = levelTextureList[1];
+		stageInfoMenu.renderer.material.mainTexture = stageTextureList[RHS_GlobalProcess.g_StageIndex - 1];
+		levelInfoMenu.renderer.material.mainTexture = levelTextureList[RHS_GlobalProcess.g_LevelIndex - 1];
 	}
 	
 	[RPC]

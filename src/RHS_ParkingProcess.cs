@@ -161,6 +161,8 @@ public class RHS_ParkingProcess : MonoBehaviour
 	public static void StartGame(bool single)
 	{
 		RHS_LoadingProcess.LoadingClear();
+		// What was typed during the hold is dropped.
+		RHS_GlobalProcess.ClearFifoMessage();
 		CallGameStart = true;
 		sharedInstance.startGame(single);
 	}
@@ -339,12 +341,13 @@ public class RHS_ParkingProcess : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The car stands in its bay: it pays the level's money per car and raises the pleasure.
+	/// The car stands in its bay: it pays its share of the level's money, the last car bringing the
+	/// money to the goal, and raises the pleasure.
 	/// </summary>
 	private void onParkOk()
 	{
 		curParkCarNum++;
-		curMoney += goalMoney / goalCar;
+		curMoney = goalMoney * curParkCarNum / goalCar;
 		curPleasureValue = Mathf.Min(100, curPleasureValue + 10);
 		controlCar = null;
 		RHS_ArrowProcess.target = null;
@@ -359,9 +362,12 @@ public class RHS_ParkingProcess : MonoBehaviour
 		gateProcess.startDown();
 	}
 
-	private static int GetScore(int money, int pleasure, int leftSeconds)
+	/// <summary>
+	/// The score against the level's goals: a clear reaches 30000, a time-out a car short cannot.
+	/// </summary>
+	private int GetScore(int car, int money, int pleasure, int leftSeconds)
 	{
-		return money * 10 + pleasure * 100 + leftSeconds * 50;
+		return 20000 * car / goalCar + 10000 * money / goalMoney + pleasure * 20 + 5000 * leftSeconds / timeLimit;
 	}
 
 	private void gameOver()
@@ -379,7 +385,7 @@ public class RHS_ParkingProcess : MonoBehaviour
 			finishProcess.setCurMoneyMenu(curMoney);
 			finishProcess.setGoalMoneyMenu(goalMoney);
 			finishProcess.setCurPleasureMenu(curPleasureValue);
-			finishProcess.setScoreMenu(GetScore(curMoney, curPleasureValue, timeLimit - parkFinishTime));
+			finishProcess.setScoreMenu(GetScore(curParkCarNum, curMoney, curPleasureValue, timeLimit - parkFinishTime));
 		}
 		else
 		{
@@ -490,6 +496,7 @@ public class RHS_ParkingProcess : MonoBehaviour
 		if(!RHS_GlobalProcess.g_IsSingleMode)
 		{
 			Network.Disconnect();
+			MasterServer.UnregisterHost();
 		}
 		RHS_GlobalProcess.ReturnMainMenu(false);
 	}
@@ -529,8 +536,8 @@ public class RHS_ParkingProcess : MonoBehaviour
 		int money = self == 0 ? money0 : money1;
 		int pleasure = self == 0 ? pleasure0 : pleasure1;
 		int car = self == 0 ? car0 : car1;
-		int score = GetScore(money, pleasure, p.timeLimit - time);
-		int otherScore = self == 0 ? GetScore(money1, pleasure1, p.timeLimit - time) : GetScore(money0, pleasure0, p.timeLimit - time);
+		int score = p.GetScore(car, money, pleasure, p.timeLimit - time);
+		int otherScore = self == 0 ? p.GetScore(car1, money1, pleasure1, p.timeLimit - time) : p.GetScore(car0, money0, pleasure0, p.timeLimit - time);
 		p.singlePlayMenu.SendMessage("setSinglePlayMenuActive", false);
 		p.multiMenu.setMultiPlayMenuActive(false);
 		p.resultMenu.gameObject.SetActiveRecursively(true);

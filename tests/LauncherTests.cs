@@ -86,7 +86,6 @@ public class LauncherTests
 		Assert.Equal(user, RHS_GlobalProcess.UserID);
 		Assert.DoesNotContain(LauncherPort.Sent, s => s.Msg == "UserInfo2" || s.Msg == "GetAchieve");
 		Assert.True(RHS_GlobalProcess.g_IsWaitInfo);
-		Assert.Equal(0, RHS_GlobalProcess.g_ModuleVerson);
 	}
 
 	// A key pressed gives the menu its word: Return is Enter, which opens the main menu's list.

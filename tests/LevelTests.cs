@@ -155,6 +155,31 @@ public class LevelTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Keys typed during the hold do nothing; the goal's cars parked at once bring the money to the
+	// goal (also where it does not divide by the cars), and the quick clear gets all five badges.
+	[Theory]
+	[InlineData("Stage1_1", 3, 600)]
+	[InlineData("Stage3_1", 6, 1400)]
+	public void QuickClearMeetsTheMoneyGoalAndTopsTheBadges(string level, int cars, int money)
+	{
+		Launch.MainMenu();
+		RHS_ParkingProcess p = Launch.Level(level, "Up", "Left", "Back");
+		for(int i = 0; i < cars; i++)
+		{
+			for(int f = 0; f < 300 && !RHS_ParkingProcess.controlCar; f++) Engine.Step();
+			GameObject car = RHS_ParkingProcess.controlCar;
+			Assert.False(RHS_ParkingProcess.isGamePause || RHS_ParkingProcess.speedKeyDown || RHS_ParkingProcess.angleOff != 0);
+			RHS_ParkSpaceProcess bay = Bay(car.transform.position, 3, 3);
+			bay.transform.rotation = Quaternion.Euler(0, car.transform.eulerAngles.y + 90, 0);
+			Stay(bay, car);
+			Engine.Step(2);
+		}
+		Assert.Equal(money, RHS_ParkingProcess.curMoney);
+		Assert.True(RHS_ParkingProcess.isGameOver);
+		Engine.RunFor(3f);
+		Assert.True(Shown(p, "GameFinish_Menu_2/Aj_Badge_05"));
+	}
+
 	[Fact]
 	public void J14_LiteStopsAfterStage1_4AndEndingAfterStage5_2()
 	{

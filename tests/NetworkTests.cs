@@ -86,11 +86,13 @@ public class NetworkTests
 		Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
 	}
 
-	// The host's wait room for Stage2_3; the second peer joins and answers as its client would.
+	// The host's wait room for Stage1_3, listed as the lobby lists it; the second peer joins and
+	// answers as its client would.
 	static NetworkPlayer HostRoomWithGuest()
 	{
 		Network.InitializeServer(1, 23466, false);
-		RHS_NetProcess.g_SceneName = "Stage2_3";
+		MasterServer.RegisterHost(GameType, "Host", "Stage1_3");
+		RHS_NetProcess.g_SceneName = "Stage1_3";
 		RHS_NetProcess.g_PlayerInfo = RHS_NetProcess.GetUserName();
 		Engine.LoadScene("RHS_NetRoom");
 		Engine.Step(3);
@@ -106,8 +108,10 @@ public class NetworkTests
 		NetworkPlayer guest = HostRoomWithGuest();
 		RHS_NetRoomProcess room = Scene<RHS_NetRoomProcess>();
 		NetworkView view = Scene<NetworkView>();
-		Assert.Equal(2, RHS_GlobalProcess.g_StageIndex);
+		Assert.Equal(1, RHS_GlobalProcess.g_StageIndex);
 		Assert.Equal(3, RHS_GlobalProcess.g_LevelIndex);
+		Assert.Equal(room.stageTextureList[0], room.roomMenu.Find("MultiRoom_Mark").renderer.material.mainTexture);
+		Assert.Equal(room.levelTextureList[2], room.roomMenu.Find("MultiRoom_Level").renderer.material.mainTexture);
 		Assert.Equal(1, RHS_NetProcess.g_SeatIndex);
 		// The guest got seat 2, and the list of both went to everyone.
 		var init = Network.Sent.Single(s => s.name == "PlayerInit");
@@ -193,6 +197,12 @@ public class NetworkTests
 		Assert.True(RHS_ParkingProcess.isGameOver);
 		Assert.True(level.resultMenu.gameObject.active);
 		Assert.Equal(win ? result.winMaterial : result.loseMaterial, level.resultMenu.Find("Finish_Btn_Result").renderer.material);
+
+		// Back leaves: disconnected, and the room is no longer listed.
+		Launch.Say("Back");
+		Launch.Until("RHS_MainMenu");
+		Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
+		Assert.Empty(MasterServer.Rooms);
 	}
 
 	[Fact]

@@ -4,6 +4,8 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -14,6 +16,12 @@ static class Launch
 {
 	public const string Phone = "DevList\t0\tType:Phone";	// the launcher pairs a phone as player 1
 	static string sSaves;
+
+	// The tests' data folder: its MessageServer.txt points at a message server of their own that holds
+	// no message, so that no other program on the machine reaches the main menu. A test may set Data.
+	public static readonly string QuietData = Path.Combine(Path.GetTempPath(), "rhs-data-" + Guid.NewGuid().ToString("N"));
+	static readonly MessageServer sQuiet = Serve(QuietData, 0);
+	public static string Data = QuietData;
 
 	// The game's statics as the process starts with them: taken when Launch is first used, which
 	// every test that runs the game does before anything else.
@@ -30,6 +38,21 @@ static class Launch
 		return v is IList ? Activator.CreateInstance(v.GetType(), v) : v;
 	}
 
+	// A message server of the tests' own on a free port, holding a message of that status, and the
+	// folder's MessageServer.txt pointing at it.
+	public static MessageServer Serve(string folder, int status = 1)
+	{
+		var l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		var server = new MessageServer(port, folder) { Status = status };
+		server.Start();
+		Directory.CreateDirectory(folder);
+		File.WriteAllText(Path.Combine(folder, "MessageServer.txt"), server.Url + "\n");
+		return server;
+	}
+
 	// A new run, no scene yet: fresh engine, scene table, launcher, touch device and saves folder
 	// (restart: the last run's saves), and the game's statics, which outlive Engine.Reset, as a new
 	// process has them.
@@ -42,6 +65,7 @@ static class Launch
 		RHS_GlobalProcess.g_ModuleVerson = 0;	// the lite version, as MDefineCenter sets it, also for scenes loaded directly
 		if(!restart || sSaves == null) sSaves = Path.Combine(Path.GetTempPath(), "rhs-test-" + Guid.NewGuid().ToString("N"));
 		Application.persistentDataPath = sSaves;
+		Application.dataPath = Data;
 	}
 
 	// A new run from the logo scene; before: what is set or saved before the game starts.
@@ -86,24 +110,25 @@ static class Launch
 	// On to the first stage's level menu.
 	public static void LevelMenu() { StageMenu(); Say("Enter"); Until("RHS_LevelMenu"); }
 
-	// A level started as the level menu starts it, past its story.
-	public static RHS_ParkingProcess Level(string level)
+	// A level started as the level menu starts it, past its story; hold: lines typed during the hold.
+	public static RHS_ParkingProcess Level(string level, params string[] hold)
 	{
 		RHS_GlobalProcess.g_StageIndex = level[5] - '0';
 		RHS_GlobalProcess.g_LevelIndex = level[7] - '0';
 		RHS_GlobalProcess.g_LevelName = level;
 		RHS_GlobalProcess.LoadGameLevel();
-		return PassStory();
+		return PassStory(hold);
 	}
 
 	// Enter through the story, then the 3-second loading hold starts the game.
-	public static RHS_ParkingProcess PassStory()
+	public static RHS_ParkingProcess PassStory(params string[] hold)
 	{
 		Until("RHS_Parking");
 		for(int i = 0; i < 30 && RHS_LoadingProcess.g_LoadState == RHS_LoadState.LoadIng; i++) Say("Enter");
 		Assert.Equal(RHS_LoadState.LoadEnd, RHS_LoadingProcess.g_LoadState);
 		Assert.False(RHS_ParkingProcess.CallGameStart);
-		Engine.RunFor(3.2f);
+		Say(hold);
+		Engine.RunFor(3.2f - hold.Length * 8 * Engine.FrameTime);
 		Assert.True(RHS_ParkingProcess.CallGameStart);
 		Assert.False(RHS_LoadingProcess.IsLoading());
 		return Find<RHS_ParkingProcess>();

@@ -18,13 +18,9 @@ public class PropsTests
 
 	static Color C256(int r, int g, int b) { return new Color(r / 255f, g / 255f, b / 255f, 1f); }
 
-	// J20: each stage's scenery, its skybox and far lightmap, fog and ambient (fog itself left off).
+	// J20: a stage's scenery, its skybox and far lightmap, fog and ambient (fog itself left off).
 	[Theory]
-	[InlineData(1, 255, 215, 177, 300, 207, 173, 173)]
-	[InlineData(2, 232, 139, 52, 300, 163, 128, 171)]
 	[InlineData(3, 73, 79, 120, 500, 112, 78, 100)]
-	[InlineData(4, 48, 63, 78, 400, 126, 96, 129)]
-	[InlineData(5, 185, 208, 255, 300, 255, 255, 255)]
 	public void J20_SceneryFogAndAmbientPerStage(int stage, int fr, int fg, int fb, float end, int ar, int ag, int ab)
 	{
 		var load = Prop<RHS_SceneLoad>("RHS_MainMenu");

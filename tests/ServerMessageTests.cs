@@ -2,8 +2,6 @@
 // points at, downloads and caches the picture, shows it, and X asks the launcher to switch game.
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -11,7 +9,6 @@ using Xunit;
 
 public class ServerMessageTests : IDisposable
 {
-	readonly string mDataPath = Application.dataPath;
 	readonly string mDir = Path.Combine(Path.GetTempPath(), "rhs-msg-" + Guid.NewGuid().ToString("N"));
 	readonly MessageServer mServer;
 	readonly byte[] mPicture = new Texture2D(8, 4).EncodeToPNG();
@@ -20,21 +17,15 @@ public class ServerMessageTests : IDisposable
 	{
 		Directory.CreateDirectory(mDir);
 		File.WriteAllBytes(Path.Combine(mDir, "news.png"), mPicture);
-		var l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		mServer = new MessageServer(port, mDir) { Version = 3, FileName = "news.png", Command = "SwitchGame\t160" };
-		mServer.Start();
-		// The setting in the data folder points ServerUrl at the stand-in.
-		Application.dataPath = mDir;
-		File.WriteAllText(Path.Combine(mDir, "MessageServer.txt"), mServer.Url + "\n");
+		mServer = Launch.Serve(mDir);
+		mServer.Version = 3; mServer.FileName = "news.png"; mServer.Command = "SwitchGame\t160";
+		Launch.Data = mDir;
 	}
 
 	public void Dispose()
 	{
 		mServer.Stop();
-		Application.dataPath = mDataPath;
+		Launch.Data = Launch.QuietData;
 	}
 
 	static object Get(Type t, string field)

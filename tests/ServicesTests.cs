@@ -31,8 +31,7 @@ public class ServicesTests
 		return result == null ? null : result.Text;
 	}
 
-	// Arcade in the main menu; the phone stays, or is lost in the control menu (set as the launcher's
-	// "Dev 0 Stat 0" would: after the logo nothing reads that line).
+	// Arcade in the main menu; the phone stays, or the launcher says it is lost in the control menu.
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
@@ -40,7 +39,7 @@ public class ServicesTests
 	{
 		Launch.MainMenu("Dev\t0\tQRString\t" + Pairing);
 		Launch.ControlMenu();
-		if(!phone) RHS_GameFifo.Devices[0].Status = enumDeviceStatus.Disconnect;
+		if(!phone) Launch.Say("Dev\t0\tStat\t0");
 		Engine.Step();
 		Texture shown = Launch.Find<RHS_ControlMenuProcess>().modeMenu.Find("Control menu_111").renderer.material.mainTexture;
 		if(phone) Assert.Equal("On line_cn", shown.name);
@@ -109,14 +108,24 @@ public class ServicesTests
 		Assert.True(Engine.HasQuit);
 	}
 
-	[Theory]
-	[InlineData("Dev\t0\tStat\t1", true, 0)]				// phone connected: no notice
-	[InlineData("Dev\t0\tStat\t0", false, -1)]			// phone gone: notice, lost state
-	public void J10_OfflineNotice_FollowsPlayerOnesPhone(string state, bool connected, int connectState)
+	// After the logo the launcher's device lines still rule the notice, and reach no menu as words.
+	[Fact]
+	public void J10_OfflineNotice_FollowsPlayerOnesPhoneAfterTheLogo()
 	{
-		Launch.MainMenu(state);
-		Assert.Equal(!connected, DrawnNames().Contains("LostContact_cn"));
-		Assert.Equal(connectState, RHS_OffLine.g_ConnectState);
+		Launch.Logo();
+		Launch.Until("RHS_MainMenu");
+		Launch.Say(Launch.Phone);			// paired only now
+		Assert.DoesNotContain("LostContact_cn", DrawnNames());
+		Launch.Say("Dev\t0\tStat\t0", "Enter");	// lost: the notice, and the menu refuses Enter
+		Assert.Contains("LostContact_cn", DrawnNames());
+		Assert.Equal(-1, RHS_OffLine.g_ConnectState);
+		Assert.Equal(RHS_MainMenuState.MainMenu_Start, RHS_MainMenuProcess.g_MenuState);
+		Launch.Say("Dev\t0\tStat\t1", "Dev\t0\tQRString\tPAIR-X9");
+		Assert.DoesNotContain("LostContact_cn", DrawnNames());
+		Assert.Equal("PAIR-X9", QRcodeManager._textToEncode);
+		Assert.DoesNotContain(LauncherPort.Sent, s => s.Msg.StartsWith("GetRewardPoint"));
+		Launch.Say("Enter");
+		Assert.Equal(RHS_MainMenuState.MainMenu_Lite, RHS_MainMenuProcess.g_MenuState);
 	}
 
 	[Theory]
