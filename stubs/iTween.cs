@@ -15,7 +15,7 @@ public class iTween : MonoBehaviour
 	enum Kind { Move, Scale, Color }
 	Kind mKind;
 	Hashtable mArgs;
-	bool mBy, mBegun, mDone, mPingPong;
+	bool mBy, mBegun, mPingPong;
 	float mTime, mDelay, mRun;
 	string mEase;
 	Vector3 mFrom, mTo;
@@ -65,7 +65,7 @@ public class iTween : MonoBehaviour
 		{
 			mFrom = transform.position;
 			if (mBy) mTo = mFrom + Axes(Vector3.zero);
-			else mTo = mArgs.ContainsKey("position") ? (Vector3)mArgs["position"] : Axes(mFrom);
+			else mTo = (Vector3)mArgs["position"];
 		}
 		else if (mKind == Kind.Scale)
 		{
@@ -75,13 +75,12 @@ public class iTween : MonoBehaviour
 		else if (renderer != null)
 		{
 			mFromColor = renderer.material.color;
-			mToColor = mArgs.ContainsKey("color") ? (Color)mArgs["color"] : mFromColor;
+			mToColor = (Color)mArgs["color"];
 		}
 	}
 
 	void Update()
 	{
-		if (mDone) return;
 		mRun += Time.deltaTime;
 		if (!mBegun)
 		{
@@ -100,7 +99,6 @@ public class iTween : MonoBehaviour
 		else if (p >= 1f)
 		{
 			Apply(1f);
-			mDone = true;
 			Destroy(this);
 			StaticEven f = sFinishEven;
 			if (mKind == Kind.Move && f != null) f();

@@ -63,31 +63,25 @@ namespace UnityEngine {
 		public TouchPhase phase { get; }
 	}
 
-	// Input reads what the host sets: PressKey, SetMouseButton, mousePosition. The player's screen
-	// gives no touches (the touch screen is read through TouchDevice).
+	// Input reads the keys that the host presses (PressKey). No mouse button is ever down (mousePosition
+	// stays zero), and the player's screen gives no touches (the touch screen is read through TouchDevice).
 	public static class Input {
 		static HashSet<KeyCode> s_Press = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>();
-		static bool[] s_Mouse = new bool[3], s_Click = new bool[3], s_Prev = new bool[3], s_Now = new bool[3];
 		public static Vector3 mousePosition;
 		// Host: the key goes down at the next frame (GetKey/GetKeyDown true that frame) and up after it.
 		public static void PressKey(KeyCode k) { lock(s_Press) s_Press.Add(k); }
-		// Host: mouse button held or not from the next frame on (a press and release before it still clicks).
-		public static void SetMouseButton(int b, bool down) { lock(s_Press) { s_Mouse[b] = down; s_Click[b] |= down; } }
 		internal static void BeginFrame() {
 			lock(s_Press) {
 				s_Down = s_Press; s_Press = new HashSet<KeyCode>();
-				for(int i = 0; i < 3; i++) { s_Prev[i] = s_Now[i]; s_Now[i] = s_Mouse[i] || (s_Click[i] && !s_Prev[i]); s_Click[i] = false; }
 			}
 		}
 		internal static void Reset() {
 			lock(s_Press) { s_Press.Clear(); s_Down.Clear(); }
-			s_Mouse = new bool[3]; s_Click = new bool[3]; s_Prev = new bool[3]; s_Now = new bool[3];
-			mousePosition = Vector3.zero;
 		}
 		public static bool GetKey(KeyCode k) { return s_Down.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return s_Down.Contains(k); }
-		public static bool GetMouseButton(int b) { return s_Now[b]; }
-		public static bool GetMouseButtonDown(int b) { return s_Now[b] && !s_Prev[b]; }
+		public static bool GetMouseButton(int b) { return false; }
+		public static bool GetMouseButtonDown(int b) { return false; }
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int i) { throw new ArgumentException("Index out of bounds."); }
 	}

@@ -11,7 +11,6 @@ namespace UnityEngine {
 		// Host: Resources path -> fills that placeholder prefab (the scripts its asset carries).
 		public static Dictionary<string, Action<GameObject>> Prefabs = new Dictionary<string, Action<GameObject>>();
 		public static float FrameTime = 1f / 30f;
-		public static event Action FrameStarted;
 		public static bool HasQuit { get; private set; }
 		public static List<string> OpenedURLs = new List<string>();   // what Application.OpenURL was asked
 		public static List<Exception> Exceptions = new List<Exception>(); // what game code threw (logged too)
@@ -66,7 +65,6 @@ namespace UnityEngine {
 
 		public static void Step() {
 			if(HasQuit) return;
-			FrameStarted?.Invoke();
 			Input.BeginFrame();
 			Time.Advance(FrameTime);
 			HostUpdate?.Invoke();
@@ -159,7 +157,6 @@ namespace UnityEngine {
 
 		// ---- coroutines: run to their first yield at once, then resumed once a frame after Update ----
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine) {
-			if(routine == null) return null;
 			if(!mb.m_GO.m_Active && !mb.m_GO.m_Asset) { Debug.LogWarning("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!"); return null; }
 			var co = new Coroutine { m_Routine = routine, m_Owner = mb };
 			s_Coroutines.Add(co);
@@ -270,27 +267,23 @@ namespace UnityEngine {
 			return o;
 		}
 
-		// ---- Instantiate: copies the object tree; references inside it point into the copy ----
+		// ---- Instantiate: copies the game object's tree ----
 		internal static Object Clone(Object original, Vector3? pos, Quaternion? rot) {
 			if(!original) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-			if(src == null) { var o = original.Copy(); o.name = original.name + "(Clone)"; return o; }
-			var map = new Dictionary<object, object>();
-			var clone = CloneTree(src, null, map);
+			var src = (GameObject)original;
+			var all = new List<GameObject>();
+			var clone = CloneTree(src, null, all);
 			clone.name = src.name + "(Clone)";
-			foreach(var kv in map) if(kv.Key is Component oc && !(oc is Transform)) FixRefs((Component)kv.Value, map);
 			if(pos.HasValue) clone.transform.position = pos.Value;
 			if(rot.HasValue) clone.transform.rotation = rot.Value;
 			// now live: wake the components of active objects
-			var all = new List<GameObject>();
-			foreach(var kv in map) if(kv.Value is GameObject g) all.Add(g);
 			foreach(var g in all) { s_Objects.Add(g); g.m_Asset = false; }
 			foreach(var g in all) foreach(var c in g.m_Comps.ToArray()) ComponentAdded(c);
-			return original is GameObject ? clone : (Object)map[original];
+			return clone;
 		}
-		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map) {
+		static GameObject CloneTree(GameObject src, Transform parent, List<GameObject> all) {
 			var g = new GameObject(src.name, true) { m_Placeholder = src.m_Placeholder, m_Active = src.m_Active, layer = src.layer };
-			map[src] = g; map[src.transform] = g.transform;
+			all.Add(g);
 			var t = g.transform; var st = src.transform;
 			t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
 			t.SetParentRaw(parent);
@@ -300,31 +293,14 @@ namespace UnityEngine {
 				if(c is MonoBehaviour) {
 					// a new script instance (its own private state) with the kept fields copied
 					nc = (Component)Activator.CreateInstance(c.GetType(), true);
-					foreach(var f in SerializedFields(c.GetType())) {
-						object v = f.GetValue(c);
-						if(v is Array a) v = a.Clone();
-						else if(v is IList l && v.GetType().IsGenericType) v = Activator.CreateInstance(v.GetType(), l);
-						f.SetValue(nc, v);
-					}
+					foreach(var f in SerializedFields(c.GetType())) f.SetValue(nc, f.GetValue(c));
 					((MonoBehaviour)nc).enabled = ((MonoBehaviour)c).enabled;
 				} else nc = c.CloneShallow();
 				nc.m_GO = g; nc.OnCloned();
 				g.m_Comps.Add(nc);
-				map[c] = nc;
 			}
-			foreach(var ch in st.m_Children) if(!ch.m_Dead) CloneTree(ch.gameObject, t, map);
+			foreach(var ch in st.m_Children) if(!ch.m_Dead) CloneTree(ch.gameObject, t, all);
 			return g;
-		}
-		static void FixRefs(Component c, Dictionary<object, object> map) {
-			for(var t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
-				foreach(var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if(f.IsInitOnly) continue;
-					var v = f.GetValue(c);
-					if(v == null) continue;
-					if(v is Object && map.TryGetValue(v, out var nv)) f.SetValue(c, nv);
-					else if(c is MonoBehaviour && v is IList a && !(v is Array ar && !typeof(Object).IsAssignableFrom(ar.GetType().GetElementType())))
-						for(int i = 0; i < a.Count; i++) { var e = a[i]; if(e is Object && map.TryGetValue(e, out var ne)) a[i] = ne; }
-				}
 		}
 	}
 }

@@ -46,12 +46,9 @@ namespace UnityEngine {
 			foreach(var c in m_Comps) if(t.IsInstanceOfType(c) && !c.m_Dead) return c;
 			return m_Placeholder && !t.IsAbstract ? AddComponent(t) : null;
 		}
-		// By type name; a placeholder gets a blank one of a game script that it lacks.
+		// By type name.
 		public Component GetComponent(string type) {
 			foreach(var c in m_Comps) if(c.GetType().Name == type && !c.m_Dead) return c;
-			if(m_Placeholder)
-				foreach(var asm in AppDomain.CurrentDomain.GetAssemblies())
-					if(asm.GetType(type) is Type t && typeof(Component).IsAssignableFrom(t)) return GetComponent(t);
 			return null;
 		}
 		public T[] GetComponents<T>() where T : Component {
@@ -78,16 +75,9 @@ namespace UnityEngine {
 			if(!Engine.SendMessage(this, methodName, value)) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		// Active objects only; "a/b" finds b under the root a.
+		// The first active object of that name.
 		public static GameObject Find(string name) {
-			if(name == null) return null;
-			var parts = name.Trim('/').Split('/');
-			foreach(var g in Engine.AllGameObjects()) {
-				if(!g.m_Active || g.name != parts[0] || (name.Contains("/") && g.transform.parent != null)) continue;
-				if(parts.Length == 1) return g;
-				var t = g.transform.Find(string.Join("/", parts, 1, parts.Length - 1), false);
-				if(t != null && t.gameObject.m_Active) return t.gameObject;
-			}
+			foreach(var g in Engine.AllGameObjects()) if(g.m_Active && g.name == name) return g;
 			return null;
 		}
 	}

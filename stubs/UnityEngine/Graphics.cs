@@ -19,7 +19,6 @@ namespace UnityEngine {
 		public int height { get { return m_H; } }
 		// New white pixels; the loaded image is dropped.
 		void Resize(int w, int h) { m_W = w; m_H = h; m_Pixels = new Color[w * h]; Array.Fill(m_Pixels, Color.white); m_Image = null; }
-		internal override Object Copy() { var t = (Texture2D)base.Copy(); t.m_Pixels = (Color[])m_Pixels.Clone(); return t; }
 		public void SetPixel(int x, int y, Color c) { if(x >= 0 && y >= 0 && x < m_W && y < m_H) { m_Pixels[y * m_W + x] = c; m_Image = null; } }
 		public Color GetPixel(int x, int y) { return m_Pixels[Math.Clamp(y, 0, m_H - 1) * m_W + Math.Clamp(x, 0, m_W - 1)]; }
 		public void Apply() { }
@@ -88,14 +87,12 @@ namespace UnityEngine {
 	// A ray: raycasts hit nothing (Physics.cs), so nothing reads it.
 	public struct Ray { }
 	public sealed class Camera : Behaviour {
-		public float fieldOfView = 60f, orthographicSize = 5f, aspect = 16f / 9f;
-		public bool orthographic;
+		public float fieldOfView = 60f, aspect = 16f / 9f;
 		public Ray ScreenPointToRay(Vector3 p) { return new Ray(); }
-		// Where the world point shows on the screen (perspective or orthographic), z its depth.
+		// Where the world point shows on the screen (perspective), z its depth.
 		public Vector3 WorldToScreenPoint(Vector3 w) {
 			Vector3 l = transform.InverseTransformPoint(w);
 			float a = (float)Screen.width / Math.Max(1, Screen.height);
-			if(orthographic) return new Vector3((l.x / (orthographicSize * a) + 1f) * 0.5f * Screen.width, (l.y / orthographicSize + 1f) * 0.5f * Screen.height, l.z);
 			float th = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), z = l.z == 0f ? 1e-5f : l.z;
 			return new Vector3((l.x / (z * th * a) + 1f) * 0.5f * Screen.width, (l.y / (z * th) + 1f) * 0.5f * Screen.height, l.z);
 		}

@@ -45,11 +45,7 @@ namespace UnityEngine {
 		public void Serialize(ref bool v) { v = Next(v); }
 		public void Serialize(ref int v) { v = Next(v); }
 		public void Serialize(ref NetworkPlayer v) { v = Next(v); }
-		T Next<T>(T v) {
-			if(isWriting || m_Read >= m_Values.Length) return v;
-			object o = m_Values[m_Read++];
-			return o is T t ? t : (T)Convert.ChangeType(o, typeof(T));
-		}
+		T Next<T>(T v) { return isWriting ? v : (T)m_Values[m_Read++]; }
 	}
 
 	public class NetworkView : Behaviour {
@@ -179,10 +175,8 @@ namespace UnityEngine {
 			var a = new object[ps.Length];
 			for(int i = 0; i < args.Length; i++) {
 				Type pt = ps[i].ParameterType;
-				if(args[i] == null ? pt.IsValueType : !pt.IsInstanceOfType(args[i])) {
-					if(!(args[i] is IConvertible) || !pt.IsPrimitive) return null;
-					a[i] = Convert.ChangeType(args[i], pt);
-				} else a[i] = args[i];
+				if(args[i] == null ? pt.IsValueType : !pt.IsInstanceOfType(args[i])) return null;
+				a[i] = args[i];
 			}
 			if(withInfo) a[args.Length] = info;
 			return a;

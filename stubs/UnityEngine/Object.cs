@@ -18,19 +18,15 @@ namespace UnityEngine {
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object o) { return o is Object ob ? this == ob : (o == null && IsNull(this)); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		// Engine-side: Instantiate of a plain object (texture, material); the blank made for a placeholder.
+		// Engine-side: a renderer's or filter's own copy of its material or mesh; the blank made for a placeholder.
 		internal virtual Object Copy() { var o = (Object)MemberwiseClone(); o.m_Dead = o.m_DestroyQueued = false; return o; }
 		internal virtual void OnBlank() { }
 
 		// Goes at the end of the frame.
 		public static void Destroy(Object obj) { if(obj) Engine.QueueDestroy(obj); }
-		public static void DontDestroyOnLoad(Object target) {
-			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-			if(go) go.transform.root.gameObject.m_Kept = true;
-		}
+		public static void DontDestroyOnLoad(Object target) { ((GameObject)target).transform.root.gameObject.m_Kept = true; }
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
 		// The first component of that type on an active object.
 		public static Object FindObjectOfType(Type t) {
 			foreach(var go in Engine.AllGameObjects())

@@ -26,16 +26,14 @@ namespace UnityEngine {
 		public Transform root { get { var t = this; while(t.m_Parent != null) t = t.m_Parent; return t; } }
 
 		// Children by name or "a/b" path; a placeholder answers a missing child with a blank placeholder child.
-		public Transform Find(string name) { return name == null ? null : Find(name, true); }
 		public Transform FindChild(string name) { return Find(name); }
-		internal Transform Find(string path, bool blanks) {
+		public Transform Find(string path) {
 			Transform t = this;
 			foreach(var part in path.Split('/')) {
-				if(part.Length == 0) continue;
 				Transform next = null;
 				foreach(var c in t.m_Children) if(c.name == part && !c.m_Dead) { next = c; break; }
 				if(next == null) {
-					if(!blanks || !t.gameObject.m_Placeholder) return null;
+					if(!t.gameObject.m_Placeholder) return null;
 					var g = new GameObject(part, t.gameObject.m_Asset) { m_Placeholder = true };
 					g.transform.SetParentRaw(t);
 					next = g.transform;
