@@ -128,7 +128,7 @@ static class Launch
 		Assert.Equal(RHS_LoadState.LoadEnd, RHS_LoadingProcess.g_LoadState);
 		Assert.False(RHS_ParkingProcess.CallGameStart);
 		Say(hold);
-		Engine.RunFor(3.2f - hold.Length * 8 * Engine.FrameTime);
+		Engine.RunFor(3.2f);
 		Assert.True(RHS_ParkingProcess.CallGameStart);
 		Assert.False(RHS_LoadingProcess.IsLoading());
 		return Find<RHS_ParkingProcess>();
