@@ -38,8 +38,8 @@ public class DyInput : MonoBehaviour {
     
     /// <summary>
     /// Applies one report directly and returns 0 when it has at least five fields, otherwise -1
-    /// without touching the list. Began inserts a touch and Moved updates the touch with the same
-    /// fingerId.
+    /// without touching the list. Began inserts a touch, and Moved and Ended update the touch with
+    /// the same fingerId.
     /// </summary>
     static private int UpadteTouchState(string sTouchPointInfo)
     {
@@ -75,7 +75,7 @@ public class DyInput : MonoBehaviour {
 		{
 			for (int i = 0; i < m_ListTouch.Count; ++i) {
 				if (m_ListTouch[i].fingerId == touch.fingerId){
-				if (opType == eumToucOperation.update){
+				if (opType == eumToucOperation.update || opType == eumToucOperation.delete){
 					m_ListTouch[i].prevPosition = m_ListTouch[i].position;
 					m_ListTouch[i].position.x = touch.position.x;
 					m_ListTouch[i].position.y = touch.position.y;

@@ -102,16 +102,12 @@ public class MAchivementUIManager : MonoBehaviour
 	{
 		
 		// 有東西則秀東西
-		if(mShowInfo)
-		{// 有跳的UI則不秀, 等到跳完後再秀
-			// Unity's == treats a destroyed object as null, so the next pop-up opens on the step
-			// after CleanOneInfoJob destroys the current one. Returning here also skips the
-			// move-lock countdown and both polls below for that step.
-			if(mInfoUI != null) 
-			{
-				return;
-			}
-			
+		// 有跳的UI則不秀, 等到跳完後再秀
+		// Unity's == treats a destroyed object as null, so the next pop-up opens on the step
+		// after CleanOneInfoJob destroys the current one; the move-lock countdown and both polls
+		// below run on every step.
+		if(mShowInfo && mInfoUI == null)
+		{
 			// Reached only with mShowInfo set, and ShowAllInfo sets it only when the queue is
 			// non-empty; one index is taken for each pop-up opened.
 			OpenInfoInGame((int)mInfoWait.Dequeue());
@@ -284,7 +280,9 @@ public class MAchivementUIManager : MonoBehaviour
 		ShowList(tList, mDebugData[iIndex].mText1, mDebugData[iIndex].mText2, mDebugData[iIndex].mCupType, true);
 		
 		iTween.ScaleTo( mInfoUI, iTween.Hash("x", 1f, "y", 1f, "easeType", "easeOutElastic", "loopType", "none", "time", 1.5f));
-		// Destroys the pop-up after 3 s, which lets FixedUpdate open the next queued one.
+		// Destroys the pop-up after 3 s, which lets FixedUpdate open the next queued one; a call
+		// pending from an earlier pop-up is dropped.
+		CancelInvoke("CleanOneInfoJob");
 		Invoke("CleanOneInfoJob", 3);
 	}
 	
@@ -557,9 +555,8 @@ public class MAchivementUIManager : MonoBehaviour
 			iList.mCup3.SetActiveRecursively(true);
 			
 			iList.mDisableGo.SetActiveRecursively(true);
-			// mBG is the bar object itself (see ListGoClass), so this clears the bar's own active
-			// flag.
-			iList.mBG.active = false;
+			// mBG is the bar object itself (see ListGoClass), so the greyed bar stays shown.
+			iList.mBG.active = true;
 			iList.mBG.transform.FindChild("Text1a").GetComponent<M3DTEXT>().SetTextColor(0x5d5d5d);
 			iList.mBG.transform.FindChild("Text1b").GetComponent<M3DTEXT>().SetTextColor(0x434343);
 		}

@@ -40,7 +40,7 @@ public class PribeLorTool : MonoBehaviour {
         } else {
             mCanRun = 0;
         }
-        mRun = true;
+        mRun = mAutoPlay;
     }
 	
 	void Update ()
@@ -56,7 +56,7 @@ public class PribeLorTool : MonoBehaviour {
         else
             mChangeValue = mCurve.Evaluate(1.0f - lT);
 
-        mChangeValue *= (mTargetValue - mStartValue);
+        mChangeValue = mStartValue + mChangeValue * (mTargetValue - mStartValue);
         mRunTime += Time.deltaTime;
 
         if (mAutoPlay || mRun)

@@ -263,9 +263,9 @@ public class RHS_ControlMenuProcess : MonoBehaviour
 			hitMenu.SendMessage("setMaterialList",list);
 		}
 		hitMenu.SendMessage("setState",state);
-		// Every state change reloads the localized texture from the current texture's name minus
-		// its last three characters, so the name must stay at least three characters long.
-		hitMenu.renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture(hitMenu.renderer.material.mainTexture.name.Substring(0,hitMenu.renderer.material.mainTexture.name.Length-3));
+		// Every state change reloads the localized texture from the current texture's name without
+		// its language suffix, which language 0 does not add.
+		hitMenu.renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture(hitMenu.renderer.material.mainTexture.name.Replace("_cn", ""));
 	}
 	void playMenuAnim(Transform menu,string animName,float speed,bool mid,WrapMode mode)
 	{

@@ -108,12 +108,12 @@ public class RHS_GameFifo
 		if(Datas[0] == "DevList")
 		{
 			// DevList needs at least three tab fields; a second field of "1" means nothing is set.
-			// The first device is enabled from the first line, and a second line, if any, sets the
-			// second device.
+			// The first device is enabled from the first line, its type read before any newline, and
+			// a second line, if any, sets the second device.
 			if(Datas.Length<=2) return true;
 			if(Datas[1]=="1"){return true;}
 			RHS_GameFifo.Devices[0].Status	=	enumDeviceStatus.Enable;
-			if(Datas[2] == "Type:Phone")
+			if(Datas[2].Split("\n\r"[0])[0] == "Type:Phone")
 			{
 				RHS_GameFifo.Devices[0].Type	=	enumDeviceType.Ipad;
 			}

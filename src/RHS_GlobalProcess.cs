@@ -44,7 +44,7 @@ public class RHS_GlobalProcess : MonoBehaviour
 
 	public static bool g_IsWaitInfo=false;
 
-	public static bool g_IsAndroid = true;
+	public static bool g_IsAndroid = false;
 
 	public static bool g_IsSingleMode = true;
 
@@ -902,7 +902,7 @@ public class RHS_GlobalProcess : MonoBehaviour
 	
 	public static bool IsFingerDown()
 	{
-		if(g_EvritraVerson)
+		if(g_EvritraVerson && DyInput.m_Initialized)
 		{
 			DyInput.GetTouch();
 			if(DyInput.touchCount()>0)
@@ -923,7 +923,7 @@ public class RHS_GlobalProcess : MonoBehaviour
 
 	public static Vector3 GetFingerPosition()
 	{
-		if(g_EvritraVerson)
+		if(g_EvritraVerson && DyInput.m_Initialized)
 		{
 			if(DyInput.touchCount()>0)
 			{

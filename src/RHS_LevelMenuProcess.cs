@@ -406,10 +406,10 @@ public class RHS_LevelMenuProcess : MonoBehaviour
 			notifyMenuState(hitMenu, RHS_MenuState.Active, 0, false);
 			curHilightMenu = hitMenu;
 			
-			levelMenu.Find("Aj_Menu_Stage_Level_01").renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture(levelMenu.Find("Aj_Menu_Stage_Level_01").renderer.material.mainTexture.name.Substring(0, levelMenu.Find("Aj_Menu_Stage_Level_01").renderer.material.mainTexture.name.Length - 3));
-			levelMenu.Find("Aj_Menu_Stage_Level_02").renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture(levelMenu.Find("Aj_Menu_Stage_Level_02").renderer.material.mainTexture.name.Substring(0, levelMenu.Find("Aj_Menu_Stage_Level_02").renderer.material.mainTexture.name.Length - 3));
-			levelMenu.Find("Aj_Menu_Stage_Level_03").renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture(levelMenu.Find("Aj_Menu_Stage_Level_03").renderer.material.mainTexture.name.Substring(0, levelMenu.Find("Aj_Menu_Stage_Level_03").renderer.material.mainTexture.name.Length - 3));
-			levelMenu.Find("Aj_Menu_Stage_Level_04").renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture(levelMenu.Find("Aj_Menu_Stage_Level_04").renderer.material.mainTexture.name.Substring(0, levelMenu.Find("Aj_Menu_Stage_Level_04").renderer.material.mainTexture.name.Length - 3));
+			levelMenu.Find("Aj_Menu_Stage_Level_01").renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture(levelMenu.Find("Aj_Menu_Stage_Level_01").renderer.material.mainTexture.name.Replace("_cn", ""));
+			levelMenu.Find("Aj_Menu_Stage_Level_02").renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture(levelMenu.Find("Aj_Menu_Stage_Level_02").renderer.material.mainTexture.name.Replace("_cn", ""));
+			levelMenu.Find("Aj_Menu_Stage_Level_03").renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture(levelMenu.Find("Aj_Menu_Stage_Level_03").renderer.material.mainTexture.name.Replace("_cn", ""));
+			levelMenu.Find("Aj_Menu_Stage_Level_04").renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture(levelMenu.Find("Aj_Menu_Stage_Level_04").renderer.material.mainTexture.name.Replace("_cn", ""));
 		}
 	}	
 

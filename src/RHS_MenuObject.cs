@@ -74,9 +74,8 @@ public class RHS_MenuObject : MonoBehaviour {
 			renderer.material.mainTexture=textureList[textureIndex];
 		break;
 		case RHS_MenuState.TextureIndex2:
-			// The "_0" prefix pads only single digits: stage 3, level 2 gives
-			// Stage_Tietal_03_02_cn, but level 12 gives _012.
-			string aPath82="Stage_Tietal_0"+RHS_GlobalProcess.g_StageIndex.ToString()+"_0"+RHS_GlobalProcess.g_LevelIndex.ToString()+"_cn";
+			// Two digits each: stage 3, level 2 gives Stage_Tietal_03_02_cn.
+			string aPath82="Stage_Tietal_"+RHS_GlobalProcess.g_StageIndex.ToString("00")+"_"+RHS_GlobalProcess.g_LevelIndex.ToString("00")+"_cn";
 			Debug.Log("aPath82="+aPath82);
 			this.renderer.material.mainTexture = GetPicture(aPath82);
 		break;
@@ -87,7 +86,7 @@ public class RHS_MenuObject : MonoBehaviour {
 	/// </summary>
 	private void setState( int iValue )
 	{
-		string aPath91="Stage_Tietal_0"+RHS_GlobalProcess.g_StageIndex.ToString()+"_0"+(iValue+1).ToString()+"_cn";
+		string aPath91="Stage_Tietal_"+RHS_GlobalProcess.g_StageIndex.ToString("00")+"_"+(iValue+1).ToString("00")+"_cn";
 		Debug.Log("aPath91="+aPath91);
 		Texture2D aSource91 = GetPicture(aPath91);
 		// A missing picture keeps the current texture, so the element never goes blank.

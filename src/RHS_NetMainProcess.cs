@@ -57,7 +57,7 @@ public class RHS_NetMainProcess : MonoBehaviour {
 		// Android from a fixed address.
 		if(!RHS_GlobalProcess.g_IsAndroid)
 		{
-			string ip = GetTextFromFile("MasterServer.txt");
+			string ip = GetTextFromFile("MasterServer.txt").Trim();
 			// mInitIP is static, so the address is applied only once per run, even when this scene
 			// loads again.
 			if(ip != string.Empty && !mInitIP)

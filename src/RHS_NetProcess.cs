@@ -102,11 +102,11 @@ public class RHS_NetProcess : MonoBehaviour
 			NetworkPlayer player1 = (NetworkPlayer)etor.Key;
 			if( player1 == player )
 			{
-				break;
+				return retIndex;
 			}
 		}
 		
-		return retIndex;
+		return -1;
 	}
 
 	public static string GetNetPlayerName( NetworkPlayer player )

@@ -185,7 +185,9 @@ public class RHS_ParkSpaceProcess : MonoBehaviour
 				}
 				else
 				{
+					parkCar = other.gameObject;
 					other.GetComponent<RHS_CarControl>().setParkError( true );
+					other.GetComponent<RHS_CarControl>().setReadyToPark( false, angle );
 				}
 			}
 			else

@@ -253,6 +253,8 @@ public class RHS_SingleFinishMenuProcess : MonoBehaviour {
 			{
 				MAchivementUIManager.Instance().CleanInfoJob();
 			}
+			// The key that closes the pop-up does nothing else.
+			return;
 		}
 		
 		// Left moves +1 and Right moves -1, so the index order runs right to left on screen.

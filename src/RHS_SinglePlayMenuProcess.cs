@@ -407,9 +407,9 @@ public class RHS_SinglePlayMenuProcess : MonoBehaviour {
 				outPosition = outPosition / magnitude;
 			} else if(normalize) {
 				// Offsets between minOffsetLenth and 1 are scaled to a unit direction times
-				// InverseLerp(magnitude, minOffsetLenth, 1); offsets below minOffsetLenth become
+				// InverseLerp(minOffsetLenth, 1, magnitude); offsets below minOffsetLenth become
 				// zero and anything above 1 is cut to length 1.
-				outPosition = (outPosition / magnitude) * Mathf.InverseLerp(magnitude, minOffsetLenth, 1);
+				outPosition = (outPosition / magnitude) * Mathf.InverseLerp(minOffsetLenth, 1, magnitude);
 			}
 		}
 		//计算角度
@@ -605,6 +605,7 @@ public class RHS_SinglePlayMenuProcess : MonoBehaviour {
 	
 	public void setCurMoneyMenu(int money, bool anim) {
 		setCurMoneyMenu(money, anim, new GameObject[]{curMoney1, curMoney2, curMoney3, curMoney4, curMoney5});
+		if(!anim) return;
 		// Each digit bounces up then back, and the later digits take longer, so the bounce ripples
 		// from left to right.
 		iTween.ScaleTo(curMoney1, iTween.Hash("y", 0.21f,	   "easeType", "easeOutBounce", "loopType", "once", "time", 0.3f));

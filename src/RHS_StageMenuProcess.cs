@@ -121,8 +121,8 @@ public Transform stageMenu;
 
 		lockMenu.renderer.enabled = false;
 		lockMenu.renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture( "Aj_Btn_SelectBox_Lock" );
-		nextButtonMenu.renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture( "Aj_Btn_Back" );
-		backButtonMenu.renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture( "Aj_Btn_Next" );
+		nextButtonMenu.renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture( "Aj_Btn_Next" );
+		backButtonMenu.renderer.material.mainTexture = RHS_GUIProcess.GetLanguagePicture( "Aj_Btn_Back" );
 		
 		
 		

@@ -111,12 +111,11 @@ public class SytaVanDownload
             {
                 byte[] bytes = System.IO.File.ReadAllBytes(ImgageFile);
                 MsgTexture = new Texture2D(16, 16, TextureFormat.RGB24, false);
-                MsgTexture.LoadImage(bytes);
-                if (MsgTexture != null)
+                if (MsgTexture.LoadImage(bytes))
                 {
                     IsFinish = true;
+                    yield break;
                 }
-                yield break;
             }
         }
 
@@ -129,6 +128,7 @@ public class SytaVanDownload
         if (www.error != null)
         {
             Debug.LogError("WWW Error! " + www.error);
+            mNewVersion = -1;   //a later call tries again
             yield break;
         }
 

@@ -136,6 +136,7 @@ public class SytaVanManager : MonoBehaviour
                 else
                 {
 					mShowText = sSwitchResult+"";             
+                    WaitSwitchGame = false; //unknown answer: Enter or Back can close the message again
                 }
                 IsSwitchGame = false;
             }

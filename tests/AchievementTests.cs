@@ -53,6 +53,21 @@ public class AchievementTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// A key pressed while the pop-up shows only closes it: Enter does not choose Buy.
+	[Fact]
+	public void KeyOverThePopUpOnlyClosesIt()
+	{
+		Launch.MainMenu(User);
+		Launch.Level("Stage1_1");
+		Launch.TimeOut();
+		MAchivementUIManager ui = MAchivementUIManager.Instance();
+		for(int i = 0; i < 300 && ui.mInfoUI == null; i++) Engine.Step();
+		Launch.Say("Enter");
+		Engine.RunFor(2f);
+		Assert.True(ui.mInfoUI == null);
+		Assert.Equal("RHS_Parking", Application.loadedLevelName);
+	}
+
 	// The tester panel: typed key and count bump a counter, Commit sends number plus game ID,
 	// GetAll asks the launcher for the achievements.
 	[Fact]
@@ -121,6 +136,7 @@ public class AchievementTests
 		press("Up", 1);
 		Assert.Equal("1 / 7", Text(list, "TextGO/BtnText4"));
 		Assert.Equal("E1", bar(1));
+		Assert.True(list.transform.FindChild("Page_A/PageGroup/PageGroup2/Achive_Bar1").gameObject.active);	// not got: greyed, shown
 		press("Down", 5);
 		Assert.Equal("6 / 7", Text(list, "TextGO/BtnText4"));
 		Assert.Equal("E41", bar(1)); Assert.Equal("E48", bar(8));

@@ -28,6 +28,7 @@ public class LauncherTests
 	{
 		Launch.Logo();
 		Launch.Say("DevList\t0\tType:Phone\n1\tType:Phone", "Dev\t1\tStat\t0", "Dev\t0\tQRString\tpair-42", "Lang\tLicense");
+		Assert.Equal(enumDeviceType.Ipad, Dev(0).Type);
 		Assert.Equal(enumDeviceType.Ipad, Dev(1).Type);
 		Assert.Equal(enumDeviceStatus.Disconnect, Dev(1).Status);
 		Assert.Equal("pair-42", QRcodeManager._textToEncode);

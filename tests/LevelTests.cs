@@ -205,7 +205,8 @@ public class LevelTests
 	}
 
 	// The bay: all four corners strictly inside and the car's nose (right axis) within 90 degrees
-	// of the bay's forward makes it ready; wrong heading is a park error; a corner out frees it.
+	// of the bay's forward makes it ready; wrong heading is a park error that holds the bay
+	// (yellow); a corner out frees it.
 	[Theory]
 	[InlineData(0f, 0f, -90f, true, false)]    // inside, nose along the bay
 	[InlineData(0f, 0f, 90f, false, true)]     // inside, facing out of the bay
@@ -224,7 +225,7 @@ public class LevelTests
 		Assert.Equal(error, cc.isParkError());
 		Engine.Step();
 		Color c = bay.renderer.material.color;
-		Assert.Equal(ready ? Color.red : Color.green, c);
+		Assert.Equal(ready ? Color.red : error ? Color.yellow : Color.green, c);
 	}
 
 	// The finish menu's badges: one below 15000, one more per 5000, five from 30000; the badge

@@ -12,6 +12,7 @@ public class MenuTests
 
 	[Theory]
 	[InlineData(new[] { "Enter", "Enter" }, "RHS_ControlMenu", null)]
+	[InlineData(new[] { "Enter", "X", "Back", "Enter" }, "RHS_ControlMenu", null)]	// the achievement list, with no user, closes
 	[InlineData(new[] { "Enter", "Down", "Enter" }, "RHS_OptionMenu", null)]
 	[InlineData(new[] { "Enter", "Up", "Enter" }, null, "GetFullVersion")]
 	public void J3_LiteMainMenu(string[] keys, string scene, string sent)
@@ -55,6 +56,9 @@ public class MenuTests
 	{
 		Launch.MainMenu();
 		Launch.StageMenu();
+		Transform menu = Launch.Find<RHS_StageMenuProcess>().stageMenu;
+		Assert.Equal("Aj_Btn_Next_cn", menu.Find("Next").renderer.material.mainTexture.name);
+		Assert.Equal("Aj_Btn_Back_cn", menu.Find("Back").renderer.material.mainTexture.name);
 		Launch.Say("Right", "Right", "Enter");
 		Assert.Equal("RHS_LevelMenu", Application.loadedLevelName);
 		Assert.Equal(1, RHS_GlobalProcess.g_StageIndex);

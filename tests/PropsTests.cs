@@ -131,22 +131,34 @@ public class PropsTests
 		Assert.Equal(5f, arrow.position.x);
 	}
 
-	// J20: a bay's mesh is hidden at load; a curve moves its prop over the play time and loops.
+	// J20: a bay's mesh is hidden at load; a curve moves its prop from its start value over the
+	// play time and loops; with auto-play off it waits for Play.
 	[Fact]
 	public void J20_HiddenMeshAndCurveAnimation()
 	{
 		Assert.False(Prop<RHS_HideMeshRender>("Bay_Mesh").renderer.enabled);
 		var fan = Prop<PribeLorTool>("Fan");
 		fan.mCurve = new AnimationCurve(new Keyframe(0f, 0f, 1f, 1f), new Keyframe(1f, 1f, 1f, 1f));
-		fan.mTargetValue = 2f;
+		fan.mStartValue = 1f;
+		fan.mTargetValue = 3f;
 		fan.mMovePositionY = true;
 		fan.mWrapMode = WrapMode.Loop;
 		Engine.Step(16);					// the curve read at 0.5 s
-		Assert.Equal(1f, fan.transform.localPosition.y, 3);
+		Assert.Equal(2f, fan.transform.localPosition.y, 3);
 		Engine.Step(12);					// at 0.9 s
-		Assert.Equal(1.8f, fan.transform.localPosition.y, 3);
+		Assert.Equal(2.8f, fan.transform.localPosition.y, 3);
 		Engine.Step(18);					// at 1.5 s, looped to 0.5
-		Assert.Equal(1f, fan.transform.localPosition.y, 3);
+		Assert.Equal(2f, fan.transform.localPosition.y, 3);
+
+		var sign = Engine.Placeholder("Sign").AddComponent<PribeLorTool>();
+		sign.mCurve = fan.mCurve;
+		sign.mMovePositionY = true;
+		sign.mAutoPlay = false;
+		Engine.Step(16);
+		Assert.Equal(0f, sign.transform.localPosition.y);
+		sign.Play();
+		Engine.Step();
+		Assert.NotEqual(0f, sign.transform.localPosition.y);
 	}
 
 	// J20: the menu element's looks by state, and stage-level pictures by name.
@@ -175,6 +187,8 @@ public class PropsTests
 		Assert.Equal("Stage_Tietal_03_02_cn", item.renderer.material.mainTexture.name);
 		go.SendMessage("setState", 0);		// the int overload: level 01 of the stage
 		Assert.Equal("Stage_Tietal_03_01_cn", item.renderer.material.mainTexture.name);
+		go.SendMessage("setState", 11);
+		Assert.Equal("Stage_Tietal_03_12_cn", item.renderer.material.mainTexture.name);
 	}
 
 	// J21: the cube moves 2 along x and back, once a second each way, after a 0.1 s delay; the

@@ -69,12 +69,14 @@ public class ServerMessageTests : IDisposable
 	}
 
 	// The launcher's answer to X: -1 (cancel) leaves the game as 0 does; -3 (game not supported) and
-	// -4 (needs download) show their notice; with none in 2 s the message waits again. Back closes it.
+	// -4 (needs download) show their notice; with none in 2 s, or another answer, the message waits
+	// again. Back closes it.
 	[Theory]
 	[InlineData("-1", -1)]
 	[InlineData("-3", 2)]
 	[InlineData("-4", 1)]
 	[InlineData(null, 0)]
+	[InlineData("-2", 0)]
 	public void SwitchGameAnswers(string answer, int notice)
 	{
 		Launch.MainMenu();

@@ -54,6 +54,20 @@ public class ServicesTests
 		Assert.Equal("RHS_StageMenu", Application.loadedLevelName);
 	}
 
+	// Language 0 adds no suffix to the pictures, and a highlight moving back and forth keeps them.
+	[Fact]
+	public void J5_ControlMenu_PicturesWithoutLanguageSuffix()
+	{
+		Launch.MainMenu(false, () => RHS_GlobalProcess.g_Language = 0);
+		Launch.ControlMenu();
+		Transform menu = Launch.Find<RHS_ControlMenuProcess>().modeMenu;
+		System.Func<string> names = () => menu.Find("Button_Somatosensory control").renderer.material.mainTexture.name + "|" + menu.Find("Button_Touch screen control").renderer.material.mainTexture.name;
+		string shown = names();
+		Launch.Say("Down", "Up", "Down", "Up");
+		Assert.Equal(shown, names());
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	[Fact]
 	public void J5_ControlMenu_BackReturnsToMainMenu()
 	{

@@ -49,6 +49,20 @@ public class TouchTests
 		Assert.Equal(0, DyInput.touchCount());
 	}
 
+	// Off the Windows player the touch device is not opened, and the finger is the mouse.
+	[Fact]
+	public void ElsewhereTheFingerIsTheMouse()
+	{
+		try
+		{
+			Launch.MainMenu(false, () => Application.platform = RuntimePlatform.Android);
+			Assert.False(DyInput.m_Initialized);
+			Input.mousePosition = new Vector3(5, 6, 0);
+			Assert.Equal(Input.mousePosition, RHS_GlobalProcess.GetFingerPosition());
+		}
+		finally { Application.platform = RuntimePlatform.WindowsPlayer; Input.mousePosition = Vector3.zero; }
+	}
+
 	static void Open()
 	{
 		Launch.Fresh();

@@ -154,6 +154,9 @@ namespace UnityEngine {
 		internal static void AddInvoke(MonoBehaviour mb, string name, float t) {
 			s_Invokes.Add(new Inv { mb = mb, name = name, at = Time.time + t });
 		}
+		internal static void CancelInvoke(MonoBehaviour mb, string name) {
+			s_Invokes.RemoveAll(iv => iv.mb == mb && iv.name == name);
+		}
 
 		// ---- coroutines: run to their first yield at once, then resumed once a frame after Update ----
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine) {

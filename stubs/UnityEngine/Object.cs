@@ -64,6 +64,7 @@ namespace UnityEngine {
 	public partial class MonoBehaviour : Behaviour {
 		internal bool m_Awoken, m_Started;
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
+		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 	}
 
