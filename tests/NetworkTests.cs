@@ -29,11 +29,14 @@ public class NetworkTests
 	[Fact]
 	public void J15_HostedLevelRegistersARoomAndWaitsForASecondPlayer()
 	{
+		// The master server's address on this machine, its line ended as text files end.
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Launch.Data, "MasterServer.txt"), "127.0.0.1\n");
 		Launch.MainMenu(false, () => RHS_GlobalProcess.g_IsUseNetMode = true);
 		Launch.Say("Enter", "Enter");
 		Launch.Until("RHS_ModeMenu");
 		Launch.Say("Down", "Enter");
 		Launch.Until("RHS_NetMain");
+		Assert.Equal("127.0.0.1", MasterServer.ipAddress);
 		Launch.Say("Enter");
 		Launch.Until("RHS_StageMenu");
 		Launch.Say("Enter");
