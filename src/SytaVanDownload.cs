@@ -265,18 +265,18 @@ public class SytaVanDownload
         public static string EncryptString(int iKey, string sData)
         {
             if (sData == null) return string.Empty;
-            UTF8Encoding sAscii = new UTF8Encoding();
-            byte kkk = (byte)(iKey % 127);
+            UTF8Encoding sUtf8 = new UTF8Encoding();
+            byte keyByte = (byte)(iKey % 127);
             System.Random r = new System.Random();
-            byte rrr = (byte)r.Next(125);
-            byte[] bbb = sAscii.GetBytes(sData);
+            byte randomByte = (byte)r.Next(125);
+            byte[] bytes = sUtf8.GetBytes(sData);
             string sRes = string.Empty;
-            for (int i = 0; i < bbb.Length; i++)
+            for (int i = 0; i < bytes.Length; i++)
             {
-                bbb[i] = (byte)(bbb[i] ^ rrr ^ kkk);
-                sRes += System.Convert.ToString(bbb[i], 16).PadLeft(2, '0');
+                bytes[i] = (byte)(bytes[i] ^ randomByte ^ keyByte);
+                sRes += System.Convert.ToString(bytes[i], 16).PadLeft(2, '0');
             }
-            sRes += System.Convert.ToString(rrr, 16).PadLeft(2, '0');
+            sRes += System.Convert.ToString(randomByte, 16).PadLeft(2, '0');
             return sRes;
         }
         /////////////////////////////////////////
@@ -284,20 +284,20 @@ public class SytaVanDownload
         /////////////////////////////////////////
         public static string DecryptString(int iKey, string sData)
         {
-            byte kkk = (byte)(iKey % 127);
+            byte keyByte = (byte)(iKey % 127);
             if (sData == null) return string.Empty;
             if (sData.Length < 3) return string.Empty;
-            byte[] bbb = new byte[sData.Length / 2 - 1];
+            byte[] bytes = new byte[sData.Length / 2 - 1];
             string sByte = sData.Substring(sData.Length - 2, 2);
-            byte rrr = (byte)(int.Parse(sByte, System.Globalization.NumberStyles.AllowHexSpecifier));
-            for (int i = 0; i < bbb.Length; i++)
+            byte randomByte = (byte)(int.Parse(sByte, System.Globalization.NumberStyles.AllowHexSpecifier));
+            for (int i = 0; i < bytes.Length; i++)
             {
                 sByte = sData.Substring(i * 2, 2);
-                bbb[i] = (byte)(int.Parse(sByte, System.Globalization.NumberStyles.AllowHexSpecifier));
-                bbb[i] = (byte)(bbb[i] ^ rrr ^ kkk);
+                bytes[i] = (byte)(int.Parse(sByte, System.Globalization.NumberStyles.AllowHexSpecifier));
+                bytes[i] = (byte)(bytes[i] ^ randomByte ^ keyByte);
             }
-            UTF8Encoding sAscii = new UTF8Encoding();
-            string sRes = sAscii.GetString(bbb);
+            UTF8Encoding sUtf8 = new UTF8Encoding();
+            string sRes = sUtf8.GetString(bytes);
             return sRes;
         }
     }
