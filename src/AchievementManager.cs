@@ -16,7 +16,7 @@ public class AchievementManager
 	/// Set once the launcher's got flags are in; until then nothing is checked, so an achievement
 	/// got in an earlier run is not announced again.
 	/// </summary>
-	public static bool mINitOK = false;
+	public static bool mInitOK = false;
 	/// <summary>
 	/// Whose counters are kept; with no user nothing is counted.
 	/// </summary>
@@ -40,7 +40,7 @@ public class AchievementManager
 	public static ArrayList CheckAchievement()
 	{
 		ArrayList newGot = new ArrayList();
-		if(!mINitOK) return newGot;
+		if(!mInitOK) return newGot;
 		foreach(AchievementData data in AchievementList)
 		{
 			if(data.IsGet || data.VarName.Length == 0) continue;
@@ -61,7 +61,7 @@ public class AchievementManager
 		{
 			((AchievementData)AchievementList[i]).IsGet = flags[i] > 0;
 		}
-		mINitOK = true;
+		mInitOK = true;
 	}
 
 	/// <summary>

@@ -42,7 +42,7 @@ public class AchievementUtility
 	public static void AutoLoad(string userID)
 	{
 		AchievementManager.mUserID = userID;
-		AchievementManager.mINitOK = false;
+		AchievementManager.mInitOK = false;
 		AchievementManager.AchievementList = LoadTable();
 	}
 

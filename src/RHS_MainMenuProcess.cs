@@ -370,7 +370,7 @@ public class RHS_MainMenuProcess : MonoBehaviour
             }
 		}else if(MAchivementUIManager.Instance().mUI != null){
 			
-			if((string.IsNullOrEmpty(RHS_GlobalProcess.UserID) || !AchievementManager.mINitOK) && msg.IndexOf("Back") < 0){
+			if((string.IsNullOrEmpty(RHS_GlobalProcess.UserID) || !AchievementManager.mInitOK) && msg.IndexOf("Back") < 0){
 					return;
 			}
 			

@@ -1,4 +1,4 @@
-// Achievements (J16): counters, the check rule, got flags from the launcher, pop-ups, the list.
+// Achievements: counters, the check rule, got flags from the launcher, pop-ups, the list.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -15,12 +15,12 @@ public class AchievementTests
 	}
 
 	[Fact]
-	public void J16_GotFlagsCounterPopUpCommitAndList()
+	public void GotFlagsCounterPopUpCommitAndList()
 	{
 		Launch.MainMenu(User);
 		Assert.Contains("UserInfo2", Launch.Sent());
 		Assert.Contains("GetAchieve", Launch.Sent());
-		Assert.True(AchievementManager.mINitOK);
+		Assert.True(AchievementManager.mInitOK);
 		Assert.True(((AchievementData)AchievementManager.AchievementList[1]).IsGet);
 
 		// Stage1_1 played to its end (as the level menu starts it): the finish menu saves the level,

@@ -1,4 +1,4 @@
-// The launcher link (J1, J2): the logo scene asks the launcher, and its answers change the game's
+// The launcher link: the logo scene asks the launcher, and its answers change the game's
 // state as RHS_GlobalProcess.updateWaitInfoEvritra reads them; the message rules it rests on.
 using System.Linq;
 using UnityEngine;
@@ -9,7 +9,7 @@ public class LauncherTests
 	static RHS_FifoDevice Dev(int i) { return RHS_GameFifo.Devices[i]; }
 
 	[Fact]
-	public void J1_LogoAsksLauncherThenMainMenu()
+	public void LogoAsksLauncherThenMainMenu()
 	{
 		Launch.Logo();
 		Assert.Equal(enumDeviceStatus.NoDevice, Dev(0).Status);
@@ -24,7 +24,7 @@ public class LauncherTests
 	}
 
 	[Fact]
-	public void J2_LauncherAnswersChangeTheGame()
+	public void LauncherAnswersChangeTheGame()
 	{
 		Launch.Logo();
 		Launch.Say("DevList\t0\tType:Phone\n1\tType:Phone", "Dev\t1\tStat\t0", "Dev\t0\tQRString\tpair-42", "Lang\tLicense");
@@ -44,7 +44,7 @@ public class LauncherTests
 		Launch.Say("GetAchieve\tok", "GetAchieveResult\tStatus:0\tCount:3\tList:1,0#x,1");
 		Assert.Equal("ok", RHS_GlobalProcess.sGetAchieveResult);
 		Assert.Equal(new[] { 1, 0, 1 }, RHS_GlobalProcess.GetAchieveResultArrayFlag.Take(3));
-		Assert.True(AchievementManager.mINitOK);
+		Assert.True(AchievementManager.mInitOK);
 		Assert.False(RHS_GlobalProcess.g_IsWaitInfo);
 	}
 
