@@ -1,4 +1,4 @@
-// The level (J11-J14): story, hold, HUD clock, cars, keys, bays, pause, finish menu, level chain.
+// The level: story, hold, HUD clock, cars, keys, bays, pause, finish menu, level chain.
 using UnityEngine;
 using Xunit;
 
@@ -41,7 +41,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J11_StoryHoldClockCarKeysParkAndGameOver()
+	public void StoryHoldClockCarKeysParkAndGameOver()
 	{
 		Launch.MainMenu();
 		Launch.LevelMenu();
@@ -92,7 +92,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J12_PauseResumeRestartQuitByKeys()
+	public void PauseResumeRestartQuitByKeys()
 	{
 		Launch.MainMenu();
 		RHS_ParkingProcess p = Launch.Level("Stage1_1");
@@ -120,7 +120,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J13_FinishMenuScoreBadgesSaveAndChoices()
+	public void FinishMenuScoreBadgesSaveAndChoices()
 	{
 		Launch.MainMenu();
 		RHS_ParkingProcess p = Launch.Level("Stage1_1");
@@ -181,7 +181,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J14_LiteStopsAfterStage1_4AndEndingAfterStage5_2()
+	public void LiteStopsAfterStage1_4AndEndingAfterStage5_2()
 	{
 		Launch.MainMenu();
 		Launch.Level("Stage1_4");

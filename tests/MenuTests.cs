@@ -1,5 +1,5 @@
-// The menus on typed launcher messages (J3, J4, J6, J7, J8) and the settings kept across a
-// restart (J22), each from the logo scene.
+// The menus on typed launcher messages and the settings kept across a restart, each from the
+// logo scene.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -15,7 +15,7 @@ public class MenuTests
 	[InlineData(new[] { "Enter", "X", "Back", "Enter" }, "RHS_ControlMenu", null)]	// the achievement list, with no user, closes
 	[InlineData(new[] { "Enter", "Down", "Enter" }, "RHS_OptionMenu", null)]
 	[InlineData(new[] { "Enter", "Up", "Enter" }, null, "GetFullVersion")]
-	public void J3_LiteMainMenu(string[] keys, string scene, string sent)
+	public void LiteMainMenu(string[] keys, string scene, string sent)
 	{
 		Launch.MainMenu();
 		Launch.Say(keys);
@@ -26,7 +26,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_MainMenuWithoutAPhoneIgnoresEnter()
+	public void MainMenuWithoutAPhoneIgnoresEnter()
 	{
 		Launch.Logo();
 		Launch.Until("RHS_MainMenu");
@@ -36,7 +36,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_ModeMenu()
+	public void ModeMenu()
 	{
 		Launch.MainMenu(false, () => RHS_GlobalProcess.g_IsUseNetMode = true);
 		Launch.Say("Enter", "Enter");
@@ -52,7 +52,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_StageMenuLiteStaysOnStageOne()
+	public void StageMenuLiteStaysOnStageOne()
 	{
 		Launch.MainMenu();
 		Launch.StageMenu();
@@ -67,7 +67,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_LevelMenuFromSavedStates()
+	public void LevelMenuFromSavedStates()
 	{
 		Launch.MainMenu(false, () => PlayerPrefs.SetInt("RHS_Level1State", 3));
 		Launch.LevelMenu();
@@ -86,7 +86,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J8_J22_OptionConfirmKeepsAcrossARestartCancelRestores()
+	public void OptionConfirmKeepsAcrossARestartCancelRestores()
 	{
 		Launch.MainMenu();
 		float music = RHS_SoundProcess.m_fMusicVolume, sound = RHS_SoundProcess.m_fSoundVolume;
@@ -125,7 +125,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J22_LevelStatesKeptAcrossARestart()
+	public void LevelStatesKeptAcrossARestart()
 	{
 		Launch.MainMenu();
 		RHS_GlobalProcess.g_StageIndex = 1; RHS_GlobalProcess.g_LevelIndex = 1;

@@ -1,4 +1,4 @@
-// Network play (J15) on the single-peer stand-in: net main, the lobby (host, browse, join), the wait
+// Network play on the single-peer stand-in: net main, the lobby (host, browse, join), the wait
 // room, and the net game, with a test playing the second peer through the room's and game's RPCs.
 using System;
 using System.Collections;
@@ -27,7 +27,7 @@ public class NetworkTests
 	}
 
 	[Fact]
-	public void J15_HostedLevelRegistersARoomAndWaitsForASecondPlayer()
+	public void HostedLevelRegistersARoomAndWaitsForASecondPlayer()
 	{
 		// The master server's address on this machine, its line ended as text files end.
 		System.IO.File.WriteAllText(System.IO.Path.Combine(Launch.Data, "MasterServer.txt"), "127.0.0.1\n");

@@ -18,10 +18,10 @@ public class PropsTests
 
 	static Color C256(int r, int g, int b) { return new Color(r / 255f, g / 255f, b / 255f, 1f); }
 
-	// J20: a stage's scenery, its skybox and far lightmap, fog and ambient (fog itself left off).
+	// A stage's scenery, its skybox and far lightmap, fog and ambient (fog itself left off).
 	[Theory]
 	[InlineData(3, 73, 79, 120, 500, 112, 78, 100)]
-	public void J20_SceneryFogAndAmbientPerStage(int stage, int fr, int fg, int fb, float end, int ar, int ag, int ab)
+	public void SceneryFogAndAmbientPerStage(int stage, int fr, int fg, int fb, float end, int ar, int ag, int ab)
 	{
 		var load = Prop<RHS_SceneLoad>("RHS_MainMenu");
 		RenderSettings.fog = true;
@@ -37,9 +37,9 @@ public class PropsTests
 		Assert.False(RenderSettings.fog);
 	}
 
-	// J20: the water's texture scrolls 0.8 a second and wraps to zero past one (frame 38 at 30 fps).
+	// The water's texture scrolls 0.8 a second and wraps to zero past one (frame 38 at 30 fps).
 	[Fact]
-	public void J20_WaterOffsetScrollsAndWraps()
+	public void WaterOffsetScrollsAndWraps()
 	{
 		var water = Prop<RHS_FlowWater>("Water");
 		var ys = new List<float>();
@@ -50,9 +50,9 @@ public class PropsTests
 		Assert.Equal(0.8f / 30f, ys[38], 4);
 	}
 
-	// J20: a gate rests down, rises to 90 degrees in about a second, lowers, and reverses midway.
+	// A gate rests down, rises to 90 degrees in about a second, lowers, and reverses midway.
 	[Fact]
-	public void J20_GateSwingStates()
+	public void GateSwingStates()
 	{
 		var gate = Prop<RHS_GateProcess>("Gate_In");
 		gate.AxisX = true;
@@ -80,13 +80,13 @@ public class PropsTests
 		Assert.InRange(gate.transform.localEulerAngles.z, -0.1f, 0.1f);
 	}
 
-	// J20: a hit records a push along the contact normal that the next fixed step applies once;
+	// A hit records a push along the contact normal that the next fixed step applies once;
 	// hits from "Collision…" and "Block…" objects are ignored.
 	[Theory]
 	[InlineData("Car_01", 10f)]
 	[InlineData("CollisionWall", 0f)]
 	[InlineData("Block_02", 0f)]
-	public void J20_BlockPushedOnNextFixedStep(string hitter, float push)
+	public void BlockPushedOnNextFixedStep(string hitter, float push)
 	{
 		var block = Prop<RHS_BlockProcess>("Block_01");
 		Engine.Step();
@@ -99,10 +99,10 @@ public class PropsTests
 		Assert.Equal(push * Time.fixedDeltaTime, block.rigidbody.velocity.x, 4);
 	}
 
-	// J20: the arrow rides over its target, bobbing 0-0.3 over 1.2 s; it hides while the controlled
+	// The arrow rides over its target, bobbing 0-0.3 over 1.2 s; it hides while the controlled
 	// car's body is hidden (inside view) and holds still while paused or over.
 	[Fact]
-	public void J20_ArrowBobsOverTargetAndHides()
+	public void ArrowBobsOverTargetAndHides()
 	{
 		var arrow = Prop<RHS_ArrowProcess>("Arrow").transform;
 		var car = Engine.Placeholder("Car_01");
@@ -131,10 +131,10 @@ public class PropsTests
 		Assert.Equal(5f, arrow.position.x);
 	}
 
-	// J20: a bay's mesh is hidden at load; a curve moves its prop from its start value over the
+	// A bay's mesh is hidden at load; a curve moves its prop from its start value over the
 	// play time and loops; with auto-play off it waits for Play.
 	[Fact]
-	public void J20_HiddenMeshAndCurveAnimation()
+	public void HiddenMeshAndCurveAnimation()
 	{
 		Assert.False(Prop<RHS_HideMeshRender>("Bay_Mesh").renderer.enabled);
 		var fan = Prop<PribeLorTool>("Fan");
@@ -161,9 +161,9 @@ public class PropsTests
 		Assert.NotEqual(0f, sign.transform.localPosition.y);
 	}
 
-	// J20: the menu element's looks by state, and stage-level pictures by name.
+	// The menu element's looks by state, and stage-level pictures by name.
 	[Fact]
-	public void J20_MenuObjectLooksAndStagePictures()
+	public void MenuObjectLooksAndStagePictures()
 	{
 		var item = Prop<RHS_MenuObject>("Level_Info");
 		var go = item.gameObject;
@@ -191,10 +191,10 @@ public class PropsTests
 		Assert.Equal("Stage_Tietal_03_12_cn", item.renderer.material.mainTexture.name);
 	}
 
-	// J21: the cube moves 2 along x and back, once a second each way, after a 0.1 s delay; the
+	// The cube moves 2 along x and back, once a second each way, after a 0.1 s delay; the
 	// info panel shows its text and its button opens the link.
 	[Fact]
-	public void J21_SampleMovesBackAndForthAndLinks()
+	public void SampleMovesBackAndForthAndLinks()
 	{
 		var cube = Prop<MoveSample>("Cube").transform;
 		Engine.Placeholder("Info").AddComponent<SampleInfo>();
@@ -212,10 +212,10 @@ public class PropsTests
 		Assert.Equal(new[] { "http://itween.pixelplacement.com" }, Engine.OpenedURLs);
 	}
 
-	// J18: page 1 for a second, then page 2's icons one by one, each through frames 0-3; the last
+	// Page 1 for a second, then page 2's icons one by one, each through frames 0-3; the last
 	// icon's frame 3 ends the intro a second later: flag cleared, object gone.
 	[Fact]
-	public void J18_ChinaIntroPagesIconsThenGone()
+	public void ChinaIntroPagesIconsThenGone()
 	{
 		Launch.Fresh();
 		RHS_GlobalProcess.g_ChinaMoveVerson = true;

@@ -1,4 +1,4 @@
-// Server message (J17): the main menu checks the stand-in message server that MessageServer.txt
+// Server message: the main menu checks the stand-in message server that MessageServer.txt
 // points at, downloads and caches the picture, shows it, and X asks the launcher to switch game.
 using System;
 using System.IO;
@@ -42,7 +42,7 @@ public class ServerMessageTests : IDisposable
 	}
 
 	[Fact]
-	public void J17_CheckDownloadCacheShowAndSwitchGame()
+	public void CheckDownloadCacheShowAndSwitchGame()
 	{
 		Launch.MainMenu();
 		WaitDownload(() => SytaVanDownload.IsFinish);

@@ -1,5 +1,4 @@
-// Small services (issue 4): control menu (J5), loading (J9), offline notice (J10), story text (J23),
-// debug log (J24), quit (J25).
+// Small services: control menu, loading, offline notice, story text, debug log, quit.
 using System;
 using System.Collections;
 using System.Linq;
@@ -35,7 +34,7 @@ public class ServicesTests
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void J5_ControlMenu_MotionNeedsPhone_TouchAlways_QrOfPairingText(bool phone)
+	public void ControlMenu_MotionNeedsPhone_TouchAlways_QrOfPairingText(bool phone)
 	{
 		Launch.MainMenu("Dev\t0\tQRString\t" + Pairing);
 		Launch.ControlMenu();
@@ -56,7 +55,7 @@ public class ServicesTests
 
 	// Language 0 adds no suffix to the pictures, and a highlight moving back and forth keeps them.
 	[Fact]
-	public void J5_ControlMenu_PicturesWithoutLanguageSuffix()
+	public void ControlMenu_PicturesWithoutLanguageSuffix()
 	{
 		Launch.MainMenu(false, () => RHS_GlobalProcess.g_Language = 0);
 		Launch.ControlMenu();
@@ -69,7 +68,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void J5_ControlMenu_BackReturnsToMainMenu()
+	public void ControlMenu_BackReturnsToMainMenu()
 	{
 		Launch.MainMenu();
 		Launch.ControlMenu();
@@ -78,7 +77,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void J9_LoadingPicturesByState_HoldStartsTheGame()
+	public void LoadingPicturesByState_HoldStartsTheGame()
 	{
 		Launch.MainMenu();
 		RHS_GlobalProcess.g_StageIndex = 1; RHS_GlobalProcess.g_LevelIndex = 1;
@@ -104,7 +103,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void J10_OfflineNotice_LostContactAndQr_EscapeQuits()
+	public void OfflineNotice_LostContactAndQr_EscapeQuits()
 	{
 		// No phone came during the logo: the notice and the pairing QR code show over the menu, no lost state.
 		Launch.Logo();
@@ -124,7 +123,7 @@ public class ServicesTests
 
 	// After the logo the launcher's device lines still rule the notice, and reach no menu as words.
 	[Fact]
-	public void J10_OfflineNotice_FollowsPlayerOnesPhoneAfterTheLogo()
+	public void OfflineNotice_FollowsPlayerOnesPhoneAfterTheLogo()
 	{
 		Launch.Logo();
 		Launch.Until("RHS_MainMenu");
@@ -145,7 +144,7 @@ public class ServicesTests
 	[Theory]
 	[InlineData(1, "这么乱的停车场")]
 	[InlineData(0, "What a messy parking lot")]
-	public void J23_StoryInTheChosenLanguage_OverItsPicture(int language, string firstLine)
+	public void StoryInTheChosenLanguage_OverItsPicture(int language, string firstLine)
 	{
 		Launch.MainMenu(false, () => RHS_GlobalProcess.g_Language = language);
 		RHS_GlobalProcess.g_LevelName = "Stage1_1";
@@ -159,7 +158,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void J24_DebugLog_OverlayAndFrameRate()
+	public void DebugLog_OverlayAndFrameRate()
 	{
 		Launch.MainMenu();
 		Assert.DoesNotContain(GUI.Drawn.OfType<string>(), s => s.StartsWith("FPS"));
@@ -180,7 +179,7 @@ public class ServicesTests
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void J25_Quit_CloseGameLogoutCounterLogHandedOnConnectionStopped(bool sentLog)
+	public void Quit_CloseGameLogoutCounterLogHandedOnConnectionStopped(bool sentLog)
 	{
 		Launch.MainMenu("UserInfo2\t\tid:q1\tpw\t363\tmac\turl", "GetAchieve\t0", "GetAchieveResult\tStatus:0\tCount:1\tList:0");
 		MDefineCenter.Instance().mSentLog = sentLog;

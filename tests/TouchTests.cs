@@ -1,4 +1,4 @@
-// Touch (J19): touch device reports -> DyInput's touch list -> the game's touch readers.
+// Touch: touch device reports -> DyInput's touch list -> the game's touch readers.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -24,7 +24,7 @@ public class TouchTests
 	}
 
 	[Fact]
-	public void J19_ReportsReachTheTouchListThroughTheMainMenu()
+	public void ReportsReachTheTouchListThroughTheMainMenu()
 	{
 		Launch.MainMenu();                        // the logo's InitGlobal opens the device (Windows player)
 
