@@ -29,9 +29,7 @@ public class PribeLorTool : MonoBehaviour {
 
     void Start ()
     {
-        int iLength = mCurve.length;
-        Keyframe lLastFrame = mCurve[iLength - 1];
-        mLastTime = lLastFrame.time;
+        mLastTime = mCurve[mCurve.length - 1].time;
         mCurve.postWrapMode = mWrapMode;
         mCurve.preWrapMode = mWrapMode;
 

@@ -447,7 +447,7 @@ public class RHS_GlobalProcess : MonoBehaviour
 	{
 		if(mShowBlackBG&&mBlackBG!=null)
 		{
-			GUI.DrawTexture(new Rect(0,0,(float)Screen.width,(float)Screen.height),mBlackBG);
+			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),mBlackBG);
 		}
 	}
 	

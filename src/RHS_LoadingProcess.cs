@@ -65,8 +65,8 @@ public class RHS_LoadingProcess : MonoBehaviour
 	void OnGUI()
 	{	
 		GUI.depth = 1;
-		float xUnit = (float)Screen.width / 100.0f;
-		float yUnit = (float)Screen.height / 100.0f;
+		float xUnit = Screen.width / 100.0f;
+		float yUnit = Screen.height / 100.0f;
 		float xpos = xUnit * 40.0f;
 		float ypos = yUnit * 80.0f;
 		float wid = xUnit * 40.0f;
@@ -75,7 +75,7 @@ public class RHS_LoadingProcess : MonoBehaviour
 		if(g_LoadState != RHS_LoadState.LoadNone)
 		{
 
-			GUI.DrawTexture(new Rect(0,0,(float)Screen.width,(float)Screen.height),RHS_GUIProcess.GetPicture("Aj_Loading-Backround"));
+			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),RHS_GUIProcess.GetPicture("Aj_Loading-Backround"));
 		}
 		if(g_LoadState == RHS_LoadState.LoadIng)
 		{

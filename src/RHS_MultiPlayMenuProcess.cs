@@ -162,8 +162,7 @@ public class RHS_MultiPlayMenuProcess : MonoBehaviour
 		}
 
 		// pleasure is treated as a percentage; 50 gives scaleRate 0.5.
-		float pleasur = (float)pleasure;
-		float scaleRate = pleasur / 100.0f;
+		float scaleRate = pleasure / 100.0f;
 		pleasureBar.transform.localScale = new Vector3( startScale * scaleRate, pleasureBar.transform.localScale.y, pleasureBar.transform.localScale.z );
 		// Keeps the left edge fixed while the bar shrinks: at 50 the centre moves half of
 		// halfLength left of midPos.

@@ -147,8 +147,7 @@ public class RHS_MultiResultMenu : MonoBehaviour
 	{
 		// Same bar layout as the in-game HUD, but with inspector-set edges; 30 gives scaleRate 0.3
 		// and the centre moves 0.7 of halfLengthX left of midPosX.
-		float pleasur = (float)pleasure;
-		float scaleRate = pleasur / 100.0f;
+		float scaleRate = pleasure / 100.0f;
 		pleasureBar.transform.localScale = new Vector3( startScale * scaleRate, pleasureBar.transform.localScale.y, pleasureBar.transform.localScale.z );
 		pleasureBar.transform.localPosition = new Vector3( midPosX - halfLengthX * ( 1.0f - scaleRate ), pleasureBar.transform.localPosition.y, pleasureBar.transform.localPosition.z );
 		// The zero case leaves the bar texture unchanged.

@@ -113,7 +113,7 @@ public class RHS_NetGameProcess : MonoBehaviour
 		}
 		
 		//로딩이 끝남.
-		if( (bool)selfPlayer )
+		if( selfPlayer )
 		{
 			// The load flag is consumed once and only after the local player object is registered,
 			// so a call made earlier waits until then.
@@ -134,7 +134,7 @@ public class RHS_NetGameProcess : MonoBehaviour
 		
 		// Scores are pushed every frame while the game runs, so the peer's values stay current for
 		// NetGameOver.
-		if( (bool)selfPlayer && RHS_ParkingProcess.CallGameStart )
+		if( selfPlayer && RHS_ParkingProcess.CallGameStart )
 		{
 			selfPlayer.GetComponent<RHS_NetSyncVal>().setMoney(RHS_ParkingProcess.curMoney);
 			selfPlayer.GetComponent<RHS_NetSyncVal>().setPleasure(RHS_ParkingProcess.curPleasureValue);

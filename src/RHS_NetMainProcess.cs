@@ -375,7 +375,6 @@ public class RHS_NetMainProcess : MonoBehaviour {
 			return string.Empty;
 		}
 		string filePath = Application.dataPath + "/" + sFileName;
-		string content = System.IO.File.ReadAllText(filePath, System.Text.Encoding.UTF8);
-	    return content;
+		return System.IO.File.ReadAllText(filePath, System.Text.Encoding.UTF8);
 	}
 }

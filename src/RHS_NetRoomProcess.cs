@@ -498,8 +498,7 @@ public class RHS_NetRoomProcess : MonoBehaviour
 			infoIndex ++;
 			
 			// time
-			float temp = time * 1000f;
-			int i_time = (int)temp;
+			int i_time = (int)(time * 1000f);
 			newInfo += i_time.ToString() + ",";
 			infoIndex ++;
 

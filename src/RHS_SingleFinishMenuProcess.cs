@@ -402,8 +402,7 @@ public class RHS_SingleFinishMenuProcess : MonoBehaviour {
 	{
 		// Pleasure is a percentage; 50 gives half the start scale, with the bar centre moved
 		// halfway from mid toward left.
-		float pleasure1=(float)pleasure;
-		float barcoefficient=pleasure1/100;
+		float barcoefficient=pleasure/100f;
 		pleasureBar.transform.localScale=new Vector3(startScale*barcoefficient,
 		                                  pleasureBar.transform.localScale.y,
 		                                  pleasureBar.transform.localScale.z);

@@ -701,8 +701,7 @@ public class RHS_SinglePlayMenuProcess : MonoBehaviour {
 		if(anim) {
 			playMenuAnim(pleasureMenu, "Gameplay_Menu_A", menuAnimSpeed, false, WrapMode.Once);
 		}
-		float p = (float)pleasure;
-		float s = p / 100.0f;
+		float s = pleasure / 100.0f;
 		// The bar width grows in proportion to pleasure / 100, so 50 gives half of startScale.
 		pleasureBar.transform.localScale = new Vector3(startScale * s, 
 				pleasureBar.transform.localScale.y, pleasureBar.transform.localScale.z);

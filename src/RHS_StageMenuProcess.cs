@@ -161,7 +161,7 @@ public Transform stageMenu;
 		{
 			Ray ray;
 			RaycastHit hit;
-			ray = ((Camera)(Object)uiCamera.camera).ScreenPointToRay( Input.mousePosition );
+			ray = uiCamera.camera.ScreenPointToRay( Input.mousePosition );
 			if( Physics.Raycast( ray, out hit, float.PositiveInfinity ) )
 			{
 				GameObject hitMenu = hit.transform.gameObject;
