@@ -375,7 +375,7 @@ public class MAchivementUIManager : MonoBehaviour
 			new ListGoClass(mUI.transform.FindChild("Page_A/PageGroup/PageGroup3/Achive_Bar8").gameObject, mDisableGo),
 		};
 		// Puts the stack at the center so the middle group is in view before the first draw.
-		mScrollList.transform.localPosition = new Vector3(-654.4727f, 0, 0);
+		mScrollList.transform.localPosition = new Vector3(-654.4727f, cPage2Y, 0);
 		ShowPage();
 		
 		mPageTEXT.text = (mNowPageIndex + 1) + " / 7";
@@ -480,7 +480,7 @@ public class MAchivementUIManager : MonoBehaviour
 			Debug.Log ( "移動結束跳回" );
 			// The middle group now holds the new page, so snapping the stack back to center makes
 			// the move look continuous.
-			mScrollList.transform.localPosition = new Vector3(-654.4727f, 0, 0);
+			mScrollList.transform.localPosition = new Vector3(-654.4727f, cPage2Y, 0);
 		}
 	}
 	
@@ -646,7 +646,7 @@ public class MAchivementUIManager : MonoBehaviour
 		
 		tTempIndex = 0;
 		// All eight middle bars are hidden first, so slots past the last entry stay empty.
-		for(int i=0; i<8; i++)
+		for(int i=0; i<cPageCount; i++)
 		{
 			CloseOneList(mPage2ListGo[i]);
 		}
