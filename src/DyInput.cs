@@ -123,14 +123,14 @@ public class DyInput : MonoBehaviour {
 		dyTouch tmpTouch;
 		//找到arr中没有的去掉
 		List<string> curTouches = new List<string>(tmpTouchInfoArr);
-		int deltaTick = System.Environment.TickCount;	
+		int nowTick = System.Environment.TickCount;	
 		for (int i = 0 ; i < m_ListTouch.Count; ++i){
 			touch = m_ListTouch[i];
-			bool touchEnd = false;
+			bool matched = false;
 			if (touch.phase == dyTouchPhase.Ended){
 				// Ended touches are never matched again; they are dropped once 500 ms of tick
 				// count have passed since they ended, or at once if no end time was recorded.
-				if (touch.endTouchTime == 0  || deltaTick - touch.endTouchTime >= 500){
+				if (touch.endTouchTime == 0  || nowTick - touch.endTouchTime >= 500){
 					RemoveByFingerID(touch.fingerId);
 					i--;	// the next touch moved into slot i
 				}
@@ -149,7 +149,7 @@ public class DyInput : MonoBehaviour {
 						
 						TouchListOperation(tmpTouch,eumToucOperation.update);
 						curTouches.RemoveAt(j);
-						touchEnd = true;
+						matched = true;
 						break;
 					}
 					tmpTouch = new dyTouch();
@@ -160,13 +160,13 @@ public class DyInput : MonoBehaviour {
 					tmpTouch.curTouchTime = int.Parse(touchInfoArr[4]);
 					TouchListOperation(tmpTouch,eumToucOperation.update);
 					curTouches.RemoveAt(j);
-					touchEnd = true;
+					matched = true;
 					break;
 				}
 				
 			}
 			// A tracked finger with no report this frame counts as lifted.
-			if (!touchEnd){
+			if (!matched){
 				touch.phase = dyTouchPhase.Ended;
 				if (touch.endTouchTime == 0)
 				touch.endTouchTime = System.Environment.TickCount;

@@ -59,7 +59,7 @@ public class MAchivementUIManager : MonoBehaviour
 	/// has run, so pop-ups opened before then get no overlay clone.
 	/// </summary>
 	private GameObject mDisableGo;
-	private int mFinishData;
+	private int mFinishCount;
 	/// <summary>
 	/// Remaining move-lock time in seconds; ToPageGO starts no move while it is nonzero, and
 	/// FixedUpdate counts it down to exactly 0.
@@ -160,7 +160,7 @@ public class MAchivementUIManager : MonoBehaviour
 		ArrayList tFinishData = AchievementManager.CheckAchievement();
 		
 		// Recounted from zero on every call; OpenListUI shows this count in the title.
-		mFinishData = 0;
+		mFinishCount = 0;
 		
 		mDebugData = new DebugData[cMaxList];
 		// Reads the first cMaxList entries of AchievementManager.AchievementList in order, so
@@ -176,7 +176,7 @@ public class MAchivementUIManager : MonoBehaviour
 			
 			if(mDebugData[i].mFinish)
 			{
-				mFinishData++;
+				mFinishCount++;
 			}
 		}
 	}
@@ -249,7 +249,7 @@ public class MAchivementUIManager : MonoBehaviour
 			
 			if(mDebugData[i].mFinish)
 			{
-				mFinishData++;
+				mFinishCount++;
 			}
 		}
 	
@@ -330,7 +330,7 @@ public class MAchivementUIManager : MonoBehaviour
 		
 		mTitleTEXT = mUI.transform.FindChild("TextGO/TitleText").GetComponent<TextMesh>();
 		// For example, 12 finished entries show as "12 / 50" after the label.
-		mTitleTEXT.text = "目前达成的成就  " + mFinishData + " / " + cMaxList;
+		mTitleTEXT.text = "目前达成的成就  " + mFinishCount + " / " + cMaxList;
 		mUI.transform.FindChild("TextGO/TitleText").GetComponent<M3DTEXT>().SetTextColor(mTitleColor);
 		mUI.transform.FindChild("TextGO/BtnText1").GetComponent<M3DTEXT>().SetTextColor(mBtnColor);
 		mUI.transform.FindChild("TextGO/BtnText2").GetComponent<M3DTEXT>().SetTextColor(mBtnColor);

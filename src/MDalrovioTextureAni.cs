@@ -8,7 +8,7 @@ public class MDalrovioTextureAni : MonoBehaviour {
 	public Texture[]	mPicAy;
 	
 	private float 	mWaitTime;
-	private float 	mFps;
+	private float 	mFrameTime;
 	private bool	mRuning;
 	private Material 	mMaterial;
 	private int		mTextureIndex;
@@ -24,7 +24,7 @@ public class MDalrovioTextureAni : MonoBehaviour {
 		if(mRuning)
 		{
 			mWaitTime += Time.deltaTime;	
-			if(mWaitTime >= mFps)
+			if(mWaitTime >= mFrameTime)
 			{
 				mMaterial.mainTexture = mPicAy[mPlayPicAY[mTextureIndex]];	
 				if(mTextEvenAy != null && mTextEvenAy[mPlayPicAY[mTextureIndex]] != null)
@@ -55,8 +55,8 @@ public class MDalrovioTextureAni : MonoBehaviour {
 	
 	public void Play(float iSpeed, params int[] iPic)
 	{
-		mFps = 1/iSpeed;
-		mWaitTime = mFps;
+		mFrameTime = 1/iSpeed;
+		mWaitTime = mFrameTime;
 		int picLength = iPic.Length;
 		mPlayPicAY = new int[iPic.Length];
 		for(int i=0;i<mPlayPicAY.Length;i++)

@@ -86,7 +86,7 @@ public class RHS_GlobalProcess : MonoBehaviour
 	
 	private Texture2D mBlackBG;
 
-	private float mTimer1 = 0.0f;
+	private float mBlackBGTimer = 0.0f;
 	private static bool mShowBlackBG=false;
 
 	//Achivement
@@ -244,8 +244,8 @@ public class RHS_GlobalProcess : MonoBehaviour
 	{
 		if (mShowBlackBG)
 		{
-			mTimer1 += Time.deltaTime;
-			if(mTimer1>2.0f)
+			mBlackBGTimer += Time.deltaTime;
+			if(mBlackBGTimer>2.0f)
 			{
 				mShowBlackBG = false;
 			}
@@ -331,53 +331,53 @@ public class RHS_GlobalProcess : MonoBehaviour
 			{
 				return;
 			}
-			string [] new_temp = Datas [1].Split (":" [0]);
-			if (new_temp.Length < 2)
+			string [] statusPair = Datas [1].Split (":" [0]);
+			if (statusPair.Length < 2)
 			{
 				return;
 			}
-			int.TryParse (new_temp [1], out iGetAchieveResultStatus);
+			int.TryParse (statusPair [1], out iGetAchieveResultStatus);
 			if (iGetAchieveResultStatus != 0)
 			{
 				return;
 			}
 
-			string[] new_temp_1 = Datas[2].Split(":"[0]);
-			if (new_temp_1.Length < 2)
+			string[] countPair = Datas[2].Split(":"[0]);
+			if (countPair.Length < 2)
 			{
 				return;
 			}
-			int new_temp_2 = 0;
-			int.TryParse(new_temp_1[1], out new_temp_2);
-			if (new_temp_2 < -1)
+			int count = 0;
+			int.TryParse(countPair[1], out count);
+			if (count < -1)
 			{
 				return;
 			}
 
-			string [] new_temp_3 = Datas [3].Split (":" [0]);
-			if (new_temp_3.Length < 2)
+			string [] flagPair = Datas [3].Split (":" [0]);
+			if (flagPair.Length < 2)
 			{
 				return;
 			}
-			string [] new_temp_4 = new_temp_3 [1].Split ("," [0]);
-			if (new_temp_4.Length > 0)
+			string [] flagEntries = flagPair [1].Split ("," [0]);
+			if (flagEntries.Length > 0)
 			{
 				// Clamped to both the incoming list and the flag array so a longer list cannot
 				// overrun GetAchieveResultArrayFlag; extra entries are ignored.
-				iGetAchieveResultArraySize = Mathf.Min(new_temp_4.Length, GetAchieveResultArrayFlag.Length);
+				iGetAchieveResultArraySize = Mathf.Min(flagEntries.Length, GetAchieveResultArrayFlag.Length);
 
-				int debugCount = Mathf.Min(new_temp_4.Length, sDebugMessage.Length);
+				int debugCount = Mathf.Min(flagEntries.Length, sDebugMessage.Length);
 				for (int i = 0; i < debugCount; i ++)
 				{
-					sDebugMessage[i] = string.Copy(new_temp_4[i]);
+					sDebugMessage[i] = string.Copy(flagEntries[i]);
 				}
 
 				for (int i = 0; i < iGetAchieveResultArraySize; i ++)
 				{
 					// Each entry may be "flag#extra"; only the part before '#' is parsed. A failed
 					// parse stores 0 for that slot.
-					string[] new_temp_5 = new_temp_4[i].Split("#"[0]);
-					int.TryParse(new_temp_5[0], out GetAchieveResultArrayFlag[i]);
+					string[] entryParts = flagEntries[i].Split("#"[0]);
+					int.TryParse(entryParts[0], out GetAchieveResultArrayFlag[i]);
 				}
 			}
 
@@ -716,8 +716,8 @@ public class RHS_GlobalProcess : MonoBehaviour
 		}
 
 
-		string g_StageIndexStr	= "Stage" + g_StageIndex.ToString();
-		g_LevelName		=	g_StageIndexStr+"_"+g_LevelIndex.ToString();
+		string stageName	= "Stage" + g_StageIndex.ToString();
+		g_LevelName		=	stageName+"_"+g_LevelIndex.ToString();
 
 		LoadGameLevel();
 		

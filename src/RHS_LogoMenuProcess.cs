@@ -66,12 +66,12 @@ public class RHS_LogoMenuProcess : MonoBehaviour {
 		
 		// Limits the fade step to 0.05 per frame, so a slow frame cannot skip the fade; the full
 		// fade-in takes at least 100 calls.
-		float newTime = Time.deltaTime * 10;
-		if(newTime > 0.05f) newTime = 0.05f;
+		float fadeStep = Time.deltaTime * 10;
+		if(fadeStep > 0.05f) fadeStep = 0.05f;
 		
 		if(fadeDir != 0)
 		{
-			float delta = fadeDir * fadeSpeed * newTime;
+			float delta = fadeDir * fadeSpeed * fadeStep;
 			alpha += delta;
 			alpha = Mathf.Clamp01(alpha);
 		}

@@ -51,9 +51,9 @@ public class RHS_MainMenuProcess : MonoBehaviour
 		
 		string sAnimationStr = "Stage0" + num.ToString()+"_C";
 		GameObject cam = GameObject.Find("Camera_0"+num.ToString());
-		AnimationState ass = cam.animation[sAnimationStr];
-		ass.speed = 1;
-		ass.wrapMode = WrapMode.Loop;
+		AnimationState animState = cam.animation[sAnimationStr];
+		animState.speed = 1;
+		animState.wrapMode = WrapMode.Loop;
 		cam.animation.Play(sAnimationStr);
 		
 		RHS_OptionMenuProcess.curResolution = PlayerPrefs.GetInt("RHS_ResolutionVal", MDefineCenter.Instance().mDefultResolution);

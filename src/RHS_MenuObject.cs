@@ -75,9 +75,9 @@ public class RHS_MenuObject : MonoBehaviour {
 		break;
 		case RHS_MenuState.TextureIndex2:
 			// Two digits each: stage 3, level 2 gives Stage_Tietal_03_02_cn.
-			string aPath82="Stage_Tietal_"+RHS_GlobalProcess.g_StageIndex.ToString("00")+"_"+RHS_GlobalProcess.g_LevelIndex.ToString("00")+"_cn";
-			Debug.Log("aPath82="+aPath82);
-			this.renderer.material.mainTexture = GetPicture(aPath82);
+			string path="Stage_Tietal_"+RHS_GlobalProcess.g_StageIndex.ToString("00")+"_"+RHS_GlobalProcess.g_LevelIndex.ToString("00")+"_cn";
+			Debug.Log("aPath82="+path);
+			this.renderer.material.mainTexture = GetPicture(path);
 		break;
 		}
 	}
@@ -86,11 +86,11 @@ public class RHS_MenuObject : MonoBehaviour {
 	/// </summary>
 	private void setState( int iValue )
 	{
-		string aPath91="Stage_Tietal_"+RHS_GlobalProcess.g_StageIndex.ToString("00")+"_"+(iValue+1).ToString("00")+"_cn";
-		Debug.Log("aPath91="+aPath91);
-		Texture2D aSource91 = GetPicture(aPath91);
+		string path="Stage_Tietal_"+RHS_GlobalProcess.g_StageIndex.ToString("00")+"_"+(iValue+1).ToString("00")+"_cn";
+		Debug.Log("aPath91="+path);
+		Texture2D picture = GetPicture(path);
 		// A missing picture keeps the current texture, so the element never goes blank.
-		if(aSource91!=null)this.renderer.material.mainTexture = aSource91;
+		if(picture!=null)this.renderer.material.mainTexture = picture;
 		else Debug.LogError("缺圖");
 	}
 }

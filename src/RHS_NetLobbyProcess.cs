@@ -301,13 +301,13 @@ public class RHS_NetLobbyProcess : MonoBehaviour {
 	
 	void setLevelInfo(int index, string info)
 	{
-		GameObject go1 = menuList_A[index] as GameObject;
-		GameObject go2 = menuList_B[index] as GameObject;
+		GameObject stageIcon = menuList_A[index] as GameObject;
+		GameObject levelIcon = menuList_B[index] as GameObject;
 		
 		if(info == string.Empty)
 		{
-			go1.renderer.enabled = false;
-			go2.renderer.enabled = false;
+			stageIcon.renderer.enabled = false;
+			levelIcon.renderer.enabled = false;
 		}
 		else
 		{
@@ -335,15 +335,15 @@ public class RHS_NetLobbyProcess : MonoBehaviour {
 			if(stage_num < 0 || stage_num >= stageTextureList.Length ||
 				level_num < 0 || level_num >= levelTextureList.Length)
 			{
-				go1.renderer.enabled = false;
-				go2.renderer.enabled = false;
+				stageIcon.renderer.enabled = false;
+				levelIcon.renderer.enabled = false;
 				return;
 			}
 			
-			go1.renderer.enabled = true;
-			go2.renderer.enabled = true;
-			go1.renderer.material.mainTexture = stageTextureList[stage_num];
-			go2.renderer.material.mainTexture = levelTextureList[level_num];;
+			stageIcon.renderer.enabled = true;
+			levelIcon.renderer.enabled = true;
+			stageIcon.renderer.material.mainTexture = stageTextureList[stage_num];
+			levelIcon.renderer.material.mainTexture = levelTextureList[level_num];;
 		}
 	}
 	

@@ -130,8 +130,8 @@ public class RHS_NetRoomProcess : MonoBehaviour
 		float startX1 = AverageWidth * 49;
 		float startY1 = AverageHeight * 30;
 
-		float startX2 = AverageWidth * 50;
-		float startY2 = AverageHeight * 12;
+		float labelWidth = AverageWidth * 50;
+		float rowHeight = AverageHeight * 12;
 
 		if( RHS_GlobalProcess.g_Language == 1 || RHS_GlobalProcess.g_Language == 2 )
 		{
@@ -150,7 +150,7 @@ public class RHS_NetRoomProcess : MonoBehaviour
 				string[] infoList = info.Split(',');
 				string name = infoList[0];
 				string delay = infoList[2];
-				GUI.Label( new Rect( startX1, startY1 + i * startY2, startX2, startY2),
+				GUI.Label( new Rect( startX1, startY1 + i * rowHeight, labelWidth, rowHeight),
 				(i + 1).ToString() + " : " + name + " " + delay + "ms");
 			}
 		}

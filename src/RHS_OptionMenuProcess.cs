@@ -362,9 +362,9 @@ public class RHS_OptionMenuProcess : MonoBehaviour {
                 continue;
             }
 
-            GameObject mList = menuList[i] as GameObject;
+            GameObject entryMenu = menuList[i] as GameObject;
 
-            if (mList.name == menu.name)
+            if (entryMenu.name == menu.name)
             {
                 // i and menuIndex are both inside the list, so the offset never passes the wrap
                 // branches in onMenuMove.

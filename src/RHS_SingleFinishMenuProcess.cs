@@ -207,8 +207,8 @@ public class RHS_SingleFinishMenuProcess : MonoBehaviour {
 				randomCountTime=0;
 				// While rolling, random seven-digit numbers are shown every randomDelayTime
 				// seconds until randomTotalTime elapses.
-				int diseaseIndex=Random.Range(1111111,9999999);
-				setScoreResult(diseaseIndex);
+				int randomScore=Random.Range(1111111,9999999);
+				setScoreResult(randomScore);
 			}
 			if (randomCurTime >= randomTotalTime)
 			{

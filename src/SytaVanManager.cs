@@ -102,29 +102,29 @@ public class SytaVanManager : MonoBehaviour
             else
             {
 				mWaitSwitchResultTime = 0.0f;
-                int sSwitchResult = 255;
-                int.TryParse(RHS_GlobalProcess.sSwitchGameResultMessage, out sSwitchResult);
+                int switchResult = 255;
+                int.TryParse(RHS_GlobalProcess.sSwitchGameResultMessage, out switchResult);
 
-                if (sSwitchResult == 0)  //success
+                if (switchResult == 0)  //success
                 {
 					Debug.Log("SytaVanManager 0 - Robin");
                     IsEnable = false;
                     RHS_GlobalProcess.sSwitchGameResultMessage = string.Empty;
                     RHS_GlobalProcess.ExitGame();
                 }
-                else if (sSwitchResult == -1)// cancel
+                else if (switchResult == -1)// cancel
                 {
                     IsEnable = false;
                     RHS_GlobalProcess.sSwitchGameResultMessage = string.Empty;
                     RHS_GlobalProcess.ExitGame();
                 }
-                else if (sSwitchResult == -4) // need download
+                else if (switchResult == -4) // need download
                 {
 					Debug.Log("SytaVanManager -2 - Robin");
 					IsDisplayMessage = true;
 					mShowText = mWarningText1;
                 }
-                else if (sSwitchResult == -3)   //exist but game not support
+                else if (switchResult == -3)   //exist but game not support
                 {
 
 					Debug.Log("SytaVanManager -3 - Robin");
@@ -135,7 +135,7 @@ public class SytaVanManager : MonoBehaviour
                 }
                 else
                 {
-					mShowText = sSwitchResult+"";             
+					mShowText = switchResult+"";             
                     WaitSwitchGame = false; //unknown answer: Enter or Back can close the message again
                 }
                 IsSwitchGame = false;
